@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+[Serializable]
+public enum AIState
+{
+    GoingRight,
+    GoingLeft
+}

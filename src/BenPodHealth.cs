@@ -1,0 +1,238 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public class BenPodHealth : MonoBehaviour
+{
+    public string BossName;
+
+    public bool Shield;
+
+    public bool Battlestarted;
+
+    public Transform Bosscam;
+
+    public bool Damagelock;
+
+    public bool Deathlock;
+
+    public bool DeadEnemy;
+
+    public Transform Mainenemy;
+
+    public bool STUCK;
+
+    public Transform Damagearea;
+
+    public Transform Block;
+
+    public Transform Block2;
+
+    public AnimationClip IdleAnimation;
+
+    public float idleanimspeed;
+
+    public AnimationClip Damageanimation;
+
+    public float DamageAnimSpeed;
+
+    public float Damagedelay;
+
+    public AnimationClip Deathanimation;
+
+    public float DeathAnimSpeed;
+
+    public float Destroydelay;
+
+    public float Health;
+
+    /// <summary>
+    /// Each accepted hit removes one health point. Damagelock is set before the first yield, so
+    /// further contacts in the next 2 seconds are ignored. The damage area stays disabled for that
+    /// same window.
+    /// </summary>
+    public virtual IEnumerator Hit()
+    {
+        if (!Damagelock)
+        {
+            Damagelock = true;
+            Damagearea.SendMessage("Disable", 1);
+            Health -= 1f;
+            ((Component)this).animation.CrossFade(Damageanimation.name, 0.2f);
+            ((Component)this).animation[Damageanimation.name].speed = DamageAnimSpeed;
+            ((Component)this).gameObject.SendMessage("DisableAI", 1);
+            StartCoroutine(Idle_damage());
+            yield return new WaitForSeconds(2);
+            Damagearea.SendMessage("Activate", 1);
+            ((Component)this).gameObject.SendMessage("Chooseaction", 1);
+            // This also clears any lock that Invincible or SemiHit set while the hit was running.
+            Damagelock = false;
+        }
+    }
+
+    /// <summary>
+    /// Blocks hits for 5 seconds without costing health. The damage area is not reactivated here.
+    /// </summary>
+    public virtual IEnumerator SemiHit()
+    {
+        Damagearea.SendMessage("Disable", 1);
+        ((Component)this).gameObject.SendMessage("DisableAI", 1);
+        Damagelock = true;
+        yield return new WaitForSeconds(5);
+        Damagelock = false;
+    }
+
+    /// <summary>
+    /// Exact comparisons hold because Health only changes in whole steps of 1 from 6. At 6, 5 and 4
+    /// no difficulty message is sent. While Health is 0, Die is started every frame, and its
+    /// Deathlock check lets only the first run through.
+    /// </summary>
+    public virtual void Update()
+    {
+        // DeadEnemy is set at the end of Die, so the object is destroyed on the first frame after
+        // Destroydelay.
+        if (DeadEnemy)
+            UnityEngine.Object.Destroy(((Component)this).gameObject);
+        if (Health == 3)
+            ((Component)this).gameObject.SendMessage("Easydiff", 1);
+        if (Health == 2)
+            ((Component)this).gameObject.SendMessage("Mediumdiff", 1);
+        if (Health == 1)
+            ((Component)this).gameObject.SendMessage("Harddiff", 1);
+        if (Health == 0)
+            StartCoroutine(Die());
+    }
+
+    public virtual void Battlestart()
+    {
+        Battlestarted = true;
+    }
+
+    public virtual void Stuck()
+    {
+        STUCK = true;
+    }
+
+    public virtual void Unstuck()
+    {
+        STUCK = false;
+        ((Component)this).gameObject.SendMessage("HurtReady", 1);
+    }
+
+    public virtual void Unstuck2()
+    {
+        STUCK = false;
+        ((Component)this).gameObject.SendMessage("UnHurtReady", 1);
+    }
+
+    public virtual IEnumerator Idle_damage()
+    {
+        if (!Deathlock)
+        {
+            yield return new WaitForSeconds(Damagedelay);
+            ((Component)this).animation.CrossFade(IdleAnimation.name, 0.3f);
+            ((Component)this).animation[IdleAnimation.name].speed = idleanimspeed;
+            ((Component)this).gameObject.SendMessage("CannonFire", 1);
+        }
+    }
+
+    public virtual IEnumerator Die()
+    {
+        if (!Deathlock)
+        {
+            // Set before the yield so the Die coroutines that Update starts on later frames return
+            // at once.
+            Deathlock = true;
+            ((Component)this).collider.enabled = false;
+            Block.SendMessage("Disable", 1);
+            Block2.SendMessage("Open", 1);
+            Damagearea.SendMessage("Disable", 1);
+            ((Component)this).gameObject.SendMessage("DisableAI", 1);
+            ((Component)this).gameObject.SendMessage("Dyinghere", 1);
+            ((Component)this).animation.CrossFade(Deathanimation.name, 0.5f);
+            ((Component)this).animation[Deathanimation.name].speed = DeathAnimSpeed;
+            yield return new WaitForSeconds(Destroydelay);
+            DeadEnemy = true;
+        }
+    }
+
+    public virtual void OnTriggerEnter(Collider other)
+    {
+        // Bounce and the score message are sent even when Damagelock makes Hit do nothing.
+        if (((Component)other).tag == "Player" || ((Component)other).tag == "InvisiblePlayer")
+        {
+            StartCoroutine(Hit());
+            ((Component)other).gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
+            ((Component)other).gameObject.SendMessage("EarnDatHealScore", 1, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+
+    /// <summary>
+    /// Shares Damagelock with Hit, so a hit finishing clears invincibility.
+    /// </summary>
+    public virtual void Invincible()
+    {
+        Damagelock = true;
+    }
+
+    public virtual void UnInvincible()
+    {
+        Damagelock = false;
+    }
+
+    public virtual void Disableallcolliders()
+    {
+        ((Component)this).collider.enabled = false;
+        Damagearea.SendMessage("Disable", 1);
+        Block.SendMessage("Disable", 1);
+    }
+
+    public virtual void Enableallcolliders()
+    {
+        ((Component)this).collider.enabled = true;
+        Damagearea.SendMessage("Activate", 1);
+        Block.SendMessage("Activate", 1);
+    }
+
+    public virtual void Disable()
+    {
+        ((Component)this).collider.enabled = false;
+    }
+
+    public virtual void Activate()
+    {
+        ((Component)this).collider.enabled = true;
+    }
+
+    public virtual void OnGUI()
+    {
+        GUIStyle val = new GUIStyle((GUIStyle) "label");
+        val.fontSize = 30;
+        if (!DeadEnemy && Battlestarted)
+        {
+            Rect val2 = new Rect(880f, 30f, 300f, 300f);
+            GUI.Label(val2, BossName, val);
+            GUI.backgroundColor = Color.red;
+            Rect val3 = new Rect(880f, 70f, 250f, 300f);
+            // The bar range is 0 to 3, while Health starts at 6.
+            GUI.HorizontalScrollbar(val3, 0f, Health, 0f, 3f);
+            GUI.backgroundColor = Color.yellow;
+        }
+    }
+
+    /// <summary>
+    /// Values serialized in the inspector replace these defaults.
+    /// </summary>
+    public BenPodHealth()
+    {
+        BossName = "Boss";
+        Shield = true;
+        idleanimspeed = 1f;
+        DamageAnimSpeed = 1f;
+        Damagedelay = 1f;
+        DeathAnimSpeed = 1f;
+        Destroydelay = 1f;
+        Health = 6f;
+    }
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Turns the object about Y in steps until it reaches a target yaw, started through Turnpos or
+/// Turnneg.
+/// </summary>
+[System.Serializable]
+public class Turncharacter : MonoBehaviour
+ {
+	public float turnSpeed;
+ 	
+ 	
+ 	private CharacterMotor chMotor;
+	private CharacterController ch;
+	private Transform tr;
+	private float height;
+	
+	public IEnumerator Turn (float angle)
+	{
+    // Advances while the current yaw is below the target; e.g. turnSpeed 180 at 60 fps adds 3
+    // degrees a frame.
+    while (transform.eulerAngles.y < angle)
+    {
+        Vector3 angles = transform.eulerAngles;
+        angles.y = transform.eulerAngles.y + turnSpeed * Time.deltaTime;
+        transform.eulerAngles = angles;
+        yield return null;
+    }
+    // Snaps to the exact target so the last step's overshoot is removed.
+    Vector3 finalAngles = transform.eulerAngles;
+    finalAngles.y = angle;
+    transform.eulerAngles = finalAngles;
+	}
+ 
+	public void Turnpos ()
+	{
+    StartCoroutine(Turn(90));
+	}
+	public void Turnneg ()
+	{
+    StartCoroutine(Turn(-90));
+	}
+	
+	public bool landing_lock;
+ }
