@@ -203,6 +203,10 @@ public class Player : MonoBehaviour
 
     }
 
+    public virtual void Therecanonlybeone() { Destroy(gameObject); }
+    public virtual void Therecanonlybetwo() { Destroy(gameObject); }
+    public virtual void Therecanonlybethree() { Destroy(gameObject); }
+
     public bool Shrinking;
 
     public bool Shrinking2;

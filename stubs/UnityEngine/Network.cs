@@ -55,7 +55,8 @@ namespace UnityEngine
 						ParameterInfo[] ps = m.GetParameters();
 						object[] a = new object[args.Length];
 						for (int i = 0; i < a.Length; i++) a[i] = Messages.Convert(args[i], ps[i].ParameterType);
-						Engine.Call(b, () => m.Invoke(b, a));
+						object r = Engine.Call(b, () => m.Invoke(b, a));
+						if (r is System.Collections.IEnumerator && !b.destroyed) Coroutines.Start(b, (System.Collections.IEnumerator)r, name);
 						any = true;
 						break;
 					}
