@@ -1259,7 +1259,7 @@ public class MapController : MonoBehaviour
 		{
 			return;
 		}
-		if (Currentlevel != 0 || Currentlevel != 6 || Currentlevel != 13 || Currentlevel != 20 || Currentlevel != 28 || Currentlevel != 35 || Currentlevel != 42 || Currentlevel != 49 || Currentlevel != 56 || Currentlevel != 68)
+		if (Currentlevel != 0 && Currentlevel != 6 && Currentlevel != 13 && Currentlevel != 20 && Currentlevel != 28 && Currentlevel != 35 && Currentlevel != 42 && Currentlevel != 49 && Currentlevel != 56 && Currentlevel != 68)
 		{
 			GUI.DrawTexture(new Rect((float)Screen.width / 2.3f, (float)Screen.height / 3.8f, 250f, 150f), SphereFrame);
 		}
@@ -2237,15 +2237,15 @@ public class MapController : MonoBehaviour
 		}
 		if (Currentlevel == 68)
 		{
-			if (PlayerPrefs.HasKey("W9_11_01"))
+			if (PlayerPrefs.HasKey("W9_12_01"))
 			{
 				gameObject.SendMessage("DrawSphere1Now", 1);
 			}
-			if (PlayerPrefs.HasKey("W9_11_02"))
+			if (PlayerPrefs.HasKey("W9_12_02"))
 			{
 				gameObject.SendMessage("DrawSphere2Now", 1);
 			}
-			if (PlayerPrefs.HasKey("W9_11_03"))
+			if (PlayerPrefs.HasKey("W9_12_03"))
 			{
 				gameObject.SendMessage("DrawSphere3Now", 1);
 			}

@@ -134,13 +134,13 @@ public class WorldMap : MonoBehaviour
 		Application.targetFrameRate = 300;
 		// Clears any checkpoint, so the next level starts from its beginning.
 		PlayerPrefs.SetInt("HasReachedCheckPoint", 0);
-		if(TotalLives<1)
+		if(PlayerPrefs.GetInt("TotalLives")<1)
 			PlayerPrefs.SetInt("TotalLives",3);
-		if(TotalLives2<1)
+		if(PlayerPrefs.GetInt("TotalLives2")<1)
 			PlayerPrefs.SetInt("TotalLives2",3);
-		if(TotalLives3<1)
+		if(PlayerPrefs.GetInt("TotalLives3")<1)
 			PlayerPrefs.SetInt("TotalLives3",3);
-		if(TotalLives4<1)
+		if(PlayerPrefs.GetInt("TotalLives4")<1)
 			PlayerPrefs.SetInt("TotalLives4",3);
 		TotalLives = PlayerPrefs.GetInt("TotalLives");
 		TotalLives2 = PlayerPrefs.GetInt("TotalLives2");
