@@ -40,8 +40,6 @@ public class CamTarget : MonoBehaviour
 			transform.parent = Pos1;
 		if (StickToPos2)
 			transform.parent = Pos2;
-		else
-			transform.parent = Pos2;
 	}
 
 	public virtual void  Main (){
