@@ -117,7 +117,7 @@ namespace Game.Tests
 				Play(legend, 120);
 				Assert.Equal(new[] { "RCam", "BackCam", "MattCam", "LCam", "BenCam" }, shots);
 				Assert.Equal(new[] { "Surpriseanim", "Confused", "Confused", "Ziggy" }, new[] { Pose(matt), Mat(matt.EyeL), Mat(matt.EyeR), Mat(matt.Mouth) });
-				Assert.Equal("Angryanim", Pose(master.transform));
+				Assert.Equal("Angryanim", Pose(master));
 				Assert.True(Near(master.transform.position, master.OldPos.position));
 				Assert.Equal("Stalkanim", Pose(ben));
 				Assert.Equal("legendmusic", dir.audio.Played.Single().name);
