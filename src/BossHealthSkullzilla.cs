@@ -25,6 +25,49 @@ public class BossHealthSkullzilla : MonoBehaviour
 	public float Health = 6f;
 	public float Shieldhealth = 3f;
 	
+	/// <summary>
+	/// A player's touch: shielded it wears the shield down, else it costs a point of health. Runs
+	/// as a coroutine, so one touch can pass through both branches once the shield is gone.
+	/// </summary>
+	public System.Collections.IEnumerator OnTriggerEnter(Collider other)
+	{
+		if (other.tag == "Player"){
+			if (Shield && !Damagelock){
+				StartCoroutine(Idle_damage());
+				other.gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
+				animation.CrossFade(ShieldedDamageanimation.name, 0.5f);
+				animation[ShieldedDamageanimation.name].speed = ShieldedDamageAnimSpeed;
+				Shieldhealth -= 1;
+				gameObject.SendMessage("DisableAI", 1);
+				Damagelock = true;
+				yield return new WaitForSeconds(2f);
+				gameObject.SendMessage("EnableAI", 1);
+				gameObject.SendMessage("Chooseaction", 1);
+				yield return new WaitForSeconds(3f);
+				Damagelock = false;
+			}
+			if (!Shield && !Damagelock){
+				StartCoroutine(Idle_damage());
+				other.gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
+				animation.CrossFade(Damageanimation.name, 0.5f);
+				animation[Damageanimation.name].speed = DamageAnimSpeed;
+				Health -= 1;
+				gameObject.SendMessage("DisableAI", 1);
+				Damagelock = true;
+				if (Health == 4 || Health == 2 || Health == 1){
+					Shieldhealth = 3;
+				}
+				yield return new WaitForSeconds(2f);
+				gameObject.SendMessage("EnableAI", 1);
+				gameObject.SendMessage("Chooseaction", 1);
+				yield return new WaitForSeconds(3f);
+				Damagelock = false;
+			}
+			Debug.Log("Not the face! Agh!");
+			other.gameObject.SendMessage("EarnDatHealScore", 1, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+	
 	void Update()
 	{
 		// Difficulty is re-sent every frame from Health, so Health drives it alone. Health above 4

@@ -31,8 +31,9 @@ public class BossHealthStarvantula : MonoBehaviour
 	{
 		if (other.tag == "Player")
 		{
-			// Both branches set Damagelock, so one touch runs at most one branch. Further touches
-			// are ignored for 5 seconds, 2 with the AI off and 3 after it resumes.
+			// Further touches are ignored for 5 seconds, 2 with the AI off and 3 after it resumes.
+			// The unshielded check comes after those 5 seconds, so the touch that breaks the
+			// shield also costs a point of health then.
 			if (Shield && !Damagelock)
 			{
 				StartCoroutine(Idle_damage());
@@ -117,6 +118,9 @@ public class BossHealthStarvantula : MonoBehaviour
 		{
 			StartCoroutine(Die());
 		}
+
+		// The shield drops when Shieldhealth runs out and comes back when a hit refills it.
+		Shield = Shieldhealth > 0;
 	}
 
 	public virtual void Battlestart()

@@ -116,6 +116,7 @@ public class Octoopolus : MonoBehaviour
 		AtOriginpos = false;
 		AtNewpos = true;
 		Bosstrigger.SendMessage("Introover", 1);
+		Introtext();
 		yield return new WaitForSeconds(introduration);
 		GameObject WBlast = (GameObject)Instantiate(Waterblast, Newpos.transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(3);

@@ -83,6 +83,7 @@ public class Skullzilla : MonoBehaviour
 		audio.Play();
 		animation.CrossFade(IntroAnimation.name, 1f);
 		animation[IntroAnimation.name].speed = introanimspeed;
+		StartCoroutine(Introtext());
 		// The camera shake comes 3 seconds into the intro, then introduration more seconds pass
 		// before idle.
 		yield return new WaitForSeconds(3f);
@@ -91,6 +92,7 @@ public class Skullzilla : MonoBehaviour
 		animation.CrossFade(IdleAnimation.name, 1f);
 		animation[IdleAnimation.name].speed = idleanimspeed;
 		gameObject.SendMessage("Battlestart", 1);
+		NoIntrotext();
 		Bosstrigger.SendMessage("Introover", 1);
 		yield return new WaitForSeconds(2f);
 		StartCoroutine(Chooseaction());
@@ -187,9 +189,8 @@ public class Skullzilla : MonoBehaviour
 		Bosscam.SendMessage("Shake", 1);
 		GameObject Eruption = (GameObject)Instantiate(Eruptioneffectprefab, EruptPosR.transform.position, Quaternion.identity);
 		GameObject Eruption2 = (GameObject)Instantiate(Eruptioneffectprefab, EruptPosL.transform.position, Quaternion.identity);
-		// Each eruption takes the rotation of the opposite spawn point.
-		Eruption.transform.rotation = EruptPosL.transform.rotation;
-		Eruption2.transform.rotation = EruptPosR.transform.rotation;
+		Eruption.transform.rotation = EruptPosR.transform.rotation;
+		Eruption2.transform.rotation = EruptPosL.transform.rotation;
 		// Two fireballs per side.
 		Instantiate(FireBallPhysicsprefab, EruptPosR.transform.position, Quaternion.identity);
 		Instantiate(FireBallPhysicsprefab, EruptPosL.transform.position, Quaternion.identity);

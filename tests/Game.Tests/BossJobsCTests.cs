@@ -1,0 +1,313 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>A player's receivers for what the arena and the boss send it.</summary>
+	public class FightPlayer : MonoBehaviour
+	{
+		public bool Moving = true, CamOn = true;
+		public int Bounces, Damage;
+		public void Disableallmovement() { Moving = false; }
+		public void Enableallmovement() { Moving = true; }
+		public void Turnoffcam() { CamOn = false; }
+		public void Turnoncam() { CamOn = true; }
+		public void Bounce() { Bounces++; }
+		public void ApplyDamage() { Damage++; }
+	}
+
+	/// <summary>The Playerspawn's receivers for what BossBattleTrigger sends it.</summary>
+	public class FightSpawn : MonoBehaviour
+	{
+		public bool Music = true, Gui = true, CamOn = true;
+		public void StopMusic() { Music = false; }
+		public void StartMusic() { Music = true; }
+		public void DisableAllGUI() { Gui = false; }
+		public void EnableAllGUI() { Gui = true; }
+		public void Turnoffcam() { CamOn = false; }
+		public void Turnoncam() { CamOn = true; }
+	}
+
+	public class BossJobsCTests : SceneTest
+	{
+		/// <summary>The common fight layout around a boss.</summary>
+		class Arena
+		{
+			public GameObject Boss, Trigger, Player, Spawn, Cam, IntroCam, Door, Block, Damagearea, Start;
+			public BossBattleTrigger Bt { get { return Trigger.GetComponent<BossBattleTrigger>(); } }
+			public FightPlayer P { get { return Player.GetComponent<FightPlayer>(); } }
+			public FightSpawn S { get { return Spawn.GetComponent<FightSpawn>(); } }
+		}
+
+		static GameObject Cam(string name, Vector3 at)
+		{
+			GameObject c = Obj(name, at);
+			c.AddComponent<Camera>().enabled = false;
+			Add<Camcontrol>(c, k => { k.Posdown = Obj("Posdown", at + Vector3.down).transform; k.Posup = Obj("Posup", at + Vector3.up).transform; k.Originpos = Obj("Originpos", at).transform; });
+			return c;
+		}
+
+		/// <summary>Lays out the arena: trigger, cameras, door, block, damage area, spawn and player.</summary>
+		static Arena Lay(GameObject boss)
+		{
+			Arena a = new Arena { Boss = boss };
+			BoxCollider bc = boss.AddComponent<BoxCollider>();
+			bc.size = new Vector3(2, 2, 2);
+			bc.isTrigger = true;
+			boss.AddComponent<AudioSource>();
+			a.Damagearea = Box("Damagearea", boss.transform.position, new Vector3(3, 3, 3), true);
+			a.Damagearea.transform.parent = boss.transform;
+			a.Damagearea.AddComponent<DamagePlayer>().Enemy = boss.transform;
+			a.Block = Box("Block", boss.transform.position + Vector3.up, new Vector3(2, 1, 2));
+			a.Block.transform.parent = boss.transform;
+			a.Block.AddComponent<DamagePlayer>().Enemy = boss.transform;
+			a.Door = Box("Door", new Vector3(0, 0, -3), new Vector3(6, 4, 1));
+			a.Door.AddComponent<Door>();
+			a.Door.collider.enabled = false;
+			a.Cam = Cam("Bosscam", new Vector3(0, 5, -15));
+			a.IntroCam = Cam("Bosscamintro", new Vector3(5, 5, -15));
+			a.Start = Obj("PlayerStartPos", new Vector3(0, 0, -6));
+			a.Spawn = Obj("Playerspawn", new Vector3(0, 0, -12));
+			a.Spawn.AddComponent<FightSpawn>();
+			a.Player = Obj("Player", new Vector3(0, 0, -12), tag: "Player");
+			a.Player.AddComponent<CharacterController>();
+			a.Player.AddComponent<FightPlayer>();
+			a.Trigger = Box("Bosstrigger", Vector3.zero, new Vector3(4, 4, 4), true);
+			Wire(Add<BossBattleTrigger>(a.Trigger), a);
+			return a;
+		}
+
+		/// <summary>Fills a script's empty Transform fields as the inspector did: the arena's parts by
+		/// name, any other a point of that name near the boss.</summary>
+		static void Wire(MonoBehaviour c, Arena a)
+		{
+			int i = 0;
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			{
+				if (f.FieldType != typeof(Transform) || f.GetValue(c) != null) continue;
+				GameObject o;
+				switch (f.Name)
+				{
+					case "Bosstrigger": o = a.Trigger; break;
+					case "Bosscam": case "BossCam": o = a.Cam; break;
+					case "Bosscamintro": o = a.IntroCam; break;
+					case "Boss": case "Mainenemy": case "TheBoss": case "Octoopolus": case "Other": o = a.Boss; break;
+					case "Door": case "Block2": o = a.Door; break;
+					case "Block": o = a.Block; break;
+					case "Damagearea": o = a.Damagearea; break;
+					case "PlayerStartPos": o = a.Start; break;
+					default: o = Obj(f.Name, a.Boss.transform.position + new Vector3(3 * (i++ % 5) - 6, 0, 4)); break;
+				}
+				f.SetValue(c, o.transform);
+			}
+		}
+
+		static T Boss<T>(Arena a, Action<T> set = null) where T : MonoBehaviour
+		{
+			T c = Add(a.Boss, set);
+			Wire(c, a);
+			return c;
+		}
+
+		/// <summary>A trigger area on the boss (a child) with a script.</summary>
+		static T Area<T>(Arena a, string name, Vector3 offset, Action<T> set = null) where T : MonoBehaviour
+		{
+			GameObject o = Box(name, a.Boss.transform.position + offset, Vector3.one, true);
+			o.transform.parent = a.Boss.transform;
+			T c = Add(o, set);
+			Wire(c, a);
+			return c;
+		}
+
+		/// <summary>A prefab that stops emitting (and is disabled) when told.</summary>
+		static GameObject Emitter(string name)
+		{
+			GameObject p = Prefab(name, typeof(ParticleEmitter), typeof(EmitterControl), typeof(BoxCollider), typeof(DamagePlayer));
+			p.collider.isTrigger = true;
+			return p;
+		}
+
+		/// <summary>Walks the player into the trigger, waits for the intro and its end.</summary>
+		static void Enter(Arena a, Func<bool> battlestarted)
+		{
+			Frames();
+			a.Player.transform.position = a.Trigger.transform.position;
+			Frames(2);
+			Assert.Equal(1, a.Bt.Playersentered);
+			Assert.False(a.P.Moving);
+			Assert.True(Engine.RunUntil(() => a.Bt.Triggerused && !a.Trigger.collider.enabled, 3));
+			Frames();
+			Assert.True(a.IntroCam.camera.enabled && !a.P.CamOn && !a.S.Music && !a.S.Gui);
+			Assert.Equal(a.Start.transform.position, a.Player.transform.position);
+			Assert.True(Engine.RunUntil(battlestarted, 30));
+			NoExceptions();
+			Assert.True(a.Cam.camera.enabled && !a.IntroCam.camera.enabled && a.P.Moving && a.S.Gui);
+			Assert.True(a.Door.collider.enabled);
+		}
+
+		/// <summary>One touch: the object goes to the target, stays two frames, and comes back.</summary>
+		static void Touch(GameObject who, Transform target)
+		{
+			Vector3 back = who.transform.position;
+			who.transform.position = target.position;
+			Frames(2);
+			who.transform.position = back;
+			Frames(2);
+		}
+
+		/// <summary>Waits until ready, then hits; until dead or the time is out.</summary>
+		static void Fight(Func<bool> dead, Func<bool> ready, Action hit, float seconds)
+		{
+			float end = Time.time + seconds;
+			while (!dead() && Time.time < end)
+			{
+				if (Engine.RunUntil(() => ready() || dead(), end - Time.time) && !dead()) hit();
+				NoExceptions();
+			}
+			Assert.True(dead());
+		}
+
+		/// <summary>Battleover: cameras, music and GUI back to the level's.</summary>
+		static void Over(Arena a, float seconds)
+		{
+			Assert.False(a.Door.collider.enabled);
+			Assert.True(Engine.RunUntil(() => a.S.Music, seconds));
+			NoExceptions();
+			Assert.True(!a.Cam.camera.enabled && a.P.CamOn && a.S.CamOn && a.S.Gui);
+		}
+
+		static int Clones(string name)
+		{
+			return Engine.Objects().FindAll(o => o.name == name + "(Clone)").Count;
+		}
+
+		static GameObject PlayerAttack(Arena a)
+		{
+			GameObject k = Box("Kick", a.Start.transform.position + Vector3.left * 3, Vector3.one, true);
+			k.tag = "PlayerAttack";
+			return k;
+		}
+
+		// ---- Octoopolus ----
+
+		static Arena Octoopolus(out Octoopolus ai, out BossHealthOctoopolus h)
+		{
+			Arena a = Lay(Obj("Octoopolus", new Vector3(0, 0, 10)));
+			ai = Boss<Octoopolus>(a, o => { o.Originpos = Obj("Originpos", new Vector3(0, 0, 10)).transform; o.Newpos = Obj("Newpos", new Vector3(0, 0, 10)).transform; });
+			h = Boss<BossHealthOctoopolus>(a);
+			Area<OctoopolusBall>(a, "Ball", new Vector3(4, 0, 0));
+			Area<SendMessageOnObjectEnter>(a, "Behind", new Vector3(0, 0, 4), s => { s.TagToLookFor = "Player"; s.TheFunction = "AssHit"; s.SendToOther = true; });
+			return a;
+		}
+
+		[Fact]
+		public void Job40_OctoopolusIsBeatenThroughItsBallAndBehind()
+		{
+			Octoopolus ai; BossHealthOctoopolus h;
+			Arena a = Octoopolus(out ai, out h);
+			Enter(a, () => ai.Text);
+			Assert.True(Drawn("BossName"));
+			Assert.True(Engine.RunUntil(() => h.Battlestarted, 15));
+			Assert.False(ai.Text);
+			Assert.Equal(1, Clones("Waterblast"));
+			Transform ball = a.Boss.transform.Find("Ball"), behind = a.Boss.transform.Find("Behind");
+			Assert.True(Engine.RunUntil(() => Clones("Attackeffectprefab") + Clones("WaterDropPrefab") > 0, 20));
+			Fight(() => h.Deathlock, () => !h.Damagelock && ball.collider.enabled, () =>
+			{
+				float was = h.Health;
+				Touch(a.Player, h.Health % 2 == 0 ? behind : ball);
+				Assert.Equal(was - 1, h.Health);
+				Assert.True(ai.Disabled && !ai.Stuck && !ai.Stuck2);
+				Frames();
+				Assert.Equal(h.Health <= 1, ai.Hard);
+				Assert.Equal(h.Health == 2, ai.Medium);
+			}, 120);
+			Assert.True(ai.Dying && a.Boss.animation.IsPlaying("Deathanimation"));
+			Assert.True(Engine.RunUntil(() => h.DeadEnemy, 2));
+			Assert.False(a.Block.collider.enabled);
+			Over(a, 14);
+		}
+
+		// ---- Pyroarus ----
+
+		[Fact]
+		public void Job41_PyroarusIsBeatenThroughItsHeadAndGoes()
+		{
+			Arena a = Lay(Obj("Pyroarus", new Vector3(0, 0, 10)));
+			Pyroarus ai = Boss<Pyroarus>(a, p => p.RPos = Obj("RPos", new Vector3(-4, 0, 10)).transform);
+			MiniBossHealthPyroarus h = Boss<MiniBossHealthPyroarus>(a, m => m.Destroydelay = 15);
+			ai.HeadArea = Area<BossVulnArea>(a, "Head", Vector3.up * 2, v => { v.TAG = "Player"; v.HurtReady = true; }).transform;
+			GameObject kick = PlayerAttack(a);
+			Enter(a, () => h.Battlestarted);
+			Assert.False(ai.Text);
+			Assert.Equal(1, Clones("LavaFallEffect"));
+			Assert.Equal(new Vector3(-4, 0, 10), a.Boss.transform.position);
+
+			// A touch on the head is a SemiHit: the boss moves to the other side.
+			Assert.True(Engine.RunUntil(() => Clones("FireBall") > 0, 10));
+			Touch(a.Player, ai.HeadArea);
+			Assert.Equal(9, h.Health);
+			Run(6);
+			Assert.Equal(ai.LPos.position, a.Boss.transform.position);
+			Fight(() => h.Deathlock, () => !h.Damagelock && ai.HeadArea.collider.enabled, () =>
+			{
+				float was = h.Health;
+				Touch(kick, ai.HeadArea);
+				Assert.Equal(was - 1, h.Health);
+				Assert.Equal(h.Health < 5, ai.Hard);
+				Assert.Equal(h.Health < 3, ai.VeryHard);
+			}, 120);
+			Assert.False(a.Damagearea.collider.enabled);
+			Over(a, 15);
+			Assert.True(Engine.RunUntil(() => a.Boss == null, 2));
+		}
+
+		// ---- Shade ----
+
+		[Fact]
+		public void Job42_ShadeIsBeatenByTouchesBetweenTeleportsAndRevealsItself()
+		{
+			Arena a = Lay(Obj("Shade", new Vector3(0, 0, 10)));
+			Shade ai = Boss<Shade>(a);
+			BossHealthShade h = Boss<BossHealthShade>(a, s => s.Destroydelay = 5);
+			Enter(a, () => h.Battlestarted);
+			Assert.Equal(1, Clones("Teleporteffectprefab"));
+			Assert.True(Engine.RunUntil(() => Clones("BlueOrbprefab") == 3, 10));
+			Fight(() => h.Deathlock, () => !h.Damagelock && a.Boss.collider.enabled, () =>
+			{
+				float was = h.Health;
+				Touch(a.Player, a.Boss.transform);
+				Assert.Equal(was - 1, h.Health);
+				Assert.True(ai.Disabled && a.Bt.Drawn("FrameHurt"));
+			}, 150);
+			Assert.True(ai.Dying && !a.Boss.collider.enabled);
+			Over(a, 5);
+			Assert.True(Engine.RunUntil(() => a.Boss == null, 2));
+
+			// The shade that the Wizard's defeat reveals appears, idles, then takes on its power.
+			GameObject body = Obj("Body");
+			body.AddComponent<Renderer>();
+			ChangeMaterial m = Add<ChangeMaterial>(body);
+			GameObject shade = Obj("RevealCutsceneShade");
+			Add<ShadeReveal>(shade, r => r.This = body.transform);
+			Frames();
+			shade.SendMessage("Appear", 1);
+			Assert.True(shade.animation.IsPlaying("Appanim"));
+			Run(2.1f);
+			Assert.True(shade.animation.IsPlaying("Idleanim"));
+			Run(2);
+			Assert.True(shade.animation.IsPlaying("Idleanim2"));
+			Assert.Same(m.NewMat, body.renderer.material);
+		}
+	}
+
+	static class FrameDrawn
+	{
+		public static bool Drawn(this BossBattleTrigger t, string texture)
+		{
+			return GUI.Controls.Exists(c => c.Owner == t && c.Text == texture);
+		}
+	}
+}
