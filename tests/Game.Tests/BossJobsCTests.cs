@@ -129,8 +129,8 @@ namespace Game.Tests
 			return p;
 		}
 
-		/// <summary>Walks the player into the trigger, waits for the intro and its end.</summary>
-		static void Enter(Arena a, Func<bool> battlestarted)
+		/// <summary>Walks the player into the trigger; the intro starts.</summary>
+		static void Enter(Arena a)
 		{
 			Frames();
 			a.Player.transform.position = a.Trigger.transform.position;
@@ -141,10 +141,23 @@ namespace Game.Tests
 			Frames();
 			Assert.True(a.IntroCam.camera.enabled && !a.P.CamOn && !a.S.Music && !a.S.Gui);
 			Assert.Equal(a.Start.transform.position, a.Player.transform.position);
+		}
+
+		/// <summary>Runs the intro to the battle's start: the boss camera on, the players free.</summary>
+		static void Begun(Arena a, Func<bool> battlestarted)
+		{
 			Assert.True(Engine.RunUntil(battlestarted, 30));
 			NoExceptions();
 			Assert.True(a.Cam.camera.enabled && !a.IntroCam.camera.enabled && a.P.Moving && a.S.Gui);
 			Assert.True(a.Door.collider.enabled);
+		}
+
+		/// <summary>The name card is drawn during the intro, then taken down.</summary>
+		static void NameCard(Func<bool> text)
+		{
+			Assert.True(Engine.RunUntil(text, 10));
+			Frames();
+			Assert.True(Drawn("BossName"));
 		}
 
 		/// <summary>One touch: the object goes to the target, stays two frames, and comes back.</summary>
@@ -207,9 +220,9 @@ namespace Game.Tests
 		{
 			Octoopolus ai; BossHealthOctoopolus h;
 			Arena a = Octoopolus(out ai, out h);
-			Enter(a, () => ai.Text);
-			Assert.True(Drawn("BossName"));
-			Assert.True(Engine.RunUntil(() => h.Battlestarted, 15));
+			Enter(a);
+			NameCard(() => ai.Text);
+			Begun(a, () => h.Battlestarted);
 			Assert.False(ai.Text);
 			Assert.Equal(1, Clones("Waterblast"));
 			Transform ball = a.Boss.transform.Find("Ball"), behind = a.Boss.transform.Find("Behind");
@@ -240,7 +253,8 @@ namespace Game.Tests
 			MiniBossHealthPyroarus h = Boss<MiniBossHealthPyroarus>(a, m => m.Destroydelay = 15);
 			ai.HeadArea = Area<BossVulnArea>(a, "Head", Vector3.up * 2, v => { v.TAG = "Player"; v.HurtReady = true; }).transform;
 			GameObject kick = PlayerAttack(a);
-			Enter(a, () => h.Battlestarted);
+			Enter(a);
+			Begun(a, () => h.Battlestarted);
 			Assert.False(ai.Text);
 			Assert.Equal(1, Clones("LavaFallEffect"));
 			Assert.Equal(new Vector3(-4, 0, 10), a.Boss.transform.position);
@@ -272,7 +286,8 @@ namespace Game.Tests
 			Arena a = Lay(Obj("Shade", new Vector3(0, 0, 10)));
 			Shade ai = Boss<Shade>(a);
 			BossHealthShade h = Boss<BossHealthShade>(a, s => s.Destroydelay = 5);
-			Enter(a, () => h.Battlestarted);
+			Enter(a);
+			Begun(a, () => h.Battlestarted);
 			Assert.Equal(1, Clones("Teleporteffectprefab"));
 			Assert.True(Engine.RunUntil(() => Clones("BlueOrbprefab") == 3, 10));
 			Fight(() => h.Deathlock, () => !h.Damagelock && a.Boss.collider.enabled, () =>
@@ -300,6 +315,215 @@ namespace Game.Tests
 			Run(2);
 			Assert.True(shade.animation.IsPlaying("Idleanim2"));
 			Assert.Same(m.NewMat, body.renderer.material);
+		}
+		// ---- Skullzilla ----
+
+		static Arena Skullzilla(out Skullzilla ai, out BossHealthSkullzilla h)
+		{
+			Arena a = Lay(Obj("Skullzilla", new Vector3(0, 0, 10)));
+			ai = Boss<Skullzilla>(a, s =>
+			{
+				s.Firebreathprefab = Emitter("Firebreathprefab");
+				s.Eruptionwarningprefab = Emitter("Eruptionwarningprefab");
+				s.EruptPosR = Obj("EruptPosR", new Vector3(5, 0, 10)).transform;
+				s.EruptPosR.rotation = Quaternion.Euler(0, 90, 0);
+				s.EruptPosL = Obj("EruptPosL", new Vector3(-5, 0, 10)).transform;
+				s.EruptPosL.rotation = Quaternion.Euler(0, -90, 0);
+			});
+			h = Boss<BossHealthSkullzilla>(a);
+			return a;
+		}
+
+		/// <summary>Touches the boss: shielded, a point of shield; else a point of health.</summary>
+		static void ShieldedTouch(Arena a, Func<bool> shield, Func<float> health, Func<float> shieldhealth)
+		{
+			bool was = shield();
+			float hp = health(), sh = shieldhealth();
+			Touch(a.Player, a.Boss.transform);
+			Assert.Equal(was ? hp : hp - 1, health());
+			if (was) Assert.Equal(sh - 1, shieldhealth());
+		}
+
+		[Fact]
+		public void Job43_SkullzillaIsWornDownThroughItsShieldByTouches()
+		{
+			Skullzilla ai; BossHealthSkullzilla h;
+			Arena a = Skullzilla(out ai, out h);
+			Enter(a);
+			NameCard(() => ai.Text);
+			Begun(a, () => h.Battlestarted);
+			Assert.False(ai.Text);
+			Assert.True(Engine.RunUntil(() => Clones("Eruptioneffectprefab") == 2, 40));
+			foreach (GameObject e in Engine.Objects().FindAll(o => o.name == "Eruptioneffectprefab(Clone)"))
+				Assert.Equal((e.transform.position == ai.EruptPosR.position ? ai.EruptPosR : ai.EruptPosL).rotation, e.transform.rotation);
+			Fight(() => h.Deathlock, () => !h.Damagelock, () =>
+			{
+				ShieldedTouch(a, () => h.Shield, () => h.Health, () => h.Shieldhealth);
+				Assert.True(ai.Disabled);
+				Assert.Equal(h.Health < 2, ai.Hard);
+				Assert.Equal(h.Health >= 4, ai.Easy);
+			}, 200);
+			Assert.True(ai.Dying && !a.Boss.collider.enabled && !a.Block.collider.enabled && !a.Damagearea.collider.enabled);
+			Over(a, 7);
+		}
+
+		[Fact]
+		public void SkullzillaIgnoresTouchesWhileLockedAndTheTouchThatBreaksItsShieldCostsHealth()
+		{
+			Skullzilla ai; BossHealthSkullzilla h;
+			Arena a = Skullzilla(out ai, out h);
+			Enter(a);
+			Begun(a, () => h.Battlestarted);
+			Touch(a.Player, a.Boss.transform);
+			Touch(a.Player, a.Boss.transform);
+			Assert.Equal(2, h.Shieldhealth);
+			Assert.Equal(1, a.P.Bounces);
+			Assert.True(h.Damagelock && ai.Disabled);
+			Run(2.1f);
+			Assert.False(ai.Disabled);
+			Run(3);
+			Touch(a.Player, a.Boss.transform);
+			Run(5.1f);
+			Touch(a.Player, a.Boss.transform);
+			Assert.Equal(0, h.Shieldhealth);
+			Assert.False(h.Shield);
+			Assert.Equal(6, h.Health);
+			Run(5.1f);
+			Assert.Equal(5, h.Health);
+			Assert.True(h.Damagelock);
+			Run(5.1f);
+			Touch(a.Player, a.Boss.transform);
+			Assert.Equal(4, h.Health);
+			Assert.True(h.Shield);
+		}
+
+		// ---- Starvantula ----
+
+		[Fact]
+		public void Job44_StarvantulaHangingFromItsRopeIsWornDownThroughItsShield()
+		{
+			Arena a = Lay(Obj("Starvantula", new Vector3(0, 0, 10)));
+			GameObject rope = new GameObject("Rope");
+			Transform j1 = Obj("Joint1", Vector3.down, rope.transform).transform, j2 = Obj("Joint2", Vector3.down * 2, rope.transform).transform;
+			Transform j3 = Obj("Joint3", Vector3.down * 3, rope.transform).transform;
+			Add<Rope>(rope, r => { r.MainRope = true; r.Joint1 = j1; r.Joint2 = j2; r.Joint3 = j3; });
+			Engine.Prefab(rope);
+			Starvantula ai = Boss<Starvantula>(a, s => { s.Rope = rope; s.Laser = Emitter("Laser"); s.RopePos = Obj("RopePos", new Vector3(0, 3, 10)).transform; });
+			BossHealthStarvantula h = Boss<BossHealthStarvantula>(a);
+			Frames();
+			Rope hung = a.Boss.transform.parent.parent.GetComponent<Rope>();
+			Assert.Same(a.Boss.transform, hung.AttachedObj);
+			Assert.Equal(new Vector3(0, 0, 10), a.Boss.transform.position);
+			Enter(a);
+			NameCard(() => ai.Text);
+			Begun(a, () => h.Battlestarted);
+			Assert.False(ai.Text);
+			Assert.True(hung.animation.IsPlaying("Swinganim"));
+			Assert.True(Engine.RunUntil(() => Clones("Laser") == 1, 10));
+			Fight(() => h.Deathlock, () => !h.Damagelock, () =>
+			{
+				ShieldedTouch(a, () => h.Shield, () => h.Health, () => h.Shieldhealth);
+				Assert.True(ai.Disabled);
+				Assert.Equal(h.Health < 2, ai.Hard);
+				Assert.Equal(h.Health == 3 || h.Health == 2, ai.Medium);
+			}, 200);
+			Assert.True(ai.Dying && !a.Boss.collider.enabled && !a.Damagearea.collider.enabled);
+			Over(a, 14);
+		}
+
+		// ---- Tasty Phantom ----
+
+		static GameObject Snowball(string name)
+		{
+			GameObject p = Prefab(name, typeof(Rigidbody), typeof(BoxCollider), typeof(Snowball));
+			p.rigidbody.isKinematic = true;
+			p.collider.isTrigger = true;
+			p.GetComponent<Snowball>().Item = p.transform;
+			p.GetComponent<Snowball>().PS = Prefab("PS");
+			return p;
+		}
+
+		static Arena TastyPhantom(out TastyPhantom ai, out MiniBossHealthTastyPhantom h)
+		{
+			Arena a = Lay(Obj("TastyPhantom", new Vector3(0, 0, 10)));
+			Transform va = Area<BossVulnArea>(a, "VulnerableArea", Vector3.up * 2, v => v.TAG = "Player").transform;
+			Transform vva = Area<BossVulnArea>(a, "VeryVulnerableArea", Vector3.back * 2, v => v.HurtReady = true).transform;
+			GameObject d2 = Box("Damagearea2", a.Boss.transform.position, new Vector3(3, 1, 3), true);
+			d2.transform.parent = a.Boss.transform;
+			d2.AddComponent<DamagePlayer>().Enemy = a.Boss.transform;
+			ai = Boss<TastyPhantom>(a, t =>
+			{
+				t.VulnerableArea = va;
+				t.VeryVulnerableArea = vva;
+				t.SpawnPos = Obj("SpawnPos", new Vector3(100, 0, 0)).transform;
+				t.Snowballprefab = Snowball("Snowballprefab");
+				t.SnowballprefabPink = Snowball("SnowballprefabPink");
+			});
+			h = Boss<MiniBossHealthTastyPhantom>(a, m => { m.Damagearea2 = d2.transform; m.Destroydelay = 3; });
+			return a;
+		}
+
+		[Fact]
+		public void Job45_TastyPhantomIsStunnedFromAboveAndHitWhileStuck()
+		{
+			TastyPhantom ai; MiniBossHealthTastyPhantom h;
+			Arena a = TastyPhantom(out ai, out h);
+			GameObject kick = PlayerAttack(a);
+			Enter(a);
+			Begun(a, () => h.Battlestarted);
+			Assert.True(Engine.RunUntil(() => Clones("Snowballprefab") > 0, 5));
+			Transform va = ai.VulnerableArea, vva = ai.VeryVulnerableArea;
+			Fight(() => h.Deathlock, () => !h.Damagelock && (h.Shield || vva.collider.enabled), () =>
+			{
+				float hp = h.Health, sh = h.Shieldhealth;
+				if (h.Shield)
+				{
+					Touch(a.Player, va);
+					Assert.Equal(sh - 1, h.Shieldhealth);
+					Assert.True(ai.Disabled);
+					Assert.True(Engine.RunUntil(() => ai.Stuck && vva.collider.enabled, 3.1f));
+				}
+				else
+				{
+					Touch(kick, vva);
+					Assert.Equal(hp - 1, h.Health);
+					Assert.False(ai.Stuck);
+				}
+			}, 150);
+			Assert.True(ai.Dying && !a.Block.collider.enabled && !a.Damagearea.collider.enabled);
+			Over(a, 3);
+			Assert.True(Engine.RunUntil(() => a.Boss == null, 2));
+		}
+
+		[Fact]
+		public void TastyPhantomRefusesAHitWhileItsShieldHolds()
+		{
+			TastyPhantom ai; MiniBossHealthTastyPhantom h;
+			Arena a = TastyPhantom(out ai, out h);
+			GameObject kick = PlayerAttack(a);
+			Enter(a);
+			Begun(a, () => h.Battlestarted);
+			Touch(a.Player, ai.VulnerableArea);
+			Assert.True(Engine.RunUntil(() => ai.Stuck && ai.VeryVulnerableArea.collider.enabled, 3.1f));
+			Assert.True(h.Shield);
+			Touch(kick, ai.VeryVulnerableArea);
+			Assert.Equal(6, h.Health);
+			Assert.True(ai.Disabled && ai.Stuck);
+		}
+
+		[Fact]
+		public void OctoopolusIgnoresAHitDuringItsDamagelock()
+		{
+			Octoopolus ai; BossHealthOctoopolus h;
+			Arena a = Octoopolus(out ai, out h);
+			Enter(a);
+			Begun(a, () => h.Battlestarted);
+			Touch(a.Player, a.Boss.transform.Find("Ball"));
+			Touch(a.Player, a.Boss.transform.Find("Behind"));
+			Assert.Equal(5, h.Health);
+			Assert.True(h.Damagelock && ai.Disabled);
+			Run(3);
+			Assert.False(h.Damagelock || ai.Disabled);
 		}
 	}
 
