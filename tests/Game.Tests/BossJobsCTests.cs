@@ -189,6 +189,7 @@ namespace Game.Tests
 			Assert.True(Engine.RunUntil(() => a.S.Music, seconds));
 			NoExceptions();
 			Assert.True(!a.Cam.camera.enabled && a.P.CamOn && a.S.CamOn && a.S.Gui);
+			Assert.Equal("", string.Join("\n", Debug.Messages.FindAll(m => m.StartsWith("Error"))));
 		}
 
 		static int Clones(string name)
@@ -254,6 +255,7 @@ namespace Game.Tests
 			ai.HeadArea = Area<BossVulnArea>(a, "Head", Vector3.up * 2, v => { v.TAG = "Player"; v.HurtReady = true; }).transform;
 			GameObject kick = PlayerAttack(a);
 			Enter(a);
+			NameCard(() => ai.Text);
 			Begun(a, () => h.Battlestarted);
 			Assert.False(ai.Text);
 			Assert.Equal(1, Clones("LavaFallEffect"));
@@ -287,7 +289,9 @@ namespace Game.Tests
 			Shade ai = Boss<Shade>(a);
 			BossHealthShade h = Boss<BossHealthShade>(a, s => s.Destroydelay = 5);
 			Enter(a);
+			NameCard(() => ai.Text);
 			Begun(a, () => h.Battlestarted);
+			Assert.False(ai.Text);
 			Assert.Equal(1, Clones("Teleporteffectprefab"));
 			Assert.True(Engine.RunUntil(() => Clones("BlueOrbprefab") == 3, 10));
 			Fight(() => h.Deathlock, () => !h.Damagelock && a.Boss.collider.enabled, () =>
