@@ -507,15 +507,13 @@ public class Angler1 : MonoBehaviour
             float _yfa40 = (v2.y = b);
             Vector3 _sfa40 = (transform.eulerAngles = v2);
         }
-        // EqualityOperator compares a Transform with a Vector3, and these are different types, so
-        // it likely never matches; MoveTowards then just stays on the target once reached.
-        if (AtBackPos && !RuntimeServices.EqualityOperator(BackPos, transform.position))
+        if (AtBackPos && !RuntimeServices.EqualityOperator(BackPos.position, transform.position))
         {
             // 50 units/s toward BackPos; MoveTowards never overshoots, so it settles exactly on
             // the point.
             transform.position = Vector3.MoveTowards(transform.position, BackPos.position, Time.deltaTime * 50);
         }
-        if (AtBackPos2 && !RuntimeServices.EqualityOperator(BackPos, transform.position))
+        if (AtBackPos2 && !RuntimeServices.EqualityOperator(BackPos.position, transform.position))
         {
             transform.position = Vector3.MoveTowards(transform.position, BackPos.position, Time.deltaTime * 50);
             // Turns to face the direction of travel; damping 6 gives a Slerp factor of 6 *
@@ -523,13 +521,13 @@ public class Angler1 : MonoBehaviour
             Quaternion quaternion = Quaternion.LookRotation(BackPos.position - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, quaternion, Time.deltaTime * damping);
         }
-        if (AtLeftPos && !RuntimeServices.EqualityOperator(LeftPos, transform.position))
+        if (AtLeftPos && !RuntimeServices.EqualityOperator(LeftPos.position, transform.position))
         {
             transform.position = Vector3.MoveTowards(transform.position, LeftPos.position, Time.deltaTime * 40);
             Quaternion lROTATION = Quaternion.LookRotation(LeftPos.position - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, lROTATION, Time.deltaTime * damping);
         }
-        if (AtRightPos && !RuntimeServices.EqualityOperator(RightPos, transform.position))
+        if (AtRightPos && !RuntimeServices.EqualityOperator(RightPos.position, transform.position))
         {
             transform.position = Vector3.MoveTowards(transform.position, RightPos.position, Time.deltaTime * 40);
             Quaternion rROTATION = Quaternion.LookRotation(RightPos.position - transform.position);

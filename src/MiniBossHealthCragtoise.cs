@@ -48,6 +48,8 @@ public class MiniBossHealthCragtoise : MonoBehaviour
 
 	public virtual void Update()
 	{
+		if (DeadEnemy)
+			Destroy(gameObject);
 		// Exact compare on a float: Health only ever steps down by one from a whole start value,
 		// so it reaches 0 exactly. Die is started every frame, and Deathlock keeps only the first
 		// run effective.

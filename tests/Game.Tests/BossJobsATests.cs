@@ -1,0 +1,185 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>Player and Playerspawn stand-in: records the messages the fight sends them.</summary>
+	public class FightReceiver : MonoBehaviour
+	{
+		public List<string> Got = new List<string>();
+		public void Disableallmovement() { Got.Add("Disableallmovement"); }
+		public void Enableallmovement() { Got.Add("Enableallmovement"); }
+		public void Turnoffcam() { Got.Add("Turnoffcam"); }
+		public void Turnoncam() { Got.Add("Turnoncam"); }
+		public void StopMusic() { Got.Add("StopMusic"); }
+		public void StartMusic() { Got.Add("StartMusic"); }
+		public void DisableAllGUI() { Got.Add("DisableAllGUI"); }
+		public void EnableAllGUI() { Got.Add("EnableAllGUI"); }
+		public void Bounce() { Got.Add("Bounce"); }
+	}
+
+	public class BossJobsATests : SceneTest
+	{
+		static readonly Vector3 StartPos = new Vector3(0, 0, -30), Away = new Vector3(0, -100, 0);
+
+		class Arena
+		{
+			public GameObject Boss, Player, Spawn, Block, Block2, Damagearea, Cam, CamIntro;
+			public BossBattleTrigger Trigger;
+			public FightReceiver P, S;
+		}
+
+		static Transform At(string name, float x, float y, float z, Transform parent = null)
+		{
+			return Obj(name, new Vector3(x, y, z), parent).transform;
+		}
+
+		static GameObject Cam(string name)
+		{
+			GameObject c = Obj(name, new Vector3(0, 10, -20));
+			c.AddComponent<Camera>().enabled = false;
+			Add<Camcontrol>(c, k => k.Posdown = k.Originpos = k.Posup = c.transform);
+			return c;
+		}
+
+		/// <summary>The arena: the boss body (a solid box with its music source and a Damagearea
+		/// child), Block and Block2 (the door the trigger locks), the boss cameras, Playerspawn and a
+		/// player standing in the BossBattleTrigger.</summary>
+		static Arena Fight(string name, Vector3 at)
+		{
+			Arena a = new Arena();
+			a.Boss = Box(name, at, new Vector3(4, 4, 4));
+			a.Boss.AddComponent<AudioSource>();
+			a.Damagearea = Box("Damagearea", at + new Vector3(0, -1.5f, 0), new Vector3(5, 1, 5), true);
+			a.Damagearea.transform.parent = a.Boss.transform;
+			Add<DamagePlayer>(a.Damagearea, d => d.Enemy = a.Boss.transform);
+			a.Block = Box("Block", new Vector3(0, 0, -50), new Vector3(10, 10, 1));
+			Add<Triggercontrol>(a.Block);
+			a.Block2 = Box("Block2", new Vector3(0, 0, -46), new Vector3(10, 10, 1));
+			Add<Door>(a.Block2).Open();
+			a.Cam = Cam("Bosscam");
+			a.CamIntro = Cam("Bosscamintro");
+			Add<CameraLookAt>(a.CamIntro, l => l.Target = a.Boss.transform);
+			a.Spawn = Obj("Playerspawn");
+			a.S = Add<FightReceiver>(a.Spawn);
+			a.Player = Obj("Player", new Vector3(0, 0, -40), tag: "Player");
+			a.Player.AddComponent<CharacterController>();
+			a.P = Add<FightReceiver>(a.Player);
+			a.Trigger = Add<BossBattleTrigger>(Box("Bosstrigger", new Vector3(0, 0, -40), new Vector3(6, 6, 6), true), t =>
+			{
+				t.Boss = a.Boss.transform;
+				t.Bosscamintro = a.CamIntro.transform;
+				t.Bosscam = a.Cam.transform;
+				t.Door = a.Block2.transform;
+				t.PlayerStartPos = At("PlayerStartPos", 0, 0, -30);
+			});
+			return a;
+		}
+
+		/// <summary>The player has walked into the trigger: once it is enabled the intro starts,
+		/// the door locks and the player is put at the start position.</summary>
+		static void Enter(Arena a)
+		{
+			Run(2.5f);
+			Assert.True(a.Trigger.Triggerused);
+			Assert.True(a.Block2.collider.enabled);
+			Assert.Equal(StartPos, a.Player.transform.position);
+			Assert.Equal(new[] { "Disableallmovement", "Turnoffcam" }, a.P.Got.GetRange(0, 2).ToArray());
+			Assert.True(a.CamIntro.camera.enabled);
+			Assert.Equal(new[] { "Turnoffcam", "StopMusic", "DisableAllGUI" }, a.S.Got.ToArray());
+		}
+
+		/// <summary>Moves an object onto a point for a few frames (a touch), then away.</summary>
+		static void Touch(GameObject o, Vector3 at)
+		{
+			Vector3 back = o.transform.position;
+			o.transform.position = at;
+			Frames(3);
+			o.transform.position = back;
+			Frames();
+		}
+
+		/// <summary>The fight is over: the door is open, Battleover handed the cameras and music
+		/// back, and the boss object is gone.</summary>
+		static void Won(Arena a)
+		{
+			Assert.False(a.Block2.collider.enabled);
+			Assert.Contains("StartMusic", a.S.Got);
+			Assert.Contains("Turnoncam", a.P.Got);
+			Assert.False(a.Cam.camera.enabled);
+			Assert.True(a.Boss == null);
+			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
+		}
+
+		[Fact]
+		public void Job29_AnglerIsBeatenByDrivingItsNoseIntoTheDissolvePlatformThenTouchingTheMeat()
+		{
+			Arena a = Fight("Angler", new Vector3(20, 0, 0));
+			Transform boss = a.Boss.transform;
+			GameObject meat = Box("Meat", new Vector3(20, 2.5f, 0), Vector3.one, true);
+			GameObject nose = Box("Nose", new Vector3(20, 0, 2.5f), Vector3.one, true);
+			meat.transform.parent = nose.transform.parent = boss;
+			Add<AnglerMeat>(meat, m => m.TheAngler = boss);
+			Add<AnglerNose>(nose, n => n.TheAngler = boss);
+			GameObject dissolve = Box("DissolvePlatform", Away, new Vector3(3, 1, 3));
+			dissolve.tag = "Dissolve";
+			GameObject blast = Prefab("Waterblast", typeof(BoxCollider));
+			blast.collider.isTrigger = true;
+			Add<Dangerous>(blast, d => { d.ThisObject = blast.transform; d.DestroyAfterTime = true; d.EmitPS = false; });
+			GameObject raise = Obj("RaisePlatform", new Vector3(0, -10, 0));
+			RaisablePlatform platform = Add<RaisablePlatform>(raise, r => { r.DownPos = raise.transform; r.UpPos = At("Up", 0, 0, 0); });
+			Angler angler = Add<Angler>(a.Boss, g =>
+			{
+				g.Bosscam = a.Cam.transform; g.Bosscamintro = a.CamIntro.transform; g.Boss = boss; g.Bosstrigger = a.Trigger.transform;
+				g.Meat = meat.transform; g.Nose = nose.transform; g.Waterblast = blast;
+				g.RightPos = At("RightPos", 20, 0, 0); g.LeftPos = At("LeftPos", -20, 0, 0);
+				g.RightPos2 = At("RightPos2", 20, 6, 0); g.LeftPos2 = At("LeftPos2", -20, 6, 0);
+				g.RightPosAir = At("RightPosAir", 8, 16, 0); g.LeftPosAir = At("LeftPosAir", -8, 16, 0);
+				g.RightPosAirLow = At("RightPosAirLow", 8, 9, 0); g.LeftPosAirLow = At("LeftPosAirLow", -8, 9, 0);
+				g.RightPosGround = At("RightPosGround", 20, -6, 0); g.LeftPosGround = At("LeftPosGround", -20, -6, 0);
+			});
+			BossHealthAngler health = Add<BossHealthAngler>(a.Boss, h =>
+			{
+				h.Bosscam = a.Cam.transform; h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform;
+				h.Block = a.Block.transform; h.Block2 = a.Block2.transform; h.PlatformToRaiseOnDeath = raise.transform;
+				h.Meat = meat.transform; h.Destroydelay = 4;
+			});
+			Enter(a);
+			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation"));
+			Run(3);
+			Assert.Contains(Engine.Objects(), o => o.name == "Waterblast(Clone)");
+			Run(6);
+			Assert.True(health.Battlestarted && Drawn("Boss"));
+			Assert.True(a.Cam.camera.enabled && !a.CamIntro.camera.enabled);
+
+			int hits = 0;
+			while (health.Health > 0 && hits++ < 6)
+			{
+				int choices = Debug.Messages.FindAll(m => m == "Choosing...").Count;
+				Assert.True(Engine.RunUntil(() => nose.collider.enabled && !meat.collider.enabled && !angler.Disabled && angler.Attacking, 20));
+				Assert.True(Debug.Messages.FindAll(m => m == "Choosing...").Count > choices);
+				Touch(dissolve, nose.transform.position);
+				Assert.True(angler.Disabled && angler.Stuck && health.Damagelock);
+				Assert.True(Engine.RunUntil(() => meat.collider.enabled, 6));
+				Assert.True(angler.Stuck2);
+				float was = health.Health;
+				Touch(a.Player, meat.transform.position);
+				Assert.Equal(was - 1, health.Health);
+				Assert.Contains("Bounce", a.P.Got);
+				if (health.Health == 2) Assert.True(angler.Medium && !angler.Easy);
+				if (health.Health == 1) Assert.True(angler.Hard && !angler.Medium);
+				NoExceptions();
+			}
+			Assert.Equal(0, health.Health);
+			Frames();
+			Assert.True(angler.Dying && health.Deathlock);
+			Run(3.5f);
+			Assert.Contains("StartMusic", a.S.Got);
+			Assert.False(platform.Up);
+			Run(1);
+			Assert.True(platform.Up);
+			Won(a);
+		}
+	}
+}
