@@ -181,5 +181,183 @@ namespace Game.Tests
 			Assert.True(platform.Up);
 			Won(a);
 		}
+
+		[Fact]
+		public void Job30_SecondAnglerFightIsWonWithThrownProjectilesAndLeavesTheRewardSphere()
+		{
+			Arena a = Fight("Angler1", new Vector3(0, 0, 10));
+			Transform boss = a.Boss.transform;
+			a.Boss.AddComponent<Rigidbody>().isKinematic = true;
+			GameObject meat = Obj("Meat", new Vector3(0, -8, 20));
+			Add<RaisablePlatform>(meat, r => { r.DownPos = meat.transform; r.UpPos = At("MeatUp", 0, -2, 20); });
+			Add<Destroyable>(meat, d => d.EmitPS = false);
+			GameObject arena = Obj("Positions");
+			RaisablePlatform positions = Add<RaisablePlatform>(arena, r => { r.DownPos = arena.transform; r.UpPos = At("ArenaUp", 0, 5, 0); });
+			GameObject shot = Prefab("Shot", typeof(BoxCollider));
+			Add<Dangerous>(shot, d => { d.ThisObject = shot.transform; d.DestroyAfterTime = true; d.EmitPS = false; });
+			Angler1 angler = Add<Angler1>(a.Boss, g =>
+			{
+				g.Bosscam = a.Cam.transform; g.Bosscamintro = a.CamIntro.transform; g.Boss = boss; g.Bosstrigger = a.Trigger.transform;
+				g.Positions = arena.transform; g.Meat = meat.transform; g.Projectile = shot;
+				g.BackPos = At("BackPos", 0, 0, 20); g.LeftPos = At("LeftPos", -20, 0, 20); g.RightPos = At("RightPos", 20, 0, 20);
+				g.SpawnPos = At("SpawnPos", 0, 0, 7, boss); g.CenterPos = At("CenterPos", 0, 0, 10);
+			});
+			BossHealthAngler1 health = Add<BossHealthAngler1>(a.Boss, h =>
+			{
+				h.Bosscam = a.Cam.transform; h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform;
+				h.Block2 = a.Block2.transform; h.Destroydelay = 7;
+			});
+			GameObject thrown = Box("Snowball", Away, Vector3.one, true);
+			thrown.tag = "Projectile";
+			Enter(a);
+			Assert.True(a.Boss.audio.isPlaying);
+			// On LeftPos the boss stops turning and keeps facing the way it came (-x).
+			Assert.True(Engine.RunUntil(() => boss.position == angler.LeftPos.position, 10));
+			Run(1);
+			Assert.True(boss.forward.x < -0.9f);
+			Run(8);
+			Assert.True(health.Battlestarted && positions.Up);
+			Assert.True(angler.Easy);
+			Assert.True(Engine.RunUntil(() => Engine.Objects().Exists(o => o.name == "Shot(Clone)"), 20));
+
+			int hits = 0;
+			while (health.Health > 0 && hits++ < 6)
+			{
+				Touch(thrown, boss.position + new Vector3(0, 1.5f, 0));
+				Assert.Equal(6 - hits, health.Health);
+				Assert.True(angler.Disabled && health.Damagelock && !a.Damagearea.collider.enabled);
+				if (health.Health == 0) break;
+				Frames();
+				Assert.True(health.Health == 3 ? angler.Medium : health.Health < 3 ? angler.Hard : angler.Easy);
+				Run(3);
+				Assert.True(!angler.Disabled && a.Damagearea.collider.enabled);
+				Run(2);
+				NoExceptions();
+			}
+			Assert.Equal(0, health.Health);
+			Frames();
+			Assert.True(angler.Dying && !a.Boss.collider.enabled);
+			Run(2);
+			Assert.True(meat.GetComponent<RaisablePlatform>().Up);
+			Run(2.2f);
+			Assert.True(meat == null);
+			Run(2.8f);
+			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
+			Run(1);
+			Assert.True(a.Boss == null);
+			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
+		}
+		/// <summary>A weak spot on the boss (BossVulnArea) that takes PlayerAttack hits.</summary>
+		static GameObject WeakSpot(Arena a, Vector3 offset)
+		{
+			GameObject w = Box("WeakSpot", a.Boss.transform.position + offset, Vector3.one, true);
+			w.transform.parent = a.Boss.transform;
+			Add<BossVulnArea>(w, v => { v.TheBoss = a.Boss.transform; v.HurtReady = true; });
+			return w;
+		}
+
+		static GameObject Attack()
+		{
+			return Obj("JumpAttack", Away, tag: "PlayerAttack").AddComponent<BoxCollider>().gameObject;
+		}
+
+		[Fact]
+		public void Job31_AtomicKnucklePacesBetweenItsWallsPunchesAndFallsToTenWeakSpotHits()
+		{
+			Arena a = Fight("AK", Vector3.zero);
+			Transform boss = a.Boss.transform;
+			a.Boss.collider.isTrigger = true;
+			a.Boss.AddComponent<Rigidbody>().isKinematic = true;
+			Add<AKWall>(Box("WallL", new Vector3(-10, 0, 0), new Vector3(1, 10, 10), true), w => w.Right = true);
+			Add<AKWall>(Box("WallR", new Vector3(10, 0, 0), new Vector3(1, 10, 10), true), w => w.Left = true);
+			GameObject spot = WeakSpot(a, new Vector3(0, 3, 0)), attack = Attack();
+			BossAI ai = Add<BossAI>(a.Boss, b => { b.Boss = boss; b.Bosstrigger = a.Trigger.transform; b.Joint1 = At("Joint1", 0, 2, 0, boss); });
+			BossHealthAtomicKnuckle health = Add<BossHealthAtomicKnuckle>(a.Boss, h =>
+			{
+				h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
+				h.Destroydelay = 6;
+			});
+			Enter(a);
+			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation") && a.Boss.audio.isPlaying);
+			Run(4);
+			Assert.True(Drawn("BossName"));
+			Run(3);
+			Assert.True(health.Battlestarted && !ai.Text && a.Cam.camera.enabled);
+			// It paces to the left wall, turns back, and punches.
+			Assert.True(Engine.RunUntil(() => ai.MovingRight, 5));
+			Assert.True(boss.position.x < -7);
+			Assert.True(Engine.RunUntil(() => a.Boss.animation.IsPlaying("AttackAnimation2"), 10));
+
+			for (int hit = 1; hit <= 10; hit++)
+			{
+				Touch(attack, spot.transform.position);
+				Assert.Equal(10 - hit, health.Health);
+				Assert.True(!spot.collider.enabled && health.Damagelock);
+				if (hit == 10) break;
+				Run(1.1f);
+				Assert.Equal(3 + 1.5f * hit, ai.MoveSpeed);
+				Run(2);
+				Assert.True(spot.collider.enabled && !health.Damagelock && !ai.Disabled);
+			}
+			Frames();
+			Assert.True(ai.Dying && !a.Block.collider.enabled && !a.Block2.collider.enabled && !a.Boss.collider.enabled);
+			Run(5.6f);
+			Assert.Contains(Engine.Objects(), o => o.name == "Explosion(Clone)");
+			Run(0.5f);
+			Won(a);
+		}
+
+		[Fact]
+		public void Job32_BenPodIsBeatenByTouchesBetweenItsRocketVolleys()
+		{
+			Arena a = Fight("BenPod", new Vector3(0, 5, 0));
+			Transform boss = a.Boss.transform;
+			a.Boss.collider.isTrigger = true;
+			GameObject wizard = Obj("Wizard", new Vector3(0, 20, 0));
+			Add<BenPodWizard>(wizard, w => w.Pos1 = At("Pos1", 0, 15, 0));
+			GameObject entrance = Box("BossEntranceblock", new Vector3(0, 0, -20), new Vector3(10, 10, 1));
+			entrance.collider.enabled = false;
+			Add<Triggercontrol>(entrance);
+			BenPod pod = Add<BenPod>(a.Boss, b =>
+			{
+				b.Wizard = wizard.transform; b.Bosscam = a.Cam.transform; b.Bosscamintro = a.CamIntro.transform; b.BossEntranceblock = entrance.transform;
+				b.Boss = boss; b.Bosstrigger = a.Trigger.transform; b.FirePos = At("FirePos", 0, 5, -3, boss);
+				b.MiddlePos = At("MiddlePos", 0, 5, 0); b.MiddlePosBack = At("MiddlePosBack", 0, 5, 10);
+				b.LeftPos = At("LeftPos", -10, 5, 0); b.RightPos = At("RightPos", 10, 5, 0);
+			});
+			BenPodHealth health = Add<BenPodHealth>(a.Boss, h =>
+			{
+				h.Bosscam = a.Cam.transform; h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform;
+				h.Block = a.Block.transform; h.Block2 = a.Block2.transform; h.Destroydelay = 6;
+			});
+			Enter(a);
+			Assert.True(entrance.collider.enabled && wizard.GetComponent<BenPodWizard>().MovetoPos1);
+			Run(9.3f);
+			Assert.True(pod.Text && a.Boss.audio.isPlaying);
+			Run(2);
+			Assert.True(health.Battlestarted && !pod.Text && wizard == null);
+			Assert.True(Engine.RunUntil(() => Engine.Objects().Exists(o => o.name == "Rocket2(Clone)"), 10));
+
+			for (int hit = 1; hit <= 6; hit++)
+			{
+				Assert.True(Engine.RunUntil(() => !health.Damagelock && !pod.Disabled, 20));
+				Touch(a.Player, boss.position);
+				Assert.Equal(6 - hit, health.Health);
+				Assert.True(pod.Disabled && health.Damagelock && a.P.Got.Contains("Bounce"));
+				if (hit == 6) break;
+				Frames();
+				Assert.True(hit == 4 ? pod.Medium : hit == 5 ? pod.Hard : pod.Easy);
+				// The hit answers with a volley from the back, then the pod is invincible a while.
+				Assert.True(Engine.RunUntil(() => pod.MiddleBack, 2));
+				Assert.True(Engine.RunUntil(() => Engine.Objects().Exists(o => o.name == "Rocket(Clone)"), 4));
+				NoExceptions();
+			}
+			Frames();
+			Assert.True(pod.Dying && !a.Boss.collider.enabled && !a.Block.collider.enabled && !a.Block2.collider.enabled);
+			Run(5.1f);
+			Assert.Contains("StartMusic", a.S.Got);
+			Run(1);
+			Won(a);
+		}
 	}
 }
