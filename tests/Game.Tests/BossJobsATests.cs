@@ -359,5 +359,106 @@ namespace Game.Tests
 			Run(1);
 			Won(a);
 		}
+		[Fact]
+		public void Job33_BlusterFallsToTenWeakSpotHitsAndRespawnsItsBubblesAfterEach()
+		{
+			Arena a = Fight("Bluster", new Vector3(10, 0, 0));
+			Transform boss = a.Boss.transform;
+			GameObject spot = WeakSpot(a, new Vector3(0, 3, 0)), attack = Attack();
+			GameObject bubble = Prefab("Bubble", typeof(BoxCollider));
+			Add<Destroyable>(bubble, d => d.EmitPS = false);
+			Transform[] pos = new Transform[7];
+			for (int i = 0; i < 7; i++)
+			{
+				pos[i] = At("BubblePos" + (i + 1), -12 + 4 * i, 10, 10);
+				Spawner sp = pos[i].gameObject.AddComponent<Spawner>();
+				sp.SpawnAtStart = false;
+				sp.SpawnObject = bubble;
+				sp.SpawnPos = pos[i];
+				sp.TheObject = (GameObject)Object.Instantiate(bubble, pos[i].position, Quaternion.identity);
+			}
+			Bluster bluster = Add<Bluster>(a.Boss, b =>
+			{
+				b.Boss = boss; b.Bosstrigger = a.Trigger.transform;
+				b.CPos = At("CPos", 0, 0, 0); b.RPos = At("RPos", 10, 0, 0); b.LPos = At("LPos", -10, 0, 0);
+				b.BubblePos1 = pos[0]; b.BubblePos2 = pos[1]; b.BubblePos3 = pos[2]; b.BubblePos4 = pos[3];
+				b.BubblePos5 = pos[4]; b.BubblePos6 = pos[5]; b.BubblePos7 = pos[6];
+			});
+			BossHealthBluster health = Add<BossHealthBluster>(a.Boss, h =>
+			{
+				h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
+				h.Destroydelay = 6;
+			});
+			Enter(a);
+			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation") && a.Boss.audio.isPlaying);
+			Run(4);
+			Assert.True(bluster.Text && Drawn("BossName"));
+			Run(3);
+			Assert.True(health.Battlestarted && !bluster.Text && Drawn("Boss"));
+			// It keeps choosing: a boomerang or tower attack, then a side change or another throw.
+			Assert.True(Engine.RunUntil(() => a.Boss.animation.IsPlaying("AttackAnimation") || a.Boss.animation.IsPlaying("AttackAnimation3"), 3));
+			Assert.True(Engine.RunUntil(() => bluster.LeftSide || a.Boss.animation.IsPlaying("AttackAnimation"), 10));
+
+			for (int hit = 1; hit <= 10; hit++)
+			{
+				pos[hit % 7].GetComponent<Spawner>().TheObject.SendMessage("Destroy");
+				Touch(attack, spot.transform.position);
+				Assert.Equal(10 - hit, health.Health);
+				Assert.True(bluster.Disabled && health.Damagelock);
+				if (hit == 10) break;
+				Assert.True(pos[hit % 7].GetComponent<Spawner>().TheObject == null);
+				Run(5.1f);
+				Assert.True(pos[hit % 7].GetComponent<Spawner>().TheObject != null);
+				Assert.True(!bluster.Disabled && !health.Damagelock && spot.collider.enabled);
+				NoExceptions();
+			}
+			Frames();
+			Assert.True(bluster.Dying && !a.Block.collider.enabled && !a.Block2.collider.enabled);
+			Run(5.6f);
+			Assert.Contains("StartMusic", a.S.Got);
+			Run(0.5f);
+			Won(a);
+		}
+
+		[Fact]
+		public void Job34_CragtoiseIsHitOnItsVulnerableAreaWhileSpinningUntilItDies()
+		{
+			Arena a = Fight("Cragtoise", Vector3.zero);
+			Transform boss = a.Boss.transform;
+			GameObject spot = WeakSpot(a, new Vector3(0, 3, 0)), attack = Attack();
+			Cragtoise crag = Add<Cragtoise>(a.Boss, c =>
+			{
+				c.Bosscam = a.Cam.transform; c.Boss = boss; c.Bosstrigger = a.Trigger.transform; c.VeryVulnerableArea = spot.transform;
+				c.RPos = At("RPos", 10, 0, 0); c.LPos = At("LPos", -10, 0, 0);
+				c.SpawnPos = At("SpawnPos", -5, 0, 5); c.SpawnPos2 = At("SpawnPos2", 5, 0, 5);
+			});
+			MiniBossHealthCragtoise health = Add<MiniBossHealthCragtoise>(a.Boss, h =>
+			{
+				h.Bosscam = a.Cam.transform; h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform;
+				h.Block = a.Block.transform; h.Block2 = a.Block2.transform; h.Destroydelay = 4;
+			});
+			Enter(a);
+			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation") && a.Boss.audio.isPlaying);
+			Run(7);
+			Assert.True(health.Battlestarted && Drawn("Boss") && crag.Spinning && spot.collider.enabled);
+			Touch(attack, spot.transform.position);
+			Assert.Equal(2, health.Health);
+			Assert.True(crag.Disabled && !crag.Spinning && health.Damagelock);
+			// Up again, it calls minions, then spins again and opens its weak spot.
+			Assert.True(Engine.RunUntil(() => Engine.Objects().Exists(o => o.name == "Enemy1prefab(Clone)" || o.name == "Enemy2prefab(Clone)" || o.name == "Enemy3prefab(Clone)"), 10));
+			Assert.True(Engine.RunUntil(() => crag.Spinning, 10));
+			for (int hit = 2; hit <= 3; hit++)
+			{
+				Assert.True(Engine.RunUntil(() => crag.Spinning && spot.collider.enabled, 20));
+				Touch(attack, spot.transform.position);
+				Assert.Equal(3 - hit, health.Health);
+			}
+			Frames();
+			Assert.True(crag.Dying && !a.Block.collider.enabled && !a.Block2.collider.enabled);
+			Run(3.1f);
+			Assert.Contains("StartMusic", a.S.Got);
+			Run(1);
+			Won(a);
+		}
 	}
 }
