@@ -26,6 +26,8 @@ namespace Game.Tests
 		class Arena
 		{
 			public GameObject Boss, Player, Spawn, Block, Block2, Damagearea, Cam, CamIntro;
+			public GameObject Spot, Attack, Meat, Nose, Dissolve, Thrown, Extra;
+			public Transform[] Bubbles;
 			public BossBattleTrigger Trigger;
 			public FightReceiver P, S;
 		}
@@ -81,6 +83,12 @@ namespace Game.Tests
 		/// the door locks and the player is put at the start position.</summary>
 		static void Enter(Arena a)
 		{
+			// The boss's clips as imported: idle clips loop, the others last 2 s.
+			foreach (AnimationState s in a.Boss.animation)
+			{
+				s.clip.length = 2;
+				if (s.name.StartsWith("Idle")) s.wrapMode = WrapMode.Loop;
+			}
 			Run(2.5f);
 			Assert.True(a.Trigger.Triggerused);
 			Assert.True(a.Block2.collider.enabled);
@@ -112,157 +120,91 @@ namespace Game.Tests
 			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
 		}
 
-		[Fact]
-		public void Job29_AnglerIsBeatenByDrivingItsNoseIntoTheDissolvePlatformThenTouchingTheMeat()
+		/// <summary>A weak spot on the boss (BossVulnArea) that takes PlayerAttack hits, and the
+		/// player's attack that touches it.</summary>
+		static void WeakSpot(Arena a)
+		{
+			a.Spot = Box("WeakSpot", a.Boss.transform.position + new Vector3(0, 3, 0), Vector3.one, true);
+			a.Spot.transform.parent = a.Boss.transform;
+			Add<BossVulnArea>(a.Spot, v => { v.TheBoss = a.Boss.transform; v.HurtReady = true; });
+			a.Attack = Obj("JumpAttack", Away, tag: "PlayerAttack");
+			a.Attack.AddComponent<BoxCollider>();
+		}
+
+		/// <summary>A prefab that a hazard script removes after a while.</summary>
+		static GameObject Hazard(string name)
+		{
+			GameObject p = Prefab(name, typeof(BoxCollider));
+			p.collider.isTrigger = true;
+			Add<Dangerous>(p, d => { d.ThisObject = p.transform; d.DestroyAfterTime = true; d.EmitPS = false; });
+			return p;
+		}
+
+		static bool Exists(string name)
+		{
+			return Engine.Objects().Exists(o => o.name == name);
+		}
+
+		static Arena AnglerFight()
 		{
 			Arena a = Fight("Angler", new Vector3(20, 0, 0));
 			Transform boss = a.Boss.transform;
-			GameObject meat = Box("Meat", new Vector3(20, 2.5f, 0), Vector3.one, true);
-			GameObject nose = Box("Nose", new Vector3(20, 0, 2.5f), Vector3.one, true);
-			meat.transform.parent = nose.transform.parent = boss;
-			Add<AnglerMeat>(meat, m => m.TheAngler = boss);
-			Add<AnglerNose>(nose, n => n.TheAngler = boss);
-			GameObject dissolve = Box("DissolvePlatform", Away, new Vector3(3, 1, 3));
-			dissolve.tag = "Dissolve";
-			GameObject blast = Prefab("Waterblast", typeof(BoxCollider));
-			blast.collider.isTrigger = true;
-			Add<Dangerous>(blast, d => { d.ThisObject = blast.transform; d.DestroyAfterTime = true; d.EmitPS = false; });
-			GameObject raise = Obj("RaisePlatform", new Vector3(0, -10, 0));
-			RaisablePlatform platform = Add<RaisablePlatform>(raise, r => { r.DownPos = raise.transform; r.UpPos = At("Up", 0, 0, 0); });
-			Angler angler = Add<Angler>(a.Boss, g =>
+			a.Meat = Box("Meat", new Vector3(20, 2.5f, 0), Vector3.one, true);
+			a.Nose = Box("Nose", new Vector3(20, 0, 2.5f), Vector3.one, true);
+			a.Meat.transform.parent = a.Nose.transform.parent = boss;
+			Add<AnglerMeat>(a.Meat, m => m.TheAngler = boss);
+			Add<AnglerNose>(a.Nose, n => n.TheAngler = boss);
+			a.Dissolve = Box("DissolvePlatform", Away, new Vector3(3, 1, 3));
+			a.Dissolve.tag = "Dissolve";
+			a.Extra = Obj("RaisePlatform", new Vector3(0, -10, 0));
+			Add<RaisablePlatform>(a.Extra, r => { r.DownPos = a.Extra.transform; r.UpPos = At("Up", 0, 0, 0); });
+			Add<Angler>(a.Boss, g =>
 			{
 				g.Bosscam = a.Cam.transform; g.Bosscamintro = a.CamIntro.transform; g.Boss = boss; g.Bosstrigger = a.Trigger.transform;
-				g.Meat = meat.transform; g.Nose = nose.transform; g.Waterblast = blast;
+				g.Meat = a.Meat.transform; g.Nose = a.Nose.transform; g.Waterblast = Hazard("Waterblast");
 				g.RightPos = At("RightPos", 20, 0, 0); g.LeftPos = At("LeftPos", -20, 0, 0);
 				g.RightPos2 = At("RightPos2", 20, 6, 0); g.LeftPos2 = At("LeftPos2", -20, 6, 0);
 				g.RightPosAir = At("RightPosAir", 8, 16, 0); g.LeftPosAir = At("LeftPosAir", -8, 16, 0);
 				g.RightPosAirLow = At("RightPosAirLow", 8, 9, 0); g.LeftPosAirLow = At("LeftPosAirLow", -8, 9, 0);
 				g.RightPosGround = At("RightPosGround", 20, -6, 0); g.LeftPosGround = At("LeftPosGround", -20, -6, 0);
 			});
-			BossHealthAngler health = Add<BossHealthAngler>(a.Boss, h =>
+			Add<BossHealthAngler>(a.Boss, h =>
 			{
 				h.Bosscam = a.Cam.transform; h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform;
-				h.Block = a.Block.transform; h.Block2 = a.Block2.transform; h.PlatformToRaiseOnDeath = raise.transform;
-				h.Meat = meat.transform; h.Destroydelay = 4;
+				h.Block = a.Block.transform; h.Block2 = a.Block2.transform; h.PlatformToRaiseOnDeath = a.Extra.transform;
+				h.Meat = a.Meat.transform; h.Destroydelay = 4;
 			});
-			Enter(a);
-			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation"));
-			Run(3);
-			Assert.Contains(Engine.Objects(), o => o.name == "Waterblast(Clone)");
-			Run(6);
-			Assert.True(health.Battlestarted && Drawn("Boss"));
-			Assert.True(a.Cam.camera.enabled && !a.CamIntro.camera.enabled);
-
-			int hits = 0;
-			while (health.Health > 0 && hits++ < 6)
-			{
-				int choices = Debug.Messages.FindAll(m => m == "Choosing...").Count;
-				Assert.True(Engine.RunUntil(() => nose.collider.enabled && !meat.collider.enabled && !angler.Disabled && angler.Attacking, 20));
-				Assert.True(Debug.Messages.FindAll(m => m == "Choosing...").Count > choices);
-				Touch(dissolve, nose.transform.position);
-				Assert.True(angler.Disabled && angler.Stuck && health.Damagelock);
-				Assert.True(Engine.RunUntil(() => meat.collider.enabled, 6));
-				Assert.True(angler.Stuck2);
-				float was = health.Health;
-				Touch(a.Player, meat.transform.position);
-				Assert.Equal(was - 1, health.Health);
-				Assert.Contains("Bounce", a.P.Got);
-				if (health.Health == 2) Assert.True(angler.Medium && !angler.Easy);
-				if (health.Health == 1) Assert.True(angler.Hard && !angler.Medium);
-				NoExceptions();
-			}
-			Assert.Equal(0, health.Health);
-			Frames();
-			Assert.True(angler.Dying && health.Deathlock);
-			Run(3.5f);
-			Assert.Contains("StartMusic", a.S.Got);
-			Assert.False(platform.Up);
-			Run(1);
-			Assert.True(platform.Up);
-			Won(a);
+			return a;
 		}
 
-		[Fact]
-		public void Job30_SecondAnglerFightIsWonWithThrownProjectilesAndLeavesTheRewardSphere()
+		static Arena Angler1Fight()
 		{
 			Arena a = Fight("Angler1", new Vector3(0, 0, 10));
 			Transform boss = a.Boss.transform;
 			a.Boss.AddComponent<Rigidbody>().isKinematic = true;
-			GameObject meat = Obj("Meat", new Vector3(0, -8, 20));
-			Add<RaisablePlatform>(meat, r => { r.DownPos = meat.transform; r.UpPos = At("MeatUp", 0, -2, 20); });
-			Add<Destroyable>(meat, d => d.EmitPS = false);
-			GameObject arena = Obj("Positions");
-			RaisablePlatform positions = Add<RaisablePlatform>(arena, r => { r.DownPos = arena.transform; r.UpPos = At("ArenaUp", 0, 5, 0); });
-			GameObject shot = Prefab("Shot", typeof(BoxCollider));
-			Add<Dangerous>(shot, d => { d.ThisObject = shot.transform; d.DestroyAfterTime = true; d.EmitPS = false; });
-			Angler1 angler = Add<Angler1>(a.Boss, g =>
+			a.Meat = Obj("Meat", new Vector3(0, -8, 20));
+			Add<RaisablePlatform>(a.Meat, r => { r.DownPos = a.Meat.transform; r.UpPos = At("MeatUp", 0, -2, 20); });
+			Add<Destroyable>(a.Meat, d => d.EmitPS = false);
+			a.Extra = Obj("Positions");
+			Add<RaisablePlatform>(a.Extra, r => { r.DownPos = a.Extra.transform; r.UpPos = At("ArenaUp", 0, 5, 0); });
+			Add<Angler1>(a.Boss, g =>
 			{
 				g.Bosscam = a.Cam.transform; g.Bosscamintro = a.CamIntro.transform; g.Boss = boss; g.Bosstrigger = a.Trigger.transform;
-				g.Positions = arena.transform; g.Meat = meat.transform; g.Projectile = shot;
+				g.Positions = a.Extra.transform; g.Meat = a.Meat.transform; g.Projectile = Hazard("Shot");
 				g.BackPos = At("BackPos", 0, 0, 20); g.LeftPos = At("LeftPos", -20, 0, 20); g.RightPos = At("RightPos", 20, 0, 20);
 				g.SpawnPos = At("SpawnPos", 0, 0, 7, boss); g.CenterPos = At("CenterPos", 0, 0, 10);
 			});
-			BossHealthAngler1 health = Add<BossHealthAngler1>(a.Boss, h =>
+			Add<BossHealthAngler1>(a.Boss, h =>
 			{
 				h.Bosscam = a.Cam.transform; h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform;
 				h.Block2 = a.Block2.transform; h.Destroydelay = 7;
 			});
-			GameObject thrown = Box("Snowball", Away, Vector3.one, true);
-			thrown.tag = "Projectile";
-			Enter(a);
-			Assert.True(a.Boss.audio.isPlaying);
-			// On LeftPos the boss stops turning and keeps facing the way it came (-x).
-			Assert.True(Engine.RunUntil(() => boss.position == angler.LeftPos.position, 10));
-			Run(1);
-			Assert.True(boss.forward.x < -0.9f);
-			Run(8);
-			Assert.True(health.Battlestarted && positions.Up);
-			Assert.True(angler.Easy);
-			Assert.True(Engine.RunUntil(() => Engine.Objects().Exists(o => o.name == "Shot(Clone)"), 20));
-
-			int hits = 0;
-			while (health.Health > 0 && hits++ < 6)
-			{
-				Touch(thrown, boss.position + new Vector3(0, 1.5f, 0));
-				Assert.Equal(6 - hits, health.Health);
-				Assert.True(angler.Disabled && health.Damagelock && !a.Damagearea.collider.enabled);
-				if (health.Health == 0) break;
-				Frames();
-				Assert.True(health.Health == 3 ? angler.Medium : health.Health < 3 ? angler.Hard : angler.Easy);
-				Run(3);
-				Assert.True(!angler.Disabled && a.Damagearea.collider.enabled);
-				Run(2);
-				NoExceptions();
-			}
-			Assert.Equal(0, health.Health);
-			Frames();
-			Assert.True(angler.Dying && !a.Boss.collider.enabled);
-			Run(2);
-			Assert.True(meat.GetComponent<RaisablePlatform>().Up);
-			Run(2.2f);
-			Assert.True(meat == null);
-			Run(2.8f);
-			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
-			Run(1);
-			Assert.True(a.Boss == null);
-			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
-		}
-		/// <summary>A weak spot on the boss (BossVulnArea) that takes PlayerAttack hits.</summary>
-		static GameObject WeakSpot(Arena a, Vector3 offset)
-		{
-			GameObject w = Box("WeakSpot", a.Boss.transform.position + offset, Vector3.one, true);
-			w.transform.parent = a.Boss.transform;
-			Add<BossVulnArea>(w, v => { v.TheBoss = a.Boss.transform; v.HurtReady = true; });
-			return w;
+			a.Thrown = Box("Snowball", Away, Vector3.one, true);
+			a.Thrown.tag = "Projectile";
+			return a;
 		}
 
-		static GameObject Attack()
-		{
-			return Obj("JumpAttack", Away, tag: "PlayerAttack").AddComponent<BoxCollider>().gameObject;
-		}
-
-		[Fact]
-		public void Job31_AtomicKnucklePacesBetweenItsWallsPunchesAndFallsToTenWeakSpotHits()
+		static Arena AKFight()
 		{
 			Arena a = Fight("AK", Vector3.zero);
 			Transform boss = a.Boss.transform;
@@ -270,104 +212,50 @@ namespace Game.Tests
 			a.Boss.AddComponent<Rigidbody>().isKinematic = true;
 			Add<AKWall>(Box("WallL", new Vector3(-10, 0, 0), new Vector3(1, 10, 10), true), w => w.Right = true);
 			Add<AKWall>(Box("WallR", new Vector3(10, 0, 0), new Vector3(1, 10, 10), true), w => w.Left = true);
-			GameObject spot = WeakSpot(a, new Vector3(0, 3, 0)), attack = Attack();
-			BossAI ai = Add<BossAI>(a.Boss, b => { b.Boss = boss; b.Bosstrigger = a.Trigger.transform; b.Joint1 = At("Joint1", 0, 2, 0, boss); });
-			BossHealthAtomicKnuckle health = Add<BossHealthAtomicKnuckle>(a.Boss, h =>
+			WeakSpot(a);
+			Add<BossAI>(a.Boss, b => { b.Boss = boss; b.Bosstrigger = a.Trigger.transform; b.Joint1 = At("Joint1", 0, 2, 0, boss); });
+			Add<BossHealthAtomicKnuckle>(a.Boss, h =>
 			{
 				h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
 				h.Destroydelay = 6;
 			});
-			Enter(a);
-			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation") && a.Boss.audio.isPlaying);
-			Run(4);
-			Assert.True(Drawn("BossName"));
-			Run(3);
-			Assert.True(health.Battlestarted && !ai.Text && a.Cam.camera.enabled);
-			// It paces to the left wall, turns back, and punches.
-			Assert.True(Engine.RunUntil(() => ai.MovingRight, 5));
-			Assert.True(boss.position.x < -7);
-			Assert.True(Engine.RunUntil(() => a.Boss.animation.IsPlaying("AttackAnimation2"), 10));
-
-			for (int hit = 1; hit <= 10; hit++)
-			{
-				Touch(attack, spot.transform.position);
-				Assert.Equal(10 - hit, health.Health);
-				Assert.True(!spot.collider.enabled && health.Damagelock);
-				if (hit == 10) break;
-				Run(1.1f);
-				Assert.Equal(3 + 1.5f * hit, ai.MoveSpeed);
-				Run(2);
-				Assert.True(spot.collider.enabled && !health.Damagelock && !ai.Disabled);
-			}
-			Frames();
-			Assert.True(ai.Dying && !a.Block.collider.enabled && !a.Block2.collider.enabled && !a.Boss.collider.enabled);
-			Run(5.6f);
-			Assert.Contains(Engine.Objects(), o => o.name == "Explosion(Clone)");
-			Run(0.5f);
-			Won(a);
+			return a;
 		}
 
-		[Fact]
-		public void Job32_BenPodIsBeatenByTouchesBetweenItsRocketVolleys()
+		static Arena BenPodFight()
 		{
 			Arena a = Fight("BenPod", new Vector3(0, 5, 0));
 			Transform boss = a.Boss.transform;
 			a.Boss.collider.isTrigger = true;
-			GameObject wizard = Obj("Wizard", new Vector3(0, 20, 0));
-			Add<BenPodWizard>(wizard, w => w.Pos1 = At("Pos1", 0, 15, 0));
+			a.Extra = Obj("Wizard", new Vector3(0, 20, 0));
+			Add<BenPodWizard>(a.Extra, w => w.Pos1 = At("Pos1", 0, 15, 0));
 			GameObject entrance = Box("BossEntranceblock", new Vector3(0, 0, -20), new Vector3(10, 10, 1));
 			entrance.collider.enabled = false;
 			Add<Triggercontrol>(entrance);
-			BenPod pod = Add<BenPod>(a.Boss, b =>
+			Add<BenPod>(a.Boss, b =>
 			{
-				b.Wizard = wizard.transform; b.Bosscam = a.Cam.transform; b.Bosscamintro = a.CamIntro.transform; b.BossEntranceblock = entrance.transform;
+				b.Wizard = a.Extra.transform; b.Bosscam = a.Cam.transform; b.Bosscamintro = a.CamIntro.transform; b.BossEntranceblock = entrance.transform;
 				b.Boss = boss; b.Bosstrigger = a.Trigger.transform; b.FirePos = At("FirePos", 0, 5, -3, boss);
 				b.MiddlePos = At("MiddlePos", 0, 5, 0); b.MiddlePosBack = At("MiddlePosBack", 0, 5, 10);
 				b.LeftPos = At("LeftPos", -10, 5, 0); b.RightPos = At("RightPos", 10, 5, 0);
+				b.Rocket = Hazard("Rocket"); b.Rocket2 = Hazard("Rocket2");
 			});
-			BenPodHealth health = Add<BenPodHealth>(a.Boss, h =>
+			Add<BenPodHealth>(a.Boss, h =>
 			{
 				h.Bosscam = a.Cam.transform; h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform;
 				h.Block = a.Block.transform; h.Block2 = a.Block2.transform; h.Destroydelay = 6;
 			});
-			Enter(a);
-			Assert.True(entrance.collider.enabled && wizard.GetComponent<BenPodWizard>().MovetoPos1);
-			Run(9.3f);
-			Assert.True(pod.Text && a.Boss.audio.isPlaying);
-			Run(2);
-			Assert.True(health.Battlestarted && !pod.Text && wizard == null);
-			Assert.True(Engine.RunUntil(() => Engine.Objects().Exists(o => o.name == "Rocket2(Clone)"), 10));
-
-			for (int hit = 1; hit <= 6; hit++)
-			{
-				Assert.True(Engine.RunUntil(() => !health.Damagelock && !pod.Disabled, 20));
-				Touch(a.Player, boss.position);
-				Assert.Equal(6 - hit, health.Health);
-				Assert.True(pod.Disabled && health.Damagelock && a.P.Got.Contains("Bounce"));
-				if (hit == 6) break;
-				Frames();
-				Assert.True(hit == 4 ? pod.Medium : hit == 5 ? pod.Hard : pod.Easy);
-				// The hit answers with a volley from the back, then the pod is invincible a while.
-				Assert.True(Engine.RunUntil(() => pod.MiddleBack, 2));
-				Assert.True(Engine.RunUntil(() => Engine.Objects().Exists(o => o.name == "Rocket(Clone)"), 4));
-				NoExceptions();
-			}
-			Frames();
-			Assert.True(pod.Dying && !a.Boss.collider.enabled && !a.Block.collider.enabled && !a.Block2.collider.enabled);
-			Run(5.1f);
-			Assert.Contains("StartMusic", a.S.Got);
-			Run(1);
-			Won(a);
+			return a;
 		}
-		[Fact]
-		public void Job33_BlusterFallsToTenWeakSpotHitsAndRespawnsItsBubblesAfterEach()
+
+		static Arena BlusterFight()
 		{
 			Arena a = Fight("Bluster", new Vector3(10, 0, 0));
 			Transform boss = a.Boss.transform;
-			GameObject spot = WeakSpot(a, new Vector3(0, 3, 0)), attack = Attack();
+			WeakSpot(a);
 			GameObject bubble = Prefab("Bubble", typeof(BoxCollider));
 			Add<Destroyable>(bubble, d => d.EmitPS = false);
-			Transform[] pos = new Transform[7];
+			Transform[] pos = a.Bubbles = new Transform[7];
 			for (int i = 0; i < 7; i++)
 			{
 				pos[i] = At("BubblePos" + (i + 1), -12 + 4 * i, 10, 10);
@@ -377,39 +265,225 @@ namespace Game.Tests
 				sp.SpawnPos = pos[i];
 				sp.TheObject = (GameObject)Object.Instantiate(bubble, pos[i].position, Quaternion.identity);
 			}
-			Bluster bluster = Add<Bluster>(a.Boss, b =>
+			Add<Bluster>(a.Boss, b =>
 			{
 				b.Boss = boss; b.Bosstrigger = a.Trigger.transform;
 				b.CPos = At("CPos", 0, 0, 0); b.RPos = At("RPos", 10, 0, 0); b.LPos = At("LPos", -10, 0, 0);
 				b.BubblePos1 = pos[0]; b.BubblePos2 = pos[1]; b.BubblePos3 = pos[2]; b.BubblePos4 = pos[3];
 				b.BubblePos5 = pos[4]; b.BubblePos6 = pos[5]; b.BubblePos7 = pos[6];
 			});
-			BossHealthBluster health = Add<BossHealthBluster>(a.Boss, h =>
+			Add<BossHealthBluster>(a.Boss, h =>
 			{
 				h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
 				h.Destroydelay = 6;
 			});
+			return a;
+		}
+
+		static Arena CragtoiseFight()
+		{
+			Arena a = Fight("Cragtoise", Vector3.zero);
+			Transform boss = a.Boss.transform;
+			WeakSpot(a);
+			Add<Cragtoise>(a.Boss, c =>
+			{
+				c.Bosscam = a.Cam.transform; c.Boss = boss; c.Bosstrigger = a.Trigger.transform; c.VeryVulnerableArea = a.Spot.transform;
+				c.RPos = At("RPos", 10, 0, 0); c.LPos = At("LPos", -10, 0, 0);
+				c.SpawnPos = At("SpawnPos", -5, 0, 5); c.SpawnPos2 = At("SpawnPos2", 5, 0, 5);
+			});
+			Add<MiniBossHealthCragtoise>(a.Boss, h =>
+			{
+				h.Bosscam = a.Cam.transform; h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform;
+				h.Block = a.Block.transform; h.Block2 = a.Block2.transform; h.Destroydelay = 4;
+			});
+			a.Thrown = Box("Snowball", Away, Vector3.one, true);
+			a.Thrown.tag = "Projectile";
+			return a;
+		}
+
+		[Fact]
+		public void Job29_AnglerIsBeatenByDrivingItsNoseIntoTheDissolvePlatformThenTouchingTheMeat()
+		{
+			Arena a = AnglerFight();
+			Angler angler = a.Boss.GetComponent<Angler>();
+			BossHealthAngler health = a.Boss.GetComponent<BossHealthAngler>();
+			Enter(a);
+			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation"));
+			Run(3);
+			Assert.True(Exists("Waterblast(Clone)"));
+			Run(6);
+			Assert.True(health.Battlestarted && Drawn("Boss"));
+			Assert.True(a.Cam.camera.enabled && !a.CamIntro.camera.enabled);
+
+			for (int hit = 1; hit <= 6; hit++)
+			{
+				int choices = Debug.Messages.FindAll(m => m == "Choosing...").Count;
+				Assert.True(Engine.RunUntil(() => a.Nose.collider.enabled && !a.Meat.collider.enabled && !angler.Disabled && angler.Attacking, 20));
+				Assert.True(Debug.Messages.FindAll(m => m == "Choosing...").Count > choices);
+				Touch(a.Dissolve, a.Nose.transform.position);
+				Assert.True(angler.Disabled && angler.Stuck && health.Damagelock);
+				Assert.True(Engine.RunUntil(() => a.Meat.collider.enabled, 6));
+				Assert.True(angler.Stuck2);
+				Touch(a.Player, a.Meat.transform.position);
+				Assert.Equal(6 - hit, health.Health);
+				Assert.Contains("Bounce", a.P.Got);
+				Assert.True(hit == 4 ? angler.Medium : hit > 4 ? angler.Hard : angler.Easy);
+				NoExceptions();
+			}
+			Frames();
+			Assert.True(angler.Dying && health.Deathlock);
+			Run(3.5f);
+			Assert.Contains("StartMusic", a.S.Got);
+			Assert.False(a.Extra.GetComponent<RaisablePlatform>().Up);
+			Run(1);
+			Assert.True(a.Extra.GetComponent<RaisablePlatform>().Up);
+			Won(a);
+		}
+
+		[Fact]
+		public void Job30_SecondAnglerFightIsWonWithThrownProjectilesAndLeavesTheRewardSphere()
+		{
+			Arena a = Angler1Fight();
+			Transform boss = a.Boss.transform;
+			Angler1 angler = a.Boss.GetComponent<Angler1>();
+			BossHealthAngler1 health = a.Boss.GetComponent<BossHealthAngler1>();
+			Enter(a);
+			Assert.True(a.Boss.audio.isPlaying);
+			// On LeftPos the boss stops turning and keeps facing the way it came (-x).
+			Assert.True(Engine.RunUntil(() => boss.position == angler.LeftPos.position, 10));
+			Run(1);
+			Assert.True(boss.forward.x < -0.9f);
+			Run(8);
+			Assert.True(health.Battlestarted && a.Extra.GetComponent<RaisablePlatform>().Up);
+			Assert.True(Engine.RunUntil(() => Exists("Shot(Clone)"), 20));
+
+			for (int hit = 1; hit <= 6; hit++)
+			{
+				Touch(a.Thrown, boss.position + new Vector3(0, 1.5f, 0));
+				Assert.Equal(6 - hit, health.Health);
+				Assert.True(angler.Disabled && health.Damagelock && !a.Damagearea.collider.enabled);
+				if (hit == 6) break;
+				Frames();
+				Assert.True(hit == 3 ? angler.Medium : hit > 3 ? angler.Hard : angler.Easy);
+				Run(3);
+				Assert.True(!angler.Disabled && a.Damagearea.collider.enabled);
+				Run(2);
+				NoExceptions();
+			}
+			Frames();
+			Assert.True(angler.Dying && !a.Boss.collider.enabled);
+			Run(2);
+			Assert.True(a.Meat.GetComponent<RaisablePlatform>().Up);
+			Run(2.2f);
+			Assert.True(a.Meat == null);
+			Run(2.8f);
+			Assert.True(Exists("Sphere(Clone)"));
+			Run(1);
+			Assert.True(a.Boss == null);
+			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
+		}
+
+		[Fact]
+		public void Job31_AtomicKnucklePacesBetweenItsWallsPunchesAndFallsToTenWeakSpotHits()
+		{
+			Arena a = AKFight();
+			BossAI ai = a.Boss.GetComponent<BossAI>();
+			BossHealthAtomicKnuckle health = a.Boss.GetComponent<BossHealthAtomicKnuckle>();
+			Enter(a);
+			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation") && a.Boss.audio.isPlaying);
+			Run(4);
+			Assert.True(Drawn("BossName"));
+			Run(3);
+			Assert.True(health.Battlestarted && !ai.Text && a.Cam.camera.enabled);
+			// It paces to the left wall, turns back, and punches.
+			Assert.True(Engine.RunUntil(() => ai.MovingRight, 5));
+			Assert.True(a.Boss.transform.position.x < -7);
+			Assert.True(Engine.RunUntil(() => a.Boss.animation.IsPlaying("AttackAnimation2"), 10));
+
+			for (int hit = 1; hit <= 10; hit++)
+			{
+				Touch(a.Attack, a.Spot.transform.position);
+				Assert.Equal(10 - hit, health.Health);
+				Assert.True(!a.Spot.collider.enabled && health.Damagelock && health.Shield);
+				if (hit == 10) break;
+				Run(1.1f);
+				Assert.Equal(3 + 1.5f * hit, ai.MoveSpeed);
+				Run(2);
+				Assert.True(a.Spot.collider.enabled && !health.Damagelock && !ai.Disabled);
+			}
+			Frames();
+			Assert.True(ai.Dying && !a.Block.collider.enabled && !a.Block2.collider.enabled && !a.Boss.collider.enabled);
+			Run(5.6f);
+			Assert.True(Exists("Explosion(Clone)"));
+			Run(0.5f);
+			Won(a);
+		}
+
+		[Fact]
+		public void Job32_BenPodIsBeatenByTouchesBetweenItsRocketVolleys()
+		{
+			Arena a = BenPodFight();
+			BenPod pod = a.Boss.GetComponent<BenPod>();
+			BenPodHealth health = a.Boss.GetComponent<BenPodHealth>();
+			Enter(a);
+			Assert.True(GameObject.Find("BossEntranceblock").collider.enabled && a.Extra.GetComponent<BenPodWizard>().MovetoPos1);
+			Run(9.3f);
+			Assert.True(pod.Text && a.Boss.audio.isPlaying);
+			Run(2);
+			Assert.True(health.Battlestarted && !pod.Text && a.Extra == null);
+			Assert.True(Engine.RunUntil(() => Exists("Rocket2(Clone)"), 10));
+
+			for (int hit = 1; hit <= 6; hit++)
+			{
+				Assert.True(Engine.RunUntil(() => !health.Damagelock && !pod.Disabled, 20));
+				Touch(a.Player, a.Boss.transform.position);
+				Assert.Equal(6 - hit, health.Health);
+				Assert.True(pod.Disabled && health.Damagelock && a.P.Got.Contains("Bounce"));
+				if (hit == 6) break;
+				Frames();
+				Assert.True(hit == 4 ? pod.Medium : hit == 5 ? pod.Hard : pod.Easy);
+				// The hit answers with a volley from the back.
+				Assert.True(Engine.RunUntil(() => pod.MiddleBack, 2));
+				Assert.True(Engine.RunUntil(() => Exists("Rocket(Clone)"), 4));
+				NoExceptions();
+			}
+			Frames();
+			Assert.True(pod.Dying && !a.Boss.collider.enabled && !a.Block.collider.enabled && !a.Block2.collider.enabled);
+			Run(5.1f);
+			Assert.Contains("StartMusic", a.S.Got);
+			Run(1);
+			Won(a);
+		}
+
+		[Fact]
+		public void Job33_BlusterFallsToTenWeakSpotHitsAndRespawnsItsBubblesAfterEach()
+		{
+			Arena a = BlusterFight();
+			Bluster bluster = a.Boss.GetComponent<Bluster>();
+			BossHealthBluster health = a.Boss.GetComponent<BossHealthBluster>();
 			Enter(a);
 			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation") && a.Boss.audio.isPlaying);
 			Run(4);
 			Assert.True(bluster.Text && Drawn("BossName"));
 			Run(3);
 			Assert.True(health.Battlestarted && !bluster.Text && Drawn("Boss"));
-			// It keeps choosing: a boomerang or tower attack, then a side change or another throw.
+			// It keeps choosing: a boomerang or tower attack, idle, then a side change or another throw.
 			Assert.True(Engine.RunUntil(() => a.Boss.animation.IsPlaying("AttackAnimation") || a.Boss.animation.IsPlaying("AttackAnimation3"), 3));
-			Assert.True(Engine.RunUntil(() => bluster.LeftSide || a.Boss.animation.IsPlaying("AttackAnimation"), 10));
+			Assert.True(Engine.RunUntil(() => a.Boss.animation.IsPlaying("IdleAnimation"), 6));
+			Assert.True(Engine.RunUntil(() => bluster.LeftSide || a.Boss.animation.IsPlaying("AttackAnimation"), 3));
 
 			for (int hit = 1; hit <= 10; hit++)
 			{
-				pos[hit % 7].GetComponent<Spawner>().TheObject.SendMessage("Destroy");
-				Touch(attack, spot.transform.position);
+				Spawner bubbles = a.Bubbles[hit % 7].GetComponent<Spawner>();
+				bubbles.TheObject.SendMessage("Destroy");
+				Touch(a.Attack, a.Spot.transform.position);
 				Assert.Equal(10 - hit, health.Health);
-				Assert.True(bluster.Disabled && health.Damagelock);
+				Assert.True(bluster.Disabled && health.Damagelock && health.Shield);
 				if (hit == 10) break;
-				Assert.True(pos[hit % 7].GetComponent<Spawner>().TheObject == null);
+				Assert.True(bubbles.TheObject == null);
 				Run(5.1f);
-				Assert.True(pos[hit % 7].GetComponent<Spawner>().TheObject != null);
-				Assert.True(!bluster.Disabled && !health.Damagelock && spot.collider.enabled);
+				Assert.True(bubbles.TheObject != null);
+				Assert.True(!bluster.Disabled && !health.Damagelock && a.Spot.collider.enabled);
 				NoExceptions();
 			}
 			Frames();
@@ -423,35 +497,24 @@ namespace Game.Tests
 		[Fact]
 		public void Job34_CragtoiseIsHitOnItsVulnerableAreaWhileSpinningUntilItDies()
 		{
-			Arena a = Fight("Cragtoise", Vector3.zero);
-			Transform boss = a.Boss.transform;
-			GameObject spot = WeakSpot(a, new Vector3(0, 3, 0)), attack = Attack();
-			Cragtoise crag = Add<Cragtoise>(a.Boss, c =>
-			{
-				c.Bosscam = a.Cam.transform; c.Boss = boss; c.Bosstrigger = a.Trigger.transform; c.VeryVulnerableArea = spot.transform;
-				c.RPos = At("RPos", 10, 0, 0); c.LPos = At("LPos", -10, 0, 0);
-				c.SpawnPos = At("SpawnPos", -5, 0, 5); c.SpawnPos2 = At("SpawnPos2", 5, 0, 5);
-			});
-			MiniBossHealthCragtoise health = Add<MiniBossHealthCragtoise>(a.Boss, h =>
-			{
-				h.Bosscam = a.Cam.transform; h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform;
-				h.Block = a.Block.transform; h.Block2 = a.Block2.transform; h.Destroydelay = 4;
-			});
+			Arena a = CragtoiseFight();
+			Cragtoise crag = a.Boss.GetComponent<Cragtoise>();
+			MiniBossHealthCragtoise health = a.Boss.GetComponent<MiniBossHealthCragtoise>();
 			Enter(a);
 			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation") && a.Boss.audio.isPlaying);
 			Run(7);
-			Assert.True(health.Battlestarted && Drawn("Boss") && crag.Spinning && spot.collider.enabled);
-			Touch(attack, spot.transform.position);
-			Assert.Equal(2, health.Health);
-			Assert.True(crag.Disabled && !crag.Spinning && health.Damagelock);
-			// Up again, it calls minions, then spins again and opens its weak spot.
-			Assert.True(Engine.RunUntil(() => Engine.Objects().Exists(o => o.name == "Enemy1prefab(Clone)" || o.name == "Enemy2prefab(Clone)" || o.name == "Enemy3prefab(Clone)"), 10));
-			Assert.True(Engine.RunUntil(() => crag.Spinning, 10));
-			for (int hit = 2; hit <= 3; hit++)
+			Assert.True(health.Battlestarted && Drawn("Boss") && crag.Spinning && a.Spot.collider.enabled);
+			for (int hit = 1; hit <= 3; hit++)
 			{
-				Assert.True(Engine.RunUntil(() => crag.Spinning && spot.collider.enabled, 20));
-				Touch(attack, spot.transform.position);
+				Assert.True(Engine.RunUntil(() => crag.Spinning && a.Spot.collider.enabled, 20));
+				Touch(a.Attack, a.Spot.transform.position);
 				Assert.Equal(3 - hit, health.Health);
+				if (hit == 1)
+				{
+					Assert.True(crag.Disabled && !crag.Spinning && health.Damagelock);
+					// Up again, it calls minions before it spins again.
+					Assert.True(Engine.RunUntil(() => Exists("Enemy1prefab(Clone)") || Exists("Enemy2prefab(Clone)") || Exists("Enemy3prefab(Clone)"), 10));
+				}
 			}
 			Frames();
 			Assert.True(crag.Dying && !a.Block.collider.enabled && !a.Block2.collider.enabled);
@@ -459,6 +522,82 @@ namespace Game.Tests
 			Assert.Contains("StartMusic", a.S.Got);
 			Run(1);
 			Won(a);
+		}
+
+		[Fact]
+		public void HitsDuringTheDamagelockAreIgnored_ExceptByTheSecondAngler()
+		{
+			// Bluster: the weak spot is back after 3 s, but the lock holds 5 s.
+			Arena a = BlusterFight();
+			BossHealthBluster bluster = a.Boss.GetComponent<BossHealthBluster>();
+			Enter(a);
+			Assert.True(Engine.RunUntil(() => bluster.Battlestarted, 10));
+			Touch(a.Attack, a.Spot.transform.position);
+			Run(3.5f);
+			Assert.True(a.Spot.collider.enabled && bluster.Damagelock);
+			Touch(a.Attack, a.Spot.transform.position);
+			Assert.Equal(9, bluster.Health);
+			Assert.False(a.Spot.collider.enabled);
+			Run(3);
+			Touch(a.Attack, a.Spot.transform.position);
+			Assert.Equal(8, bluster.Health);
+
+			// Cragtoise: a projectile in its damage area hits it, but not while locked.
+			Engine.Reset();
+			a = CragtoiseFight();
+			MiniBossHealthCragtoise crag = a.Boss.GetComponent<MiniBossHealthCragtoise>();
+			Enter(a);
+			Assert.True(Engine.RunUntil(() => crag.Battlestarted, 10));
+			Touch(a.Thrown, a.Damagearea.transform.position);
+			Assert.Equal(2, crag.Health);
+			Run(2.5f);
+			Touch(a.Thrown, a.Damagearea.transform.position);
+			Assert.Equal(2, crag.Health);
+			Run(0.5f);
+			Touch(a.Thrown, a.Damagearea.transform.position);
+			Assert.Equal(1, crag.Health);
+
+			// The second Angler sets its lock but never reads it: each projectile counts.
+			Engine.Reset();
+			a = Angler1Fight();
+			BossHealthAngler1 angler = a.Boss.GetComponent<BossHealthAngler1>();
+			Enter(a);
+			Assert.True(Engine.RunUntil(() => angler.Battlestarted, 10));
+			Touch(a.Thrown, a.Boss.transform.position + new Vector3(0, 1.5f, 0));
+			Touch(a.Thrown, a.Boss.transform.position + new Vector3(0, 1.5f, 0));
+			Assert.True(angler.Damagelock);
+			Assert.Equal(4, angler.Health);
+		}
+
+		[Fact]
+		public void BenPodIsInvincibleAfterItsVolley_CragtoiseOnlyWhileSpinningIsOpen()
+		{
+			Arena a = BenPodFight();
+			BenPodHealth pod = a.Boss.GetComponent<BenPodHealth>();
+			Enter(a);
+			Assert.True(Engine.RunUntil(() => pod.Battlestarted, 15));
+			Touch(a.Player, a.Boss.transform.position);
+			// The volley the hit set off ends with the pod invincible for 6 s: a touch bounces off.
+			Assert.True(Engine.RunUntil(() => !a.Boss.GetComponent<BenPod>().Disabled, 12));
+			Frames();
+			Assert.True(pod.Damagelock);
+			int bounces = a.P.Got.FindAll(m => m == "Bounce").Count;
+			Touch(a.Player, a.Boss.transform.position);
+			Assert.Equal(5, pod.Health);
+			Assert.Equal(bounces + 1, a.P.Got.FindAll(m => m == "Bounce").Count);
+			Run(6);
+			Touch(a.Player, a.Boss.transform.position);
+			Assert.Equal(4, pod.Health);
+
+			// Cragtoise's shell: between spins its vulnerable area is shut.
+			Engine.Reset();
+			a = CragtoiseFight();
+			Cragtoise crag = a.Boss.GetComponent<Cragtoise>();
+			Enter(a);
+			Run(2);
+			Assert.False(crag.Spinning || a.Spot.collider.enabled);
+			Touch(a.Attack, a.Spot.transform.position);
+			Assert.Equal(3, a.Boss.GetComponent<MiniBossHealthCragtoise>().Health);
 		}
 	}
 }
