@@ -59,7 +59,8 @@ namespace Game.Tests
 			a.Block = Box("Block", new Vector3(0, 0, -50), new Vector3(10, 10, 1));
 			Add<Triggercontrol>(a.Block);
 			a.Block2 = Box("Block2", new Vector3(0, 0, -46), new Vector3(10, 10, 1));
-			Add<Door>(a.Block2).Open();
+			Add<Door>(a.Block2);
+			a.Block2.collider.enabled = false; // open until the trigger locks it
 			a.Cam = Cam("Bosscam");
 			a.CamIntro = Cam("Bosscamintro");
 			Add<CameraLookAt>(a.CamIntro, l => l.Target = a.Boss.transform);
@@ -376,6 +377,7 @@ namespace Game.Tests
 			Assert.True(a.Meat.GetComponent<RaisablePlatform>().Up);
 			Run(2.2f);
 			Assert.True(a.Meat == null);
+			// No Battleover here: the reward sphere ends this fight.
 			Run(2.8f);
 			Assert.True(Exists("Sphere(Clone)"));
 			Run(1);
