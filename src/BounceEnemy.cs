@@ -33,6 +33,10 @@ public class BounceEnemy : MonoBehaviour
 	public virtual void Disablefunction () {
 	Disabled = true;
 	}
+
+	public virtual void Enablefunction () {
+	Disabled = false;
+	}
 	
 	/// <summary>
 	/// One cycle is a wait, a rise for upduration, a hang for InAirTime, a fall for downduration
