@@ -50,6 +50,23 @@ namespace Game.Tests
 			return Add<DamagePlayer>(a, d => d.Enemy = enemy.transform);
 		}
 
+		/// <summary>A solid body that falls and walks: a unit box with a rigidbody.</summary>
+		static GameObject Body(string name, Vector3 p, float yaw = 0)
+		{
+			GameObject go = Box(name, p, Vector3.one);
+			go.transform.eulerAngles = new Vector3(0, yaw, 0);
+			go.AddComponent<Rigidbody>();
+			return go;
+		}
+
+		/// <summary>A small trigger child at a world position (probes, wall areas).</summary>
+		static Transform Probe(GameObject parent, Vector3 at)
+		{
+			GameObject p = Box(parent.name + "Probe", at, new Vector3(0.2f, 0.2f, 0.2f), true);
+			p.transform.parent = parent.transform;
+			return p.transform;
+		}
+
 		[Fact]
 		public void Job21_StompsTakeHealthPlayDamageResumeTheAIAndKill()
 		{
@@ -102,6 +119,59 @@ namespace Game.Tests
 			Run(1.2f);
 			Assert.True(blob == null);
 			Assert.True(Clones("PSDeath") >= 1);
+			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
+		}
+
+		[Fact]
+		public void Job21_WalkersPatrolAndTurnAtWallsLedgesAndOnTimers()
+		{
+			Box("Floor", new Vector3(2, -0.5f, 0), new Vector3(16, 1, 3));
+			Box("Wall", new Vector3(5, 2, 0), new Vector3(1, 4, 3));
+			Box("Floor2", new Vector3(0, -0.5f, 10), new Vector3(40, 1, 3));
+			Box("Wall2", new Vector3(-5, 2, 10), new Vector3(1, 4, 3));
+			// Side view (faces the camera): the right-walker goes along -right, probes at its feet.
+			GameObject w = Body("Walker", new Vector3(0, 0.5f, 0), 180);
+			WanderingEnemy walk = Add<WanderingEnemy>(w, e =>
+			{
+				e.TurnAtEdges = true; e.TurnDelay = 100; e.IdleDelayMin = e.IdleDelayMax = 100;
+				e.EdgeAreaLeft = Probe(w, new Vector3(-0.8f, 0.2f, 0));
+				e.EdgeAreaRight = Probe(w, new Vector3(0.8f, 0.2f, 0));
+			});
+			// Rotating mode with a front probe turns on its timer on open ground.
+			GameObject r = Body("Turner", new Vector3(10, 0.5f, 10));
+			WanderingEnemy turn = Add<WanderingEnemy>(r, e => { e.Rotate = true; e.TurnDelay = 4; e.IdleDelayMin = e.IdleDelayMax = 100; e.EdgeAreaFront = Probe(r, new Vector3(10, 0.2f, 10.8f)); });
+			GameObject left = Obj("Goer", new Vector3(0, 5, -5));
+			left.AddComponent<EnemyAI>();
+			GameObject circ = Obj("Circler", new Vector3(0, 5, -10));
+			Add<Circlemovement>(circ, c => c.movingforwards = true);
+			GameObject phys = Body("Roller", new Vector3(-3, 0.5f, 0.6f));
+			Add<PhysicsSideways>(phys, c => c.movingforwards = true);
+			GameObject climb = Body("Climber", new Vector3(-2, 0.5f, 10));
+			EnemyClimbAI climber = Add<EnemyClimbAI>(climb);
+			GameObject hop = Body("Hopper", new Vector3(0, 0.5f, 10.6f), -90);
+			BouncingEnemy2 hopper = Add<BouncingEnemy2>(hop, b => { b.JumpPowerUp = 300; b.JumpPowerForward = 100; b.WallAreaFront = Probe(hop, new Vector3(-0.6f, 0.5f, 10.6f)); });
+
+			Run(0.9f);
+			Assert.Equal(-0.9f, left.transform.position.x, 1);
+			Assert.True(circ.transform.position.z > -9.3f);
+			Assert.True(phys.rigidbody.velocity.x < 0 && phys.transform.position.x < -3.5f);
+			Assert.True(turn.MovingLeft && r.transform.forward.x < -0.9f);
+			float bz = circ.transform.position.z;
+			Run(0.5f);
+			Assert.True(circ.transform.position.z < bz);
+			Assert.True(phys.rigidbody.velocity.x > 0);
+			Assert.True(hop.transform.position.y > 1 && hop.transform.position.x < 0);
+			Assert.True(climber.FacingUp && climb.rigidbody.isKinematic);
+			// The walker turns at the ledge (x -6), then at the wall (x 4.5); the turner on its timer.
+			Assert.True(Engine.RunUntil(() => walk.MovingRight, 4));
+			Assert.InRange(w.transform.position.x, -5.4f, -4.9f);
+			Run(0.8f);
+			Assert.True(climb.transform.position.y > 3);
+			Assert.False(hopper.FacingForwards);
+			Assert.True(Engine.RunUntil(() => hop.transform.forward.x > 0.9f, 1.2f));
+			Assert.True(Engine.RunUntil(() => walk.MovingLeft, 6));
+			Assert.InRange(w.transform.position.x, 2.8f, 3.2f);
+			Assert.True(turn.MovingRight && r.transform.forward.x > 0.9f);
 			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
 		}
 	}
