@@ -4,8 +4,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The player script's receivers that the enemy jobs message (RunandCrouch holds them in
-	/// the game): each call is written down.</summary>
+	/// <summary>Receivers that the scene's other scripts hold in the game (the player script
+	/// RunandCrouch, a boss's AI): each call is written down.</summary>
 	public class Heard : MonoBehaviour
 	{
 		public List<string> Got = new List<string>();
@@ -13,6 +13,8 @@ namespace Game.Tests
 		public void PlayHurtSound() { Got.Add("PlayHurtSound"); }
 		public void PlayerIsDead() { Got.Add("PlayerIsDead"); }
 		public void EarnDatHealScore() { Got.Add("EarnDatHealScore"); }
+		public void DisableAI() { Got.Add("DisableAI"); }
+		public void SideSwitchHurt() { Got.Add("SideSwitchHurt"); }
 		public void SkillpointsReady() { }
 		public void SkillpointsUnReady() { }
 	}
@@ -67,6 +69,26 @@ namespace Game.Tests
 			return p.transform;
 		}
 
+		/// <summary>An enemy's parts as KillEnemy holds them: a head on top (a KillEnemy part that
+		/// tells the body's AnimControl and AI), a hurt area of that width round the body, a block.</summary>
+		static KillEnemy Weakspot(GameObject enemy, int health, float hurtWidth)
+		{
+			Vector3 p = enemy.transform.position;
+			DamagePlayer hurt = HurtArea(enemy, Vector3.zero, new Vector3(hurtWidth, 0.8f, hurtWidth));
+			hurt.Disableatstart = true;
+			GameObject block = Box("Block", p, Vector3.one);
+			block.transform.parent = enemy.transform;
+			block.AddComponent<DamagePlayer>();
+			GameObject head = Box("Head", p + new Vector3(0, 0.6f, 0), new Vector3(1, 0.2f, 1), true);
+			head.transform.parent = enemy.transform;
+			return Add<KillEnemy>(head, k =>
+			{
+				k.PartofEnemy = true; k.HasToDisableAScript = true; k.Health = health;
+				k.Mainenemy = enemy.transform; k.Mainenemybone = enemy.transform; k.AI = enemy.transform;
+				k.Damagearea = hurt.transform; k.Block = block.transform;
+			});
+		}
+
 		[Fact]
 		public void Job21_StompsTakeHealthPlayDamageResumeTheAIAndKill()
 		{
@@ -74,18 +96,10 @@ namespace Game.Tests
 			GameObject blob = Box("Blob", new Vector3(0, 0.5f, 0), Vector3.one);
 			BounceEnemy ai = Add<BounceEnemy>(blob, b => { b.speed = 5; b.upduration = 1; b.InAirTime = 0.5f; b.downduration = 1; });
 			AnimControl anim = Add<AnimControl>(blob, a => a.AI = blob.transform);
-			DamagePlayer hurt = HurtArea(blob, Vector3.zero, new Vector3(1.4f, 0.8f, 1.4f));
-			GameObject block = Box("Block", new Vector3(0, 0.5f, 0), Vector3.one);
-			block.transform.parent = blob.transform;
-			block.AddComponent<DamagePlayer>();
-			GameObject head = Box("Head", new Vector3(0, 1.1f, 0), new Vector3(1, 0.2f, 1), true);
-			head.transform.parent = blob.transform;
-			KillEnemy part = Add<KillEnemy>(head, k =>
-			{
-				k.PartofEnemy = true; k.HasToDisableAScript = true; k.Health = 2;
-				k.Mainenemy = blob.transform; k.Mainenemybone = blob.transform; k.AI = blob.transform;
-				k.Damagearea = hurt.transform; k.Block = block.transform;
-			});
+			KillEnemy part = Weakspot(blob, 2, 1.4f);
+			DamagePlayer hurt = part.Damagearea.GetComponent<DamagePlayer>();
+			hurt.Disableatstart = false;
+			GameObject head = part.gameObject, block = part.Block.gameObject;
 			GameObject pl = Player(new Vector3(0, 5, 0));
 			Frames();
 
@@ -172,6 +186,123 @@ namespace Game.Tests
 			Assert.True(Engine.RunUntil(() => walk.MovingLeft, 6));
 			Assert.InRange(w.transform.position.x, 2.8f, 3.2f);
 			Assert.True(turn.MovingRight && r.transform.forward.x > 0.9f);
+			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
+		}
+
+		[Fact]
+		public void Job21_BitersAndSpikersHurtAPlayerOnContact()
+		{
+			// A plant and an ice worm: the body senses the player, bites with its hurt area, then
+			// idles (the plant) or gets dizzy (the worm); the head is off during the bite.
+			GameObject[] pl = new GameObject[5];
+			MonoBehaviour[] biter = new MonoBehaviour[2];
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject e = Box(i == 0 ? "Plant" : "Worm", new Vector3(20 + 10 * i, 0.5f, 0), new Vector3(3, 1, 3), true);
+				Add<AnimControl>(e, a => a.AI = e.transform);
+				KillEnemy head = Weakspot(e, 1, 3);
+				if (i == 0) biter[i] = Add<PlantAI>(e, a => { a.Enemy = e.transform; a.NewDamagearea = head.Damagearea; a.Vulnerablearea = head.transform; });
+				else biter[i] = Add<IcewormAI>(e, a => { a.Enemy = e.transform; a.NewDamagearea = head.Damagearea; a.Vulnerablearea = head.transform; });
+				pl[i] = Player(new Vector3(21 + 10 * i, 1, 0));
+			}
+			// A crab woken by a trigger the player walks into, a stump that sets off on its own.
+			GameObject crab = Obj("Crab", new Vector3(40, 0.5f, 0));
+			KillEnemy shell = Weakspot(crab, 1, 5);
+			CrabAI crabAI = Add<CrabAI>(crab, c => { c.spikedelay = 1; c.Newdamagearea = shell.Damagearea; c.Enemytrigger = shell.transform; });
+			GameObject wake = Box("Wake", new Vector3(40, 1, 0), new Vector3(6, 2, 3), true);
+			Add<SendMessageOnObjectEnter>(wake, m => { m.TagToLookFor = "Player"; m.TheFunction = "Enablefunction"; m.SendToOther = true; m.Other = crab.transform; });
+			pl[2] = Player(new Vector3(41, 1, 0));
+			GameObject stump = Obj("Stump", new Vector3(50, 0.5f, 0));
+			KillEnemy top = Weakspot(stump, 1, 5);
+			Add<StumpyAI>(stump, c => { c.spikedelay = 1; c.Newdamagearea = top.Damagearea; c.Enemytrigger = top.transform; });
+			pl[3] = Player(new Vector3(50, 1, 2));
+			// A fire enemy hurts its player whatever touches it.
+			GameObject fire = Box("Fire", new Vector3(60, 0.5f, 0), Vector3.one, true);
+			pl[4] = Player(new Vector3(60.8f, 1, 0));
+			Add<FireEnemy>(fire, f => f.Player = pl[4].transform);
+			System.Func<int, int> hp = i => pl[i].GetComponent<DamageReceiver>().playerhitpoints;
+
+			Run(0.3f);
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject e = biter[i].gameObject;
+				Assert.True(Playing(e, e.GetComponent<AnimControl>().Attackanimation));
+				Assert.False(e.GetComponentInChildren<KillEnemy>().collider.enabled);
+				Assert.Equal(4, hp(i));
+			}
+			Assert.Equal(3, hp(4));
+			Assert.True(Logged("Touch me again"));
+			Assert.True(stump.transform.position.z > 0.2f);
+			Run(0.7f);
+			Assert.Equal(3, hp(0));
+			Assert.Equal(3, hp(1));
+			Assert.Contains("PlayHurtSound", Got(pl[0]));
+			Run(0.9f);
+			Assert.Equal(3, hp(3));
+			Assert.True(Playing(biter[0].gameObject, biter[0].GetComponent<AnimControl>().Idleanimation));
+			Assert.True(Playing(biter[1].gameObject, biter[1].GetComponent<AnimControl>().Dizzyanimation));
+			Assert.True(((IcewormAI)biter[1]).Attacklock);
+			Run(0.6f);
+			Assert.True(biter[0].GetComponentInChildren<KillEnemy>().collider.enabled);
+			Assert.True(crab.transform.position.x < 40);
+			Assert.Equal(4, hp(2));
+			Run(0.8f);
+			Assert.True(crabAI.Spikeout && !shell.collider.enabled);
+			Assert.True(Playing(crab, crabAI.StabAnimation));
+			Assert.Equal(3, hp(2));
+			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
+		}
+
+		[Fact]
+		public void Job21_HitsAndSemiHitsTakeHealthAndKill()
+		{
+			Box("Floor", new Vector3(0, -0.5f, 0), new Vector3(10, 1, 3));
+			GameObject w = Body("Walker", new Vector3(0, 0.5f, 0), 180);
+			WanderingEnemy walk = Add<WanderingEnemy>(w, e => { e.speed = 0; e.EdgeAreaLeft = Probe(w, new Vector3(-0.8f, 0.2f, 0)); e.EdgeAreaRight = Probe(w, new Vector3(0.8f, 0.2f, 0)); });
+			DamagePlayer front = HurtArea(w, new Vector3(2, 0, 0), Vector3.one);
+			GameObject block = Box("Block", new Vector3(0, 0.5f, 0), Vector3.one);
+			block.transform.parent = w.transform;
+			block.AddComponent<DamagePlayer>();
+			KillEnemy k = Add<KillEnemy>(w, e =>
+			{
+				e.Health = 2; e.AI = w.transform; e.HasToDisableAScript = true; e.UsesPhysics = true;
+				e.Damagearea = front.transform; e.Block = block.transform; e.Mainenemybone = w.transform;
+			});
+			// A projectile into the hurt area: DamagePlayer passes Hit on.
+			System.Action shoot = () =>
+			{
+				GameObject shot = Box("Shot", new Vector3(2, 0.5f, 0), new Vector3(0.3f, 0.3f, 0.3f), true);
+				shot.tag = "Projectile";
+				Object.Destroy(shot, 0.1f);
+			};
+			shoot();
+			Run(0.2f);
+			Assert.Equal(1, k.Health);
+			Assert.True(k.Damagelock);
+			Run(1);
+			shoot();
+			Run(0.2f);
+			Assert.True(walk == null);
+			Assert.True(w.rigidbody.isKinematic && !w.collider.enabled && !front.collider.enabled && !block.collider.enabled);
+			Assert.True(Playing(w, k.Deathanimation));
+			Run(1);
+			Assert.True(w == null);
+			Assert.Equal(1, Clones("PSDeath"));
+
+			// A player on a mini-boss's head: KillEnemy2 sends SemiHit, the boss takes a point.
+			GameObject boss = Box("Boss", new Vector3(10, 1, 0), new Vector3(2, 2, 2));
+			MiniBossHealthPyroarus health = Add<MiniBossHealthPyroarus>(boss);
+			boss.AddComponent<Heard>();
+			GameObject top = Box("Top", new Vector3(10, 2.1f, 0), new Vector3(2, 0.2f, 2), true);
+			top.transform.parent = boss.transform;
+			Add<KillEnemy2>(top, e => e.Mainenemy = boss.transform);
+			GameObject pl = Player(new Vector3(10, 3.1f, 0));
+			Run(0.1f);
+			Assert.Equal(9, health.Health);
+			Assert.True(Playing(boss, health.Damageanimation));
+			Assert.Contains("DisableAI", Got(boss));
+			Assert.Contains("Enemybounce", Got(pl));
+			Assert.Contains("EarnDatHealScore", Got(pl));
 			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
 		}
 	}
