@@ -305,5 +305,88 @@ namespace Game.Tests
 			Assert.Contains("EarnDatHealScore", Got(pl));
 			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
 		}
+
+		[Fact]
+		public void Job22_SwimmersAndFollowersMoveTowardOrAlongTheirTargets()
+		{
+			// A ghost follows the player it senses, and stops when the player leaves.
+			GameObject ghost = Box("Ghost", new Vector3(0, 1, 0), new Vector3(8, 2, 8), true);
+			FollowPlayer follow = Add<FollowPlayer>(ghost, f => f.CanLoseTarget = true);
+			GameObject p1 = Player(new Vector3(3, 1, 0));
+			// A shark always swims along its facing.
+			GameObject shark = Body("Shark", new Vector3(0, 1, 10));
+			shark.rigidbody.useGravity = false;
+			Add<FollowPlayer>(shark, f => { f.HasRigidBody = true; f.GoForwards = true; f.AlwaysGoForwards = true; });
+			// A homing shot set off by a trigger the player enters, after the object named Beacon.
+			GameObject homing = Box("Homing", new Vector3(0, 1, 20), Vector3.one);
+			Add<AssignFollowTarget>(homing, a => a.TargetName = "Beacon");
+			Obj("Beacon", new Vector3(3, 1, 20));
+			GameObject go = Box("Go", new Vector3(-5, 1, 20), new Vector3(2, 2, 2), true);
+			Add<SendMessageOnObjectEnter>(go, m => { m.TagToLookFor = "Player"; m.TheFunction = "StartFollow"; m.SendToOther = true; m.Other = homing.transform; });
+			Player(new Vector3(-5, 1, 20));
+			// A blowfish puffs up and back on its timer, its eyes changing with it.
+			GameObject fish = Obj("Blowfish", new Vector3(0, 1, 40));
+			ChangeMaterial[] eyes = new ChangeMaterial[2];
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject eye = Obj("Eye", new Vector3(i, 1, 40), fish.transform);
+				eye.AddComponent<Renderer>();
+				eyes[i] = Add<ChangeMaterial>(eye);
+				eyes[i].ChangeMatback();
+			}
+			BlowfishAI puff = Add<BlowfishAI>(fish, b => { b.BlowUpDelay = 1; b.BlowUpDuration = 1; b.EyeR = eyes[0].transform; b.EyeL = eyes[1].transform; });
+			// A serpent strikes at a player in reach.
+			GameObject serpent = Box("Serpent", new Vector3(0, 1, 60), new Vector3(4, 2, 4), true);
+			AnimControl sAnim = Add<AnimControl>(serpent, a => a.AI = serpent.transform);
+			DamagePlayer bite = HurtArea(serpent, Vector3.zero, new Vector3(4, 2, 4));
+			bite.Disableatstart = true;
+			Add<SerpentAI>(serpent, a => { a.Enemy = serpent.transform; a.NewDamagearea = bite.transform; a.UsePS = true; });
+			GameObject p3 = Player(new Vector3(1, 1, 60));
+			// A fish that leaves the water dies.
+			Add<WaterArea>(Box("Water", new Vector3(0, 0, 80), new Vector3(10, 4, 10), true));
+			GameObject swimmer = Box("Swimmer", new Vector3(0, 0, 80), Vector3.one);
+			swimmer.tag = "Enemy";
+			swimmer.AddComponent<Rigidbody>().useGravity = false;
+			Add<WaterEnemy>(swimmer, e => e.Enemy = swimmer.transform);
+			KillEnemy life = Add<KillEnemy>(swimmer, k => { k.Damagearea = HurtArea(swimmer, Vector3.zero, Vector3.one).transform; k.Block = k.Damagearea; });
+
+			Run(0.6f);
+			Assert.True(Playing(fish, puff.Idle));
+			Assert.True(Playing(serpent, sAnim.Attackanimation));
+			Assert.True(ghost.transform.position.x > 1 && ghost.transform.forward.x > 0.5f);
+			Assert.True(shark.transform.position.z > 11);
+			Assert.True(homing.transform.position.x > 1);
+			Run(1);
+			Assert.Equal(3, ghost.transform.position.x, 2);
+			Assert.Equal(3, homing.transform.position.x, 2);
+			Assert.True(Playing(fish, puff.BlowUp));
+			Run(0.5f);
+			Assert.Equal("NewMat", eyes[0].renderer.material.name);
+			Assert.Equal("NewMat", eyes[1].renderer.material.name);
+			Assert.Equal(3, p3.GetComponent<DamageReceiver>().playerhitpoints);
+			Assert.Equal(1, Clones("PS"));
+			Run(1.5f);
+			Assert.True(Playing(fish, puff.Idle2));
+			Assert.False(bite.collider.enabled);
+
+			// The player walks off: the ghost stays where it lost him.
+			p1.transform.position = new Vector3(30, 1, 0);
+			Run(0.5f);
+			Assert.False(follow.Following);
+			Assert.True(Playing(serpent, sAnim.Idleanimation));
+			Assert.Equal(3, ghost.transform.position.x, 1);
+			Run(2.5f);
+			Assert.Equal("OldMat", eyes[0].renderer.material.name);
+			Assert.True(Playing(fish, puff.Idle));
+
+			Assert.Equal(1, Clones("Splash"));
+			swimmer.transform.position = new Vector3(0, 10, 80);
+			Run(0.2f);
+			Assert.Equal(2, Clones("Splash"));
+			Assert.True(Playing(swimmer, life.Deathanimation));
+			Run(1);
+			Assert.True(swimmer == null);
+			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
+		}
 	}
 }
