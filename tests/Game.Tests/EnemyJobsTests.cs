@@ -388,5 +388,65 @@ namespace Game.Tests
 			Assert.True(swimmer == null);
 			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
 		}
+
+		static int Spawned(params string[] names)
+		{
+			int n = 0;
+			foreach (string name in names) n += Clones(name);
+			return n;
+		}
+
+		[Fact]
+		public void Job23_SpawnersSpawnLaunchAndTheirSpawnsAreCleared()
+		{
+			// A nest spawns one of its four enemies while a player stays in reach, then waits.
+			GameObject nest = Box("Nest", new Vector3(0, 1, 0), new Vector3(4, 2, 4), true);
+			AnimControl nestAnim = Add<AnimControl>(nest, a => a.AI = nest.transform);
+			Transform pos = Obj("Spawnpos", new Vector3(1, 0, 0), nest.transform).transform;
+			Add<EnemySpawnAI>(nest, e => { e.Enemy = nest.transform; e.Spawnpos = pos; e.SpawnDelay = 0.5f; e.SpawnLockDelay = 1; e.IdleDelay = 0.2f; });
+			Player(new Vector3(0, 1, 0));
+			// A second nest, not random: its first enemy at both places, the first held at its place.
+			GameObject nest2 = Box("Nest2", new Vector3(0, 1, 20), new Vector3(4, 2, 4), true);
+			Transform a1 = Obj("A1", new Vector3(1, 0, 20)).transform, a2 = Obj("A2", new Vector3(-1, 0, 20)).transform;
+			a2.eulerAngles = new Vector3(0, 90, 0);
+			Add<EnemySpawnAI>(nest2, e => { e.Spawnpos = a1; e.Spawnpos2 = a2; e.SpawnIsRandom = false; e.SpawnMoreThanOne = true; e.ParentAtSpawn = true; e.SpawnDelay = 0.5f; e.Spawn1.name = "Bat"; });
+			Player(new Vector3(0, 1, 20));
+			// A spawner throws up a rock after its delay, with a puff that times out but leaves its
+			// spark; the rock flies into a clearing area, and a new one comes.
+			GameObject puff = Prefab("Puff");
+			Add<TimedObjectDestructor>(puff, t => { t.timeOut = 0.5f; t.detachChildren = true; });
+			Obj("Spark", default(Vector3), puff.transform);
+			GameObject rock = Prefab("Rock", typeof(Rigidbody));
+			Add<ThrowUpwards>(rock, t => { t.UpSpeed = 5; t.SideSpeed = 1; });
+			rock.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.3f);
+			GameObject sp = Obj("Spawner", new Vector3(0, 0, 40));
+			Add<Spawner>(sp, s => { s.TheObject = null; s.SpawnObject = rock; s.SpawnPS = puff; s.UsePS = true; s.SpawnPos = sp.transform; });
+			Add<DeleteAllArea>(Box("Clear", new Vector3(0.5f, 1.1f, 40), new Vector3(2, 0.2f, 2), true));
+
+			Run(0.4f);
+			Assert.True(Playing(nest, nestAnim.Idleanimation));
+			Assert.Equal(0, Spawned("Spawn1", "Spawn2", "Spawn3", "Spawn4"));
+			Run(0.2f);
+			Assert.Equal(1, Spawned("Spawn1", "Spawn2", "Spawn3", "Spawn4"));
+			Assert.Equal(pos.position, Engine.Objects().Find(o => o.name.StartsWith("Spawn") && o.name.EndsWith("(Clone)")).transform.position);
+			Assert.Equal(2, Clones("Bat"));
+			Assert.True(Engine.Objects().Exists(o => o.name == "Bat(Clone)" && Vector3.Distance(o.transform.forward, Vector3.right) < 0.01f));
+			GameObject r = GameObject.Find("Rock(Clone)");
+			Assert.True(r.rigidbody.velocity.x == 1 && r.transform.position.y > 0.3f);
+			Assert.Equal(1, Clones("Puff"));
+			a1.position = new Vector3(5, 0, 20);
+			Run(0.3f);
+			Assert.True(r == null);
+			Assert.Equal(new Vector3(5, 0, 20), GameObject.Find("Bat(Clone)").transform.position);
+			Run(0.2f);
+			Assert.Equal(0, Clones("Puff"));
+			Assert.True(GameObject.Find("Spark") != null);
+			Run(1.1f);
+			Assert.Equal(0, Clones("Rock"));
+			Run(0.5f);
+			Assert.Equal(1, Clones("Rock"));
+			Assert.Equal(2, Spawned("Spawn1", "Spawn2", "Spawn3", "Spawn4"));
+			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
+		}
 	}
 }
