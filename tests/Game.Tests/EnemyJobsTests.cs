@@ -448,5 +448,50 @@ namespace Game.Tests
 			Assert.Equal(2, Spawned("Spawn1", "Spawn2", "Spawn3", "Spawn4"));
 			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
 		}
+
+		/// <summary>A player's shot: a small trigger with Dangerous that removes itself.</summary>
+		static Dangerous Shot(Vector3 at, System.Action<Dangerous> set)
+		{
+			GameObject shot = Box("Shot", at, new Vector3(0.3f, 0.3f, 0.3f), true);
+			return Add<Dangerous>(shot, d => { d.ThisObject = shot.transform; set(d); });
+		}
+
+		[Fact]
+		public void Job23_DestroyablesBreakOrMeltAndDependantsFollow()
+		{
+			// A crate broken by a shot leaves its coin; the smoke that depends on it stops and goes.
+			GameObject crate = Box("Crate", new Vector3(0, 0.5f, 0), Vector3.one);
+			crate.tag = "Destroyable";
+			Add<Destroyable>(crate, d => { d.SpawnObjectsOnDestroy = true; d.SpawnObjects = new[] { Prefab("Coin") }; d.SpawnChanceMax = 1; });
+			GameObject smoke = Obj("Smoke", new Vector3(0, 2, 0));
+			ParticleEmitter emitter = smoke.AddComponent<ParticleEmitter>();
+			Add<EmitterControl>(smoke);
+			Add<Dependant>(smoke, d => { d.theObject = crate.transform; d.StopEmitters = true; d.DestroyDelay = 0.5f; });
+			// Ice melts under a fire shot: its melt effect and sound, then it is gone.
+			GameObject ice = Box("Ice", new Vector3(10, 0.5f, 0), Vector3.one);
+			Destroyable block = Add<Destroyable>(ice, d => d.Ice = true);
+			ice.AddComponent<AudioSource>();
+			PlaySound hiss = Add<PlaySound>(ice);
+			Run(0.2f);
+			Assert.True(emitter.emit);
+			Shot(new Vector3(0.4f, 0.5f, 0), d => d.DestroyStuff = true);
+			Shot(new Vector3(10.4f, 0.5f, 0), d => d.Fire = true);
+			Run(0.2f);
+			Assert.True(crate == null);
+			Assert.Equal(1, Clones("PSDestroy"));
+			Assert.Equal(new Vector3(0, 0.5f, 0), GameObject.Find("Coin(Clone)").transform.position);
+			Assert.False(emitter.emit);
+			Assert.Equal(1, Clones("PSMelt"));
+			Assert.Contains(hiss.Sound, ice.audio.Played);
+			// Melting ice takes no other break.
+			ice.SendMessage("Destroy", 1);
+			Run(0.5f);
+			Assert.True(smoke == null);
+			Assert.True(ice != null && !block.Broken);
+			Assert.Equal(1, Clones("PSDestroy"));
+			Run(1.5f);
+			Assert.True(ice == null);
+			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
+		}
 	}
 }
