@@ -493,5 +493,127 @@ namespace Game.Tests
 			Assert.True(ice == null);
 			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
 		}
+
+		[Fact]
+		public void Rules_StompsRefusedWhileLockedOrInvincible_MegaBouncesPlain_HitPlayerShielded()
+		{
+			GameObject blob = Box("Blob", new Vector3(0, 0.5f, 0), Vector3.one);
+			Add<BounceEnemy>(blob);
+			Add<AnimControl>(blob, a => a.AI = blob.transform);
+			KillEnemy part = Weakspot(blob, 3, 1.4f);
+			part.AI = null;
+			GameObject guard = Box("Guard", new Vector3(10, 0.5f, 0), Vector3.one);
+			Add<BounceEnemy>(guard);
+			Add<AnimControl>(guard, a => a.AI = guard.transform);
+			KillEnemy tough = Weakspot(guard, 3, 1.4f);
+			tough.InvincibleToPlayer = true;
+			GameObject fire = Box("Fire", new Vector3(20, 0.5f, 0), Vector3.one, true);
+			GameObject pl = Player(new Vector3(0, 5, 0)), burnt = Player(new Vector3(20.8f, 1, 0));
+			Add<FireEnemy>(fire, f => f.Player = burnt.transform);
+			Frames();
+			System.Action<float> stomp = x =>
+			{
+				pl.transform.position = new Vector3(x, 5, 0);
+				Frames(2);
+				pl.transform.position = new Vector3(x, 2.1f, 0);
+				Frames(3);
+			};
+
+			// A mega player's stomp hurts (no AI set: none told) but shows no hit bounce.
+			pl.SendMessage("YouAreMega");
+			stomp(0);
+			Assert.Equal(2, part.Health);
+			Assert.Equal(0, Clones("HitEffect"));
+			Assert.DoesNotContain("Enemybounce", Got(pl));
+			// Within the damage delay a second stomp is refused; an invincible enemy takes none.
+			stomp(0);
+			Assert.Equal(2, part.Health);
+			stomp(10);
+			Assert.Equal(3, tough.Health);
+			// The player a fire enemy hurt is shielded for four seconds.
+			burnt.transform.position = new Vector3(25, 1, 0);
+			Frames(2);
+			burnt.transform.position = new Vector3(20.8f, 1, 0);
+			Frames(2);
+			Assert.Equal(3, burnt.GetComponent<DamageReceiver>().playerhitpoints);
+			Run(4);
+			burnt.transform.position = new Vector3(25, 1, 0);
+			Frames(2);
+			burnt.transform.position = new Vector3(20.8f, 1, 0);
+			Frames(2);
+			Assert.Equal(2, burnt.GetComponent<DamageReceiver>().playerhitpoints);
+			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
+		}
+
+		[Fact]
+		public void Rules_FollowersIgnoreOthersAndPauseWhenHurt_DisabledSwimmersHoldStill()
+		{
+			GameObject ghost = Box("Ghost", new Vector3(0, 1, 0), new Vector3(8, 2, 8), true);
+			FollowPlayer follow = Add<FollowPlayer>(ghost);
+			Add<AnimControl>(ghost, a => a.AI = ghost.transform);
+			GameObject crab = Box("Crab", new Vector3(2, 1, 0), Vector3.one, true);
+			crab.tag = "Enemy";
+			GameObject serpent = Box("Serpent", new Vector3(0, 1, 20), new Vector3(4, 2, 4), true);
+			Add<AnimControl>(serpent, a => a.AI = serpent.transform);
+			DamagePlayer bite = HurtArea(serpent, Vector3.zero, new Vector3(4, 2, 4));
+			bite.Disableatstart = true;
+			Add<SerpentAI>(serpent, a => { a.Enemy = serpent.transform; a.NewDamagearea = bite.transform; });
+			serpent.SendMessage("Disable");
+			GameObject p2 = Player(new Vector3(1, 1, 20));
+			GameObject fish = Obj("Blowfish", new Vector3(0, 1, 40));
+			BlowfishAI puff = Add<BlowfishAI>(fish, b => { b.BlowUpDelay = 0.5f; b.Enabled = false; });
+			Run(1);
+			Assert.False(follow.Following);
+			Assert.Equal(0f, ghost.transform.position.x);
+			Assert.Equal(4, p2.GetComponent<DamageReceiver>().playerhitpoints);
+			Assert.True(Playing(fish, puff.Idle));
+
+			// A player comes: followed; a hurt ghost stops (its AnimControl disables it), then goes on.
+			Player(new Vector3(3, 1, 0));
+			Run(0.3f);
+			float x = ghost.transform.position.x;
+			Assert.True(x > 0.3f);
+			ghost.SendMessage("Damageanim");
+			Run(0.5f);
+			Assert.False(follow.Enabled || ghost.collider.enabled);
+			Assert.Equal(x, ghost.transform.position.x);
+			Run(0.6f);
+			Assert.True(follow.Enabled && ghost.transform.position.x > x);
+			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
+		}
+
+		[Fact]
+		public void Rules_NoSpawnWhenDisabledOrNotAPlayer_FilledSpawnerWaits_OtherFunctionKeepsTheObject()
+		{
+			GameObject nest = Box("Nest", new Vector3(0, 1, 0), new Vector3(4, 2, 4), true);
+			Add<EnemySpawnAI>(nest, e => { e.Spawnpos = nest.transform; e.SpawnDelay = 0.2f; });
+			nest.SendMessage("Disablefunction");
+			Player(new Vector3(0, 1, 0));
+			GameObject nest2 = Box("Nest2", new Vector3(0, 1, 10), new Vector3(4, 2, 4), true);
+			Add<EnemySpawnAI>(nest2, e => { e.Spawnpos = nest2.transform; e.SpawnDelay = 0.2f; });
+			Box("Crab", new Vector3(0, 1, 10), Vector3.one, true).tag = "Enemy";
+			// A spawner whose object is already placed spawns only once that object is gone.
+			GameObject placed = Obj("Placed", new Vector3(0, 0, 20));
+			GameObject sp = Obj("Spawner", new Vector3(0, 0, 20));
+			Add<Spawner>(sp, s => { s.TheObject = placed; s.SpawnPos = sp.transform; s.SpawnObject.name = "Rock"; });
+			// A crate set to pass its break on: the smoke stops, the crate stays.
+			GameObject smoke = Obj("Smoke", new Vector3(0, 2, 30));
+			ParticleEmitter emitter = smoke.AddComponent<ParticleEmitter>();
+			Add<EmitterControl>(smoke);
+			GameObject crate = Box("Crate", new Vector3(0, 0.5f, 30), Vector3.one);
+			crate.tag = "Destroyable";
+			Destroyable d = Add<Destroyable>(crate, c => { c.UseOtherFunction = true; c.TheFunction = "StopEmit"; c.ObjectToSendTo = smoke.transform; });
+			Shot(new Vector3(0.4f, 0.5f, 30), c => c.DestroyStuff = true);
+
+			Run(1.5f);
+			Assert.Equal(0, Spawned("Spawn1", "Spawn2", "Spawn3", "Spawn4", "Rock"));
+			Assert.False(emitter.emit);
+			Assert.True(crate != null && !d.Broken);
+			Assert.Equal(1, Clones("PSDestroy"));
+			Object.Destroy(placed);
+			Run(1.1f);
+			Assert.Equal(1, Clones("Rock"));
+			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
+		}
 	}
 }
