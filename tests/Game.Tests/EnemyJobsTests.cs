@@ -6,12 +6,11 @@ namespace Game.Tests
 {
 	/// <summary>Receivers that the scene's other scripts hold in the game (the player script
 	/// RunandCrouch, a boss's AI): each call is written down.</summary>
-	public class Heard : MonoBehaviour
+	public class EnemySceneReceivers : MonoBehaviour
 	{
 		public List<string> Got = new List<string>();
 		public void Enemybounce() { Got.Add("Enemybounce"); }
 		public void PlayHurtSound() { Got.Add("PlayHurtSound"); }
-		public void PlayerIsDead() { Got.Add("PlayerIsDead"); }
 		public void EarnDatHealScore() { Got.Add("EarnDatHealScore"); }
 		public void DisableAI() { Got.Add("DisableAI"); }
 		public void SideSwitchHurt() { Got.Add("SideSwitchHurt"); }
@@ -30,7 +29,7 @@ namespace Game.Tests
 			pl.AddComponent<CharacterController>();
 			Add<DamageReceiver>(pl);
 			Add<EnemyInteraction>(pl, e => e.HitEffectPosition = pl.transform);
-			pl.AddComponent<Heard>();
+			pl.AddComponent<EnemySceneReceivers>();
 			GameObject feet = Box("Feet", p + new Vector3(0, -1, 0), new Vector3(0.8f, 0.3f, 0.8f), true);
 			feet.transform.parent = pl.transform;
 			feet.tag = "PlayerAttack";
@@ -38,7 +37,7 @@ namespace Game.Tests
 			return pl;
 		}
 
-		static List<string> Got(GameObject pl) { return pl.GetComponent<Heard>().Got; }
+		static List<string> Got(GameObject pl) { return pl.GetComponent<EnemySceneReceivers>().Got; }
 
 		static int Clones(string name) { return Engine.Objects().FindAll(o => o.name == name + "(Clone)").Count; }
 
@@ -164,8 +163,19 @@ namespace Game.Tests
 			EnemyClimbAI climber = Add<EnemyClimbAI>(climb);
 			GameObject hop = Body("Hopper", new Vector3(0, 0.5f, 10.6f), -90);
 			BouncingEnemy2 hopper = Add<BouncingEnemy2>(hop, b => { b.JumpPowerUp = 300; b.JumpPowerForward = 100; b.WallAreaFront = Probe(hop, new Vector3(-0.6f, 0.5f, 10.6f)); });
+			// A slime on the ceiling drops when a player walks under it (the trigger names Fall).
+			Box("Ceiling", new Vector3(0, 5, -20), new Vector3(3, 1, 3));
+			Box("Ground", new Vector3(0, -0.5f, -20), new Vector3(6, 1, 6));
+			GameObject slime = Body("Slime", new Vector3(0, 4, -20));
+			slime.rigidbody.isKinematic = true;
+			SlimeAI drop = Add<SlimeAI>(slime);
+			GameObject under = Box("Under", new Vector3(0, 1, -20), new Vector3(2, 2, 2), true);
+			Add<SendMessageOnObjectEnter>(under, m => { m.TagToLookFor = "Player"; m.TheFunction = "Fall"; m.SendToOther = true; m.Other = slime.transform; });
+			GameObject pl = Player(new Vector3(0, 1, -25));
 
 			Run(0.9f);
+			Assert.True(Playing(slime, drop.roofedanim));
+			pl.transform.position = new Vector3(0, 1, -20);
 			Assert.Equal(-0.9f, left.transform.position.x, 1);
 			Assert.True(circ.transform.position.z > -9.3f);
 			Assert.True(phys.rigidbody.velocity.x < 0 && phys.transform.position.x < -3.5f);
@@ -177,6 +187,9 @@ namespace Game.Tests
 			Assert.True(hop.transform.position.y > 1 && hop.transform.position.x < 0);
 			Assert.True(climber.FacingUp && climb.rigidbody.isKinematic);
 			// The walker turns at the ledge (x -6), then at the wall (x 4.5); the turner on its timer.
+			Assert.True(Playing(slime, drop.dropanim));
+			Assert.Equal(4, slime.transform.position.y);
+			pl.transform.position = new Vector3(0, 1, -25);
 			Assert.True(Engine.RunUntil(() => walk.MovingRight, 4));
 			Assert.InRange(w.transform.position.x, -5.4f, -4.9f);
 			Run(0.8f);
@@ -185,6 +198,8 @@ namespace Game.Tests
 			Assert.True(Engine.RunUntil(() => hop.transform.forward.x > 0.9f, 1.2f));
 			Assert.True(Engine.RunUntil(() => walk.MovingLeft, 6));
 			Assert.InRange(w.transform.position.x, 2.8f, 3.2f);
+			Assert.Equal(0.5f, slime.transform.position.y, 2);
+			Assert.True(Playing(slime, drop.groundedanim));
 			Assert.True(turn.MovingRight && r.transform.forward.x > 0.9f);
 			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
 		}
@@ -292,7 +307,7 @@ namespace Game.Tests
 			// A player on a mini-boss's head: KillEnemy2 sends SemiHit, the boss takes a point.
 			GameObject boss = Box("Boss", new Vector3(10, 1, 0), new Vector3(2, 2, 2));
 			MiniBossHealthPyroarus health = Add<MiniBossHealthPyroarus>(boss);
-			boss.AddComponent<Heard>();
+			boss.AddComponent<EnemySceneReceivers>();
 			GameObject top = Box("Top", new Vector3(10, 2.1f, 0), new Vector3(2, 0.2f, 2), true);
 			top.transform.parent = boss.transform;
 			Add<KillEnemy2>(top, e => e.Mainenemy = boss.transform);
