@@ -120,7 +120,7 @@ public class W8Chase : MonoBehaviour
 		FrontChaseBlock.SendMessage("Disable", 1);
 		Chasing2 = false;
 		animation.CrossFade(KO.name, 0.2f);
-		animation[KO.name].speed = animation[KO.name].speed - KOspeed;
+		animation[KO.name].speed = KOspeed;
 		Fadeout = true;
 		yield return new WaitForSeconds((float)3);
 		FrontChaseBlock.SendMessage("Disable", 1);

@@ -1,0 +1,151 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The receivers a scene's player (or player spawn) holds for the messages the level
+	/// mechanics send; each records what it heard.</summary>
+	public class Heard : MonoBehaviour
+	{
+		public readonly List<string> Got = new List<string>();
+		public int Count(string name) { return Got.FindAll(g => g == name).Count; }
+		public void ApplyDamage() { Got.Add("ApplyDamage"); }
+		public void Kill() { Got.Add("Kill"); }
+		public void softBounce() { Got.Add("softBounce"); }
+		public void softSuperBounce() { Got.Add("softSuperBounce"); }
+		public void InAirZone() { Got.Add("InAirZone"); }
+		public void NotInAirZone() { Got.Add("NotInAirZone"); }
+		public void Disableallmovement() { Got.Add("Disableallmovement"); }
+		public void Enableallmovement() { Got.Add("Enableallmovement"); }
+		public void Turnoncam() { Got.Add("Turnoncam"); }
+		public void Turnoffcam() { Got.Add("Turnoffcam"); }
+		public void StopMusic() { Got.Add("StopMusic"); }
+		public void StartMusic() { Got.Add("StartMusic"); }
+	}
+
+	public class MechanicsJobsTests : SceneTest
+	{
+		static readonly Vector3 Away = new Vector3(0, -100, 0);
+
+		static Heard Player(Vector3 at)
+		{
+			GameObject p = Obj("Player", at, tag: "Player");
+			p.AddComponent<CharacterController>();
+			return p.AddComponent<Heard>();
+		}
+
+		static GameObject Trigger(string name, Vector3 at, float size = 2f)
+		{
+			return Box(name, at, Vector3.one * size, true);
+		}
+
+		static T With<T>(string name, Vector3 at, System.Action<T> set = null) where T : MonoBehaviour
+		{
+			return Add(Obj(name, at), set);
+		}
+
+		static PlaySound Sound(string name, Vector3 at, System.Action<PlaySound> set = null)
+		{
+			GameObject go = Obj(name, at);
+			go.AddComponent<AudioSource>();
+			return Add(go, set);
+		}
+
+		static void MoveTo(Component c, Vector3 at, int frames = 1)
+		{
+			c.transform.position = at;
+			Frames(frames);
+		}
+
+		static int Clones(string name)
+		{
+			return Engine.Objects().FindAll(o => o.name == name + "(Clone)").Count;
+		}
+
+		[Fact]
+		public void Job24_SwitchesAndTriggersSendTheirMessagesOnTheirEvents()
+		{
+			Heard player = Player(Away);
+			// TriggerFunction: a player standing in the zone rings the bell once, TriggerDelay2 later.
+			PlaySound bell = Sound("Bell", new Vector3(0, 50, 0));
+			Add<TriggerFunction>(Trigger("Zone", Vector3.zero), t => { t.TheFunction = bell.transform; t.FunctionName = "Play"; t.TriggerDelay2 = 0.5f; });
+			// PlaySound on a trigger of its own: plays TriggerDelay after a player enters, once.
+			PlaySound chime = Sound("Chime", new Vector3(10, 0, 0), s => s.TriggerDelay = 0.2f);
+			chime.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			// SendMessageOnObjectEnter: a player passing the sensor opens the door.
+			PlayAnimation door = With<PlayAnimation>("Door", new Vector3(0, 60, 0));
+			Add<SendMessageOnObjectEnter>(Trigger("Sensor", new Vector3(20, 0, 0)), s => { s.TagToLookFor = "Player"; s.TheFunction = "Play"; s.SendToOther = true; s.Other = door.transform; });
+			// GroundTrigger: an untagged object landing on the plate strikes the gong.
+			PlaySound gong = Sound("Gong", new Vector3(0, 70, 0));
+			Add<GroundTrigger>(Trigger("Plate", new Vector3(30, 0, 0), 4), g => { g.TheFunction = gong.transform; g.FunctionName = "Play"; g.TriggerDelay = 0.2f; });
+			// Button hit by the player's attack shuts the gate (Triggercontrol) and opens it again later.
+			GameObject gate = Box("Gate", new Vector3(0, 80, 0), Vector3.one);
+			Add<Triggercontrol>(gate);
+			Button button = Add<Button>(Box("Button", new Vector3(40, 0, 0), Vector3.one), b => { b.FunctionObject = gate.transform; b.FunctionName = "Disable"; b.ReverseFunctionLater = true; b.RevertTimer = 2; b.FunctionNameReverted = "Activate"; });
+			GameObject attack = Trigger("Attack", Away + Vector3.right * 10, 1);
+			attack.tag = "PlayerAttack";
+			// HammerButton struck by a HammerHead turns the gate into a trigger.
+			GameObject hb = Box("HammerButton", new Vector3(50, 0, 0), Vector3.one);
+			hb.tag = "HammerButton";
+			HammerButton hammerButton = Add<HammerButton>(hb, h => { h.FunctionObject = gate.transform; h.FunctionName = "TurnIntoTrigger"; });
+			HammerHead head = Add<HammerHead>(Trigger("Head", Away + Vector3.right * 20, 1));
+			// Triggercontrol switching a fan's collider off and on; PlayAnimation playing at start and deleting itself.
+			GameObject fan = Box("Fan", new Vector3(0, 90, 0), Vector3.one);
+			Add<Triggercontrol>(fan, t => { t.OnAndOff = true; t.OffTime = 1; t.OnTime = 1; });
+			PlayAnimation show = With<PlayAnimation>("Show", new Vector3(0, 100, 0), p => { p.PlayAtStart = true; p.Delay = 0.5f; p.DeleteAfterPlay = true; p.EndTimer = 1; });
+			Frames();
+			Assert.False(fan.collider.enabled);
+
+			MoveTo(player, Vector3.zero);
+			Run(0.3f);
+			Assert.Empty(bell.audio.Played);
+			Run(0.4f);
+			Assert.Equal("Sound", Assert.Single(bell.audio.Played).name);
+			Assert.True(show.animation.IsPlaying("Animationthing"));
+			MoveTo(player, Away, 2);
+			MoveTo(player, Vector3.zero);
+			Run(1);
+			Assert.Single(bell.audio.Played);
+			Assert.False(show);
+			Assert.True(fan.collider.enabled);
+
+			MoveTo(player, chime.transform.position);
+			Run(0.1f);
+			Assert.Empty(chime.audio.Played);
+			Run(0.2f);
+			MoveTo(player, Away, 2);
+			MoveTo(player, chime.transform.position);
+			Run(0.5f);
+			Assert.Single(chime.audio.Played);
+			Assert.False(fan.collider.enabled);
+
+			Assert.False(door.animation.isPlaying);
+			MoveTo(player, new Vector3(20, 0, 0));
+			Assert.True(door.animation.IsPlaying("Animationthing"));
+
+			// The player on the plate does nothing; a falling crate does, once.
+			MoveTo(player, new Vector3(30, 0, 0), 20);
+			Assert.Empty(gong.audio.Played);
+			GameObject crate = Box("Crate", new Vector3(30, 4, 0), Vector3.one);
+			crate.AddComponent<Rigidbody>();
+			Run(2);
+			Assert.Single(gong.audio.Played);
+
+			MoveTo(attack.transform, button.transform.position);
+			Assert.True(button.PressedDown && button.animation.IsPlaying("HammeredAnim"));
+			Assert.False(gate.collider.enabled || button.collider.enabled);
+			Assert.Equal(1, Clones("Effect"));
+			MoveTo(attack.transform, Away, 2);
+			Run(2);
+			Assert.False(button.PressedDown);
+			Assert.True(gate.collider.enabled && button.collider.enabled);
+			Assert.Equal(-1, button.animation["HammeredAnim"].speed);
+
+			MoveTo(head, hb.transform.position, 5);
+			Assert.True(hammerButton.PressedDown && hammerButton.animation.IsPlaying("HammeredAnim"));
+			Assert.True(gate.collider.isTrigger);
+			Assert.False(hb.collider.enabled);
+		}
+	}
+}
