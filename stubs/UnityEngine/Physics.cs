@@ -99,7 +99,7 @@ namespace UnityEngine
 				float top = float.MinValue;
 				foreach (Collider c in Physics.Colliders())
 				{
-					if (c.isTrigger || c == this || c.transform.IsChildOf(transform)) continue;
+					if (c.isTrigger || c == this || c.transform.IsChildOf(transform) || Physics.Ignored(this, c)) continue;
 					Bounds b = c.bounds;
 					if (!me.Intersects(b) || bottom < b.max.y - 0.05f) continue;
 					top = Math.Max(top, b.max.y);

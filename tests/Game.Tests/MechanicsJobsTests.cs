@@ -58,6 +58,11 @@ namespace Game.Tests
 			Frames(frames);
 		}
 
+		static float Signed(float angle)
+		{
+			return angle > 180 ? angle - 360 : angle;
+		}
+
 		static int Clones(string name)
 		{
 			return Engine.Objects().FindAll(o => o.name == name + "(Clone)").Count;
@@ -146,6 +151,76 @@ namespace Game.Tests
 			Assert.True(hammerButton.PressedDown && hammerButton.animation.IsPlaying("HammeredAnim"));
 			Assert.True(gate.collider.isTrigger);
 			Assert.False(hb.collider.enabled);
+		}
+
+		[Fact]
+		public void Job25_PlatformsBreakTiltRaiseAndLetPlayersThrough()
+		{
+			Heard player = Player(Away);
+			// A TriggerFunction on the platform names PlatformBreak; the platform's Destroyable takes "Destroy".
+			GameObject breakable = Box("Breakable", Vector3.zero, new Vector3(4, 1, 4));
+			BreakablePlatform bp = Add<BreakablePlatform>(breakable);
+			Add<Destroyable>(breakable);
+			Add<TriggerFunction>(Trigger("OnBreakable", new Vector3(0, 1.5f, 0)), t => { t.TheFunction = breakable.transform; t.FunctionName = "PlatformBreak"; });
+			// The falling kind drops once kinematic is off.
+			GameObject falling = Box("Falling", new Vector3(10, 0, 0), new Vector3(4, 1, 4));
+			falling.AddComponent<Rigidbody>().isKinematic = true;
+			Add<BreakablePlatform>(falling);
+			Add<TriggerFunction>(Trigger("OnFalling", new Vector3(10, 1.5f, 0)), t => { t.TheFunction = falling.transform; t.FunctionName = "PlatformFall"; });
+			// A see-saw tilted by standing on its left or right trigger.
+			TiltablePlatform tilt = With<TiltablePlatform>("Tilt", new Vector3(20, 0, 0), t => { t.RotateSpeed = 40; t.RotateLimitMax = 10; t.RotateLimitMin = -10; });
+			Add<TiltablePlatformTrigger>(Trigger("TiltLeft", new Vector3(18, 1.5f, 0)), t => { t.L = true; t.Platform = tilt.transform; });
+			Add<TiltablePlatformTrigger>(Trigger("TiltRight", new Vector3(22, 1.5f, 0)), t => { t.R = true; t.Platform = tilt.transform; });
+			// A lift raised by hitting its button, lowered when the button springs back.
+			Transform up = Obj("Up", new Vector3(30, 4, 0)).transform, down = Obj("Down", new Vector3(30, 0, 0)).transform;
+			RaisablePlatform lift = With<RaisablePlatform>("Lift", down.position, r => { r.UpPos = up; r.DownPos = down; r.Movesteady = true; });
+			Add<Button>(Box("LiftButton", new Vector3(34, 0, 0), Vector3.one), b => { b.FunctionObject = lift.transform; b.FunctionName = "GetUp"; b.ReverseFunctionLater = true; b.RevertTimer = 3; b.FunctionNameReverted = "GetDown"; });
+			GameObject attack = Trigger("Attack", Away + Vector3.right * 10, 1);
+			attack.tag = "PlayerAttack";
+			// A platform with a go-through trigger around it.
+			GameObject thin = Box("Thin", new Vector3(40, 5, 0), new Vector3(4, 0.5f, 4));
+			Add<GoThroughPlatformTrigger>(Trigger("GoThrough", new Vector3(40, 5, 0), 4)).transform.parent = thin.transform;
+			Frames();
+
+			MoveTo(player, new Vector3(0, 1.5f, 0), 3);
+			Assert.True(bp.animation.IsPlaying("BreakAnimation"));
+			Run(1.1f);
+			Assert.False(breakable);
+			Assert.Equal(1, Clones("PSDestroy"));
+
+			MoveTo(player, new Vector3(10, 1.5f, 0), 3);
+			MoveTo(player, Away);
+			Assert.True(falling.animation.IsPlaying("BreakAnimation"));
+			Run(2);
+			Assert.True(falling.transform.position.y < -1);
+			Run(6.5f);
+			Assert.False(falling);
+
+			MoveTo(player, new Vector3(18, 1.5f, 0), 25);
+			Assert.Equal(10, tilt.transform.eulerAngles.z, 3);
+			MoveTo(player, Away, 25);
+			Assert.Equal(0, Signed(tilt.transform.eulerAngles.z), 0);
+			MoveTo(player, new Vector3(22, 1.5f, 0), 25);
+			Assert.Equal(-10, Signed(tilt.transform.eulerAngles.z), 3);
+
+			MoveTo(attack.transform, new Vector3(34, 0, 0));
+			MoveTo(attack.transform, Away);
+			Run(1);
+			Assert.InRange(lift.transform.position.y, 1.9f, 2.1f);
+			Run(1.5f);
+			Assert.Equal(up.position, lift.transform.position);
+			Run(2.5f);
+			Assert.Equal(down.position, lift.transform.position);
+
+			// Inside the trigger the player falls through the platform; above it, lands on it.
+			CharacterController cc = player.GetComponent<CharacterController>();
+			MoveTo(player, new Vector3(40, 6.5f, 0));
+			cc.Move(Vector3.down);
+			Assert.False(cc.isGrounded);
+			MoveTo(player, new Vector3(40, 9.5f, 0));
+			cc.Move(Vector3.down * 3.5f);
+			Assert.True(cc.isGrounded);
+			Assert.Equal(6.25f, player.transform.position.y, 3);
 		}
 	}
 }
