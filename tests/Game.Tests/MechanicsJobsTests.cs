@@ -222,5 +222,90 @@ namespace Game.Tests
 			Assert.True(cc.isGrounded);
 			Assert.Equal(6.25f, player.transform.position.y, 3);
 		}
+
+		[Fact]
+		public void Job25_MoversMoveAndHoldWhatTheirCodeSays()
+		{
+			Heard player = Player(Away);
+			// UpandDown: a kinematic lift rising turnSpeed seconds, then sinking.
+			GameObject bob = Obj("Bob", Vector3.zero);
+			bob.AddComponent<Rigidbody>().isKinematic = true;
+			Add<UpandDown>(bob, u => { u.movingup = true; u.turnSpeed = 2; });
+			// Rotate: a wheel spinning on -z, a rigidbody drum turning on MoveRotation.
+			Rotate wheel = With<Rotate>("Wheel", new Vector3(10, 0, 0), r => { r.SpinToRight = true; r.SpinSpeed = 45; });
+			GameObject drum = Obj("Drum", new Vector3(10, 10, 0));
+			drum.AddComponent<Rigidbody>().isKinematic = true;
+			Add<Rotate>(drum, r => { r.RigidBody = true; r.SpinToLeft = true; r.eulerAngleVelocityL = new Vector3(0, 45, 0); });
+			// rotater: on its own about the up axis, or by the Horizontal axis.
+			rotater spinner = With<rotater>("Spinner", new Vector3(20, 0, 0), r => { r.xSpeed = 45; r.ySpeed = 0; r.zSpeed = 0; });
+			rotater knob = With<rotater>("Knob", new Vector3(20, 10, 0), r => { r.manual = true; r.xSpeed = 45; });
+			// KeepParent holds a lamp on the spinner; KeepRotation keeps it from yawing on it.
+			GameObject lamp = Obj("Lamp", new Vector3(20, 2, 0));
+			lamp.transform.eulerAngles = new Vector3(0, 30, 0);
+			Add<KeepParent>(lamp, k => k.Parent = spinner.transform);
+			Add<KeepRotation>(lamp);
+			// StayAtObject and FollowObject keep to the player; one with no target stays put.
+			StayAtObject halo = With<StayAtObject>("Halo", new Vector3(30, 0, 0), h => h.Objectthing = player.transform);
+			StayAtObject stray = With<StayAtObject>("Stray", new Vector3(31, 0, 0));
+			FollowObject shadow = With<FollowObject>("Shadow", new Vector3(32, 0, 0), f => { f.Pos = player.transform; f.Offsety = -1; });
+			// ParentObject: cargo put on the lift by one sensor and taken off by another.
+			ParentObject cargo = With<ParentObject>("Cargo", new Vector3(0, 5, 0), c => c.TheParent = bob.transform);
+			Add<SendMessageOnObjectEnter>(Trigger("GetOn", new Vector3(40, 0, 0)), m => { m.TagToLookFor = "Player"; m.TheFunction = "Parent"; m.SendToOther = true; m.Other = cargo.transform; });
+			Add<SendMessageOnObjectEnter>(Trigger("GetOff", new Vector3(44, 0, 0)), m => { m.TagToLookFor = "Player"; m.TheFunction = "UnParent"; m.SendToOther = true; m.Other = cargo.transform; });
+			// RigidBodyControl: a crate dropped into a WaterArea floats at the surface.
+			GameObject crate = Box("Crate", new Vector3(50, 5, 0), Vector3.one);
+			crate.AddComponent<Rigidbody>().mass = 2;
+			RigidBodyControl floater = Add<RigidBodyControl>(crate, r => r.FloatValue = 1);
+			Add<WaterArea>(Trigger("Water", new Vector3(50, 0, 0), 4));
+			// ForceDown: a platform sinking until it meets a GroundTrigger naming Disableforce.
+			GameObject sinker = Box("Sinker", new Vector3(60, 5, 0), new Vector3(2, 0.5f, 2));
+			sinker.AddComponent<Rigidbody>().useGravity = false;
+			Add<ForceDown>(sinker);
+			Add<GroundTrigger>(Trigger("Floor", new Vector3(60, 0, 0)), g => { g.TheFunction = sinker.transform; g.FunctionName = "Disableforce"; });
+			// BounceArea: the player's jump attack (PlayerJumpAttack) is bounced after Delay.
+			Add<BounceArea>(Trigger("Spring", new Vector3(70, 0, 0)), b => b.Delay = 0.1f);
+			Add<BounceArea>(Trigger("SuperSpring", new Vector3(74, 0, 0)), b => b.Super = true);
+			Add<BounceArea>(Trigger("BadSpring", new Vector3(78, 0, 0)), b => { b.Super = true; b.Hyper = true; });
+			GameObject attack = Trigger("Attack", Away + Vector3.right * 10, 1);
+			attack.tag = "PlayerAttack";
+			Add<PlayerJumpAttack>(attack, j => j.Player = player.transform);
+
+			Input.SetAxis("Horizontal", 1);
+			Run(1);
+			Input.SetAxis("Horizontal", 0);
+			Run(1);
+			Assert.Equal(2, bob.transform.position.y, 1);
+			Assert.Equal(270, wheel.transform.eulerAngles.z, 0);
+			Assert.Equal(90, drum.transform.eulerAngles.y, 0);
+			Assert.Equal(90, spinner.transform.eulerAngles.y, 0);
+			Assert.Equal(45, knob.transform.eulerAngles.y, 0);
+			Assert.Same(spinner.transform, lamp.transform.parent);
+			Assert.Equal(0, lamp.transform.localEulerAngles.y, 3);
+			Assert.Equal(2, floater.Mass);
+			Assert.InRange(crate.transform.position.y, 2, 3);
+			Assert.Null(sinker.GetComponent<ForceDown>());
+			float rest = sinker.transform.position.y;
+			Assert.InRange(rest, 0.5f, 1.3f);
+
+			MoveTo(player, new Vector3(40, 0, 0));
+			Assert.Same(bob.transform, cargo.transform.parent);
+			Run(1);
+			Assert.Equal(1, bob.transform.position.y, 1);
+			Assert.Equal(4, cargo.transform.position.y, 1);
+			MoveTo(player, new Vector3(44, 0, 0), 2);
+			Assert.Null(cargo.transform.parent);
+			Assert.Equal(new Vector3(44, 0, 0), halo.transform.position);
+			Assert.Equal(new Vector3(44, -1, 0), shadow.transform.position);
+			Assert.Equal(new Vector3(31, 0, 0), stray.transform.position);
+			Assert.Equal(rest, sinker.transform.position.y);
+			Assert.InRange(crate.transform.position.y, 2, 3);
+
+			foreach (float x in new[] { 70f, 74f, 78f })
+			{
+				MoveTo(attack.transform, new Vector3(x, 0, 0), 10);
+				MoveTo(attack.transform, Away);
+			}
+			Assert.Equal(new[] { "softBounce", "softSuperBounce" }, player.Got);
+		}
 	}
 }
