@@ -307,5 +307,107 @@ namespace Game.Tests
 			}
 			Assert.Equal(new[] { "softBounce", "softSuperBounce" }, player.Got);
 		}
+
+		static T Emitter<T>(string name, Vector3 at, System.Action<T> set = null) where T : MonoBehaviour
+		{
+			GameObject go = Obj(name, at);
+			go.AddComponent<ParticleEmitter>();
+			return Add(go, set);
+		}
+
+		[Fact]
+		public void Job26_HazardsAndElementsAct()
+		{
+			Heard player = Player(Away);
+			Add<WindArea>(Trigger("Wind", Vector3.zero, 4));
+			GameObject sky = Obj("Sky", new Vector3(0, 50, 0));
+			sky.AddComponent<AudioSource>();
+			sky.AddComponent<Light>().enabled = false;
+			Add<Lightning>(sky, l => { l.MinDelay = 1; l.MaxDelay = 1; });
+			// Two torches; lighting both melts the ice (TorchIceBlock): the blocks play, then Puzzle2 plays and emits.
+			PlayAnimation block = With<PlayAnimation>("IceBlock", new Vector3(0, 60, 0));
+			PlayAnimation block2 = With<PlayAnimation>("IceBlock2", new Vector3(0, 61, 0));
+			EmitterControl steam = Emitter<EmitterControl>("Steam", new Vector3(0, 62, 0), e => e.StopAtStart = true);
+			Add<PlayAnimation>(steam.gameObject);
+			TorchIceBlock puzzle = With<TorchIceBlock>("Puzzle", new Vector3(0, 63, 0), p => { p.Puzzle = block.transform; p.IceBlock2 = block2.transform; p.Puzzle2 = steam.transform; p.TorchCount = 2; });
+			EmitterControl[] flames = new EmitterControl[2];
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject torch = Trigger("Torch" + i, new Vector3(10 + 4 * i, 0, 0));
+				flames[i] = Emitter<EmitterControl>("Flame", torch.transform.position);
+				flames[i].transform.parent = torch.transform;
+				Add<Torch>(torch, t => { t.Flame = flames[i].transform; t.Puzzle = puzzle.transform; });
+			}
+			GameObject fire = Box("Fireball", Away + Vector3.right * 10, Vector3.one), ice = Box("Iceball", Away + Vector3.right * 20, Vector3.one);
+			fire.tag = "Fire";
+			ice.tag = "Ice";
+			// Ice spawns on water; DissolveArea dissolves what is tagged Dissolve.
+			Add<Ice>(Trigger("IceMaker", new Vector3(20, 0, 0)));
+			GameObject water = Box("Splash", Away + Vector3.right * 30, Vector3.one);
+			water.tag = "Water";
+			Add<DissolveArea>(Trigger("Dissolver", new Vector3(30, 0, 0), 4));
+			Dissolveable magic = Add<Dissolveable>(Box("Magic", new Vector3(29, 0, 0), Vector3.one));
+			magic.tag = "Dissolve";
+			Dissolveable plain = Add<Dissolveable>(Box("Plain", new Vector3(31, 0, 0), Vector3.one));
+			// An empty EmitterControl switching a child jet and a lamp (LightControl) off and on.
+			EmitterControl jet = Emitter<EmitterControl>("Jet", new Vector3(40, 0, 0));
+			LightControl lamp = With<LightControl>("Lamp", new Vector3(40, 5, 0));
+			lamp.gameObject.AddComponent<Light>();
+			With<EmitterControl>("Geyser", new Vector3(40, 0, 0), e => { e.IsEmpty = true; e.OnAndOff = true; e.OffTime = 1; e.OnTime = 1; e.Children = new[] { jet.gameObject }; e.HasLight = true; e.Lights = new[] { lamp.gameObject }; });
+			// findcollideparticles bursts particles above burstEnergy; a beam's collider widens for DestroyTimer.
+			GameObject boom = Prefab("Boom");
+			findcollideparticles sparks = Emitter<findcollideparticles>("Sparks", new Vector3(50, 0, 0), f => f.explosionObject = boom.transform);
+			sparks.particleEmitter.particles = new[] { new Particle { energy = 5 }, new Particle { energy = 10 }, new Particle { energy = 15, position = new Vector3(1, 2, 3) } };
+			GameObject beam = Box("Beam", new Vector3(60, 0, 0), Vector3.one);
+			Add<BeamColliderWiden>(beam);
+			Frames();
+			Assert.Equal(2, sparks.particleEmitter.particleCount);
+			Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("Boom(Clone)").transform.position);
+			Assert.False(flames[0].particleEmitter.emit || jet.particleEmitter.emit || lamp.light.enabled);
+
+			MoveTo(player, Vector3.zero, 5);
+			MoveTo(player, Away);
+			Assert.Equal(5, player.Count("InAirZone"));
+			Assert.Equal("NotInAirZone", player.Got[player.Got.Count - 1]);
+
+			MoveTo(water.transform, new Vector3(20, 0, 0));
+			Assert.Equal(new Vector3(20, 0, 0), GameObject.Find("Spawn(Clone)").transform.position);
+			MoveTo(magic.transform, new Vector3(30, 0, 0), 2);
+			MoveTo(plain.transform, new Vector3(30, 0, 0), 2);
+			Assert.False(magic);
+			Assert.True(plain);
+			Assert.Equal(1, Clones("Effect"));
+
+			// One torch lit, then put out by ice: no melt.
+			MoveTo(fire.transform, new Vector3(10, 0, 0));
+			Assert.True(flames[0].particleEmitter.emit);
+			MoveTo(fire.transform, Away);
+			MoveTo(ice.transform, new Vector3(10, 0, 0));
+			MoveTo(ice.transform, Away);
+			Assert.False(flames[0].particleEmitter.emit);
+			Assert.True(Engine.RunUntil(() => sky.light.enabled, 1));
+			Assert.Equal("LightningSound", Assert.Single(sky.audio.Played).name);
+			Run(0.25f);
+			Assert.False(sky.light.enabled);
+			Run(0.1f);
+			Assert.True(sky.light.enabled);
+			Assert.True(jet.particleEmitter.emit && lamp.light.enabled);
+			MoveTo(fire.transform, new Vector3(14, 0, 0));
+			MoveTo(fire.transform, Away);
+			Assert.False(block.animation.isPlaying);
+			MoveTo(fire.transform, new Vector3(10, 0, 0));
+			Assert.True(block.animation.IsPlaying("Animationthing") && block2.animation.IsPlaying("Animationthing"));
+			Assert.Equal(1, Clones("MeltEffect"));
+			Run(1);
+			Assert.False(jet.particleEmitter.emit || lamp.light.enabled);
+			Run(6.5f);
+			Assert.True(steam.animation.IsPlaying("Animationthing"));
+			Assert.False(steam.particleEmitter.emit);
+			Run(7.2f);
+			Assert.True(steam.particleEmitter.emit);
+			Run(1.7f);
+			Assert.False(steam.particleEmitter.emit);
+			Assert.InRange(((BoxCollider)beam.collider).size.z, 6.9f, 7.1f);
+		}
 	}
 }
