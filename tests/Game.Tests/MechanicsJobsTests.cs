@@ -409,5 +409,180 @@ namespace Game.Tests
 			Assert.False(steam.particleEmitter.emit);
 			Assert.InRange(((BoxCollider)beam.collider).size.z, 6.9f, 7.1f);
 		}
+
+		static Camera Cam(string name)
+		{
+			GameObject go = Obj(name, new Vector3(0, 20, -20));
+			go.AddComponent<Camera>().enabled = false;
+			Add<Camcontrol>(go);
+			return go.camera;
+		}
+
+		/// <summary>A chase scene: the chaser behind StartPos, its damage area, the front block that
+		/// rides with it (ParentObject, Triggercontrol), the two cameras, the player spawn, and a
+		/// TriggerFunction at the player's start naming StartChase.</summary>
+		static T Chase<T>(Heard player, out Camera intro, out Camera cam, out GameObject block, out GameObject dmg) where T : MonoBehaviour
+		{
+			Obj("Playerspawn").AddComponent<Heard>();
+			GameObject chaser = Obj("Chaser", new Vector3(0, 0, -10));
+			chaser.AddComponent<AudioSource>();
+			block = Box("FrontBlock", new Vector3(0, 0, -5), new Vector3(6, 4, 1));
+			Add<Triggercontrol>(block);
+			Add<ParentObject>(block, p => p.TheParent = chaser.transform);
+			dmg = Trigger("DMGAREA", chaser.transform.position, 4);
+			dmg.transform.parent = chaser.transform;
+			Add<DamagePlayer>(dmg);
+			Camera a = intro = Cam("ChaseCamIntro"), b = cam = Cam("ChaseCam");
+			GameObject d = dmg, f = block;
+			T chase = Add<T>(chaser, c =>
+			{
+				dynamic set = c;
+				set.ChaseCamIntro = a.transform; set.ChaseCam = b.transform; set.FrontChaseBlock = f.transform; set.DMGAREA = d.transform;
+				set.StartPos = Obj("StartPos").transform; set.Playerspawn = GameObject.Find("Playerspawn").transform;
+			});
+			Add<TriggerFunction>(Trigger("ChaseStart", new Vector3(0, 0, 30)), t => { t.TheFunction = chaser.transform; t.FunctionName = "StartChase"; });
+			return chase;
+		}
+
+		[Fact]
+		public void Job27_ChasesStartCatchAndStop()
+		{
+			Heard player = Player(new Vector3(0, 0, 30));
+			W1Chase w1 = Chase<W1Chase>(player, out Camera intro, out Camera cam, out GameObject block, out GameObject dmg);
+			var hazards = new List<PlayAnimation>();
+			foreach (string h in new[] { "Seadinohazard1", "Seadinohazard2", "Seadinohazard3", "Seadinohazard4", "Seadinohazard5", "Seadino2hazard1", "Seadino2hazard2", "Seadino2hazard3", "Seadino2hazard4", "SeadinoEND" })
+			{
+				PlayAnimation hazard = With<PlayAnimation>(h, new Vector3(50, 0, 0));
+				hazard.Animationthing.length = hazard.Animationthing2.length = 1000;
+				typeof(W1Chase).GetField(h).SetValue(w1, hazard.transform);
+				hazards.Add(hazard);
+			}
+			Frames(3);
+			Assert.True(w1.audio.isPlaying && w1.animation.IsPlaying("Intro") && intro.enabled);
+			Assert.Equal("chasemusic", w1.audio.clip.name);
+			Assert.Equal(new[] { "Disableallmovement", "Turnoffcam" }, player.Got);
+			Assert.Equal("StopMusic", Assert.Single(GameObject.Find("Playerspawn").GetComponent<Heard>().Got));
+			Run(10);
+			Assert.True(w1.Chasing && w1.Chasing2 && w1.animation.IsPlaying("Chase"));
+			Assert.Equal("Enableallmovement", player.Got[2]);
+			Run(3);
+			Assert.False(w1.Chasing || intro.enabled);
+			Assert.True(cam.enabled);
+			Assert.Same(w1.transform, block.transform.parent);
+			Run(17);
+			Assert.Equal("ApplyDamage", Assert.Single(player.Got, g => g == "ApplyDamage"));
+			Engine.FrameTime = 0.1f; // a slower frame rate for the long middle of the run
+			Assert.True(Engine.RunUntil(() => hazards[9].animation.isPlaying, 420));
+			Engine.FrameTime = 0.02f;
+			Assert.True(hazards.TrueForAll(h => h.animation.isPlaying));
+			Assert.Equal(3.2f, w1.Movespeed, 3);
+			Run(8.1f);
+			Assert.False(dmg.collider.enabled || block.collider.enabled || w1.Chasing2);
+			Assert.True(cam.enabled);
+			Run(3.1f);
+			Assert.False(cam.enabled);
+			Assert.Equal("Turnoncam", player.Got[player.Got.Count - 1]);
+			Assert.True(w1.audio.volume < 1);
+
+			// W3: the player reaching the finish (a TriggerFunction naming StopChase) knocks the chaser out.
+			Engine.Reset();
+			player = Player(new Vector3(0, 0, 30));
+			W3Chase w3 = Chase<W3Chase>(player, out intro, out cam, out block, out dmg);
+			w3.KOspeed = 0.5f;
+			Add<TriggerFunction>(Trigger("Finish", new Vector3(0, 0, 100)), t => { t.TheFunction = w3.transform; t.FunctionName = "StopChase"; });
+			Frames(3);
+			Assert.True(w3.Chasing && intro.enabled);
+			Run(11);
+			Assert.True(w3.Chasing2 && cam.enabled && !w3.Chasing);
+			MoveTo(player, new Vector3(0, 0, 100), 3);
+			Assert.True(w3.animation.IsPlaying("KO"));
+			Assert.Equal(0.5f, w3.animation["KO"].speed);
+			float z = w3.transform.position.z;
+			Run(3);
+			Assert.Equal(z, w3.transform.position.z);
+			Assert.False(dmg.collider.enabled || cam.enabled);
+			Assert.Equal("Turnoncam", player.Got[player.Got.Count - 1]);
+
+			// W8: the animation stops at start, fireballs fly every 6 s of the chase, and the KO clip plays at KOspeed.
+			Engine.Reset();
+			player = Player(Away);
+			W8Chase w8 = Chase<W8Chase>(player, out intro, out cam, out block, out dmg);
+			w8.KOspeed = 2;
+			w8.FireballSpawn = Obj("FireballSpawn", new Vector3(0, 5, 0)).transform;
+			Add<TriggerFunction>(Trigger("Finish", new Vector3(0, 0, 100)), t => { t.TheFunction = w8.transform; t.FunctionName = "StopChase"; });
+			w8.animation.Play("Chase");
+			Run(0.1f);
+			Assert.False(w8.animation.isPlaying);
+			MoveTo(player, new Vector3(0, 0, 30));
+			Run(22.6f);
+			Assert.True(w8.Chasing2 && cam.enabled);
+			Assert.Equal(new Vector3(0, 5, 0), GameObject.Find("FireBallPrefab(Clone)").transform.position);
+			Run(6);
+			Assert.Equal(2, Clones("FireBallPrefab"));
+			MoveTo(player, new Vector3(0, 0, 100), 12);
+			Assert.Equal(2, w8.animation["KO"].speed);
+			Assert.True(w8.animation["KO"].time > 0.3f);
+			Run(6);
+			Assert.Equal(2, Clones("FireBallPrefab"));
+			Assert.False(dmg.collider.enabled || cam.enabled);
+		}
+
+		[Fact]
+		public void Job27_MineCartGoesAndRopeSwingsAndIsCut()
+		{
+			Heard player = Player(Away);
+			Heard bystander = Player(new Vector3(0, 0, 8));
+			// The cart starts when a player boards it (a TriggerFunction naming Go); its damage area rides in front.
+			GameObject cart = Obj("Cart", Vector3.zero);
+			cart.AddComponent<Rigidbody>().isKinematic = true;
+			GameObject front = Trigger("CartDMG", new Vector3(0, 0, 2));
+			front.transform.parent = cart.transform;
+			Add<DamagePlayer>(front, d => d.Disableatstart = true);
+			MineCart mc = Add<MineCart>(cart, m => { m.DMGArea = front.transform; m.StopTimer = 2; m.Idle.wrapMode = m.Move.wrapMode = WrapMode.Loop; });
+			Add<TriggerFunction>(Trigger("Board", new Vector3(0, 0, -20)), t => { t.TheFunction = cart.transform; t.FunctionName = "Go"; });
+			// A rope holding a crate on its last joint; a sharp shuriken cuts a segment.
+			GameObject rope = Obj("Rope", new Vector3(20, 10, 0));
+			Transform[] joints = new Transform[3];
+			for (int i = 0; i < 3; i++) joints[i] = Obj("Joint" + (i + 1), new Vector3(20, 8 - 2 * i, 0), rope.transform).transform;
+			GameObject crate = Box("Crate", new Vector3(20, 3, 0), Vector3.one);
+			Rigidbody body = crate.AddComponent<Rigidbody>();
+			body.isKinematic = true;
+			body.useGravity = false;
+			Add<RigidBodyControl>(crate);
+			Rope main = Add<Rope>(rope, r => { r.MainRope = true; r.Joint1 = joints[0]; r.Joint2 = joints[1]; r.Joint3 = joints[2]; r.AttachedObj = crate.transform; });
+			GameObject segment = Trigger("Segment", new Vector3(20, 7, 0), 1);
+			segment.tag = "Rope";
+			segment.transform.parent = rope.transform;
+			Add<Rope>(segment, r => r.TheMainRope = rope.transform);
+			GameObject shuriken = Trigger("Shuriken", Away + Vector3.right * 10, 0.5f);
+			Add<Dangerous>(shuriken, d => { d.Sharp = true; d.ThisObject = shuriken.transform; });
+			Frames();
+			Assert.True(mc.animation.IsPlaying("Idle"));
+			Assert.False(front.collider.enabled);
+			Assert.Same(joints[2], crate.transform.parent);
+
+			MoveTo(player, new Vector3(0, 0, -20), 4);
+			Assert.True(mc.Moving && front.collider.enabled && mc.animation.IsPlaying("Move"));
+			Run(1);
+			Assert.Equal(5, cart.transform.position.z, 0);
+			Assert.Equal("ApplyDamage", Assert.Single(bystander.Got));
+			Run(1);
+			Assert.False(mc.Moving || front.collider.enabled);
+			float z = cart.transform.position.z;
+			Run(1);
+			Assert.Equal(z, cart.transform.position.z);
+			Assert.True(mc.animation.IsPlaying("Idle"));
+
+			rope.BroadcastMessage("Swing");
+			Frames();
+			Assert.True(main.animation.IsPlaying("Swinganim"));
+			MoveTo(shuriken.transform, segment.transform.position, 5);
+			Assert.False(rope);
+			Assert.Equal(3, Clones("CutEffect"));
+			Assert.Null(crate.transform.parent);
+			Assert.True(body.useGravity && !body.isKinematic);
+			Run(1);
+			Assert.True(crate.transform.position.y < 0);
+		}
 	}
 }
