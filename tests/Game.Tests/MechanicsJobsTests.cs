@@ -584,5 +584,102 @@ namespace Game.Tests
 			Run(1);
 			Assert.True(crate.transform.position.y < 0);
 		}
+
+		static RaisablePlatform Gate(string name, Transform parent, float x, bool up)
+		{
+			Transform top = Obj(name + "Up", new Vector3(x, 4, 0)).transform, bottom = Obj(name + "Down", new Vector3(x, 0, 0)).transform;
+			return Add(Obj(name, up ? top.position : bottom.position, parent), (RaisablePlatform r) => { r.UpPos = top; r.DownPos = bottom; r.Movesteady = true; r.speed = 10; });
+		}
+
+		static GameObject Lamp(string name, Vector3 at, Transform parent, bool trigger = false)
+		{
+			GameObject go = trigger ? Trigger(name, at, 4) : Obj(name, at);
+			go.transform.parent = parent;
+			go.AddComponent<Light>();
+			Add<LightControl>(go, l => l.color = Color.white);
+			return go;
+		}
+
+		[Fact]
+		public void Job28_ASeenPlayerRaisesTheAlarmUntilItRunsOut()
+		{
+			Heard player = Player(Away);
+			Heard spawn = Obj("Playerspawn").AddComponent<Heard>();
+			// A security camera whose light cone (SecurityCamLight, LightControl) watches the floor.
+			GameObject cameras = Obj("Cameras"), secCam = Obj("SecCam", new Vector3(0, 5, 0), cameras.transform);
+			secCam.AddComponent<Renderer>();
+			Add<ChangeMaterial>(secCam);
+			GameObject cone = Lamp("Cone", Vector3.zero, secCam.transform, true);
+			Add<SecurityCamLight>(cone, c => c.ThisCamera = secCam.transform);
+			GameObject lights = Obj("Lights"), lamp = Lamp("Lamp", new Vector3(10, 5, 0), lights.transform);
+			lamp.AddComponent<Renderer>();
+			Add<ChangeMaterial>(lamp);
+			RaisablePlatform gate = Gate("Gate", null, 20, true), back = Gate("GateBack", null, 24, false), reward = Gate("Reward", null, 28, false);
+			GameObject spawners = Obj("Spawners"), hatch = Obj("Hatch", new Vector3(40, 0, 0), spawners.transform);
+			Add<Spawner>(hatch, s => { s.SpawnAtStart = false; s.SpawnPos = hatch.transform; });
+			PlayAnimation hatchAnim = Add<PlayAnimation>(hatch);
+			// Two turrets: one near the floor, one beyond its maxdistance of 20.
+			GameObject turrets = Obj("Turrets");
+			W6Turret[] guns = new W6Turret[2];
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject turret = Obj("Turret" + i, new Vector3(5 + 30 * i, 0, 5), turrets.transform);
+				turret.AddComponent<Renderer>();
+				Add<ChangeMaterial>(turret);
+				Transform head = Obj("Head", turret.transform.position + Vector3.up, turret.transform).transform;
+				guns[i] = Add<W6Turret>(turret, t => { t.Target = null; t.Head = head; t.SpawnPos = Obj("Muzzle", head.position + Vector3.forward, head).transform; });
+			}
+			GameObject alarm = Obj("Alarm");
+			alarm.AddComponent<AudioSource>().clip = new AudioClip { name = "Siren" };
+			Add<W6SecurityPerilAlarm>(alarm, a => { a.Cameras = cameras; a.Lights = lights; a.Gates = gate.gameObject; a.GatesReversed = back.gameObject; a.Spawners = spawners; a.Turrets = turrets; a.Reward = reward.gameObject; });
+			GameObject crate = Box("Crate", Away + Vector3.right * 10, Vector3.one);
+			Run(1.2f);
+			Assert.True(alarm.audio.isPlaying);
+			Assert.True(Drawn("Alarm: 0.00"));
+
+			// Something that is not a player in the cone does nothing.
+			MoveTo(crate.transform, Vector3.zero, 5);
+			Assert.Equal(Color.white, lamp.light.color);
+			MoveTo(player, Vector3.zero);
+			Assert.Equal("StopMusic", spawn.Got.Find(g => g != "StartMusic"));
+			Assert.Equal(1, Clones("SpawnObject"));
+			Assert.True(hatchAnim.animation.IsPlaying("Animationthing"));
+			Frames(2);
+			Assert.True(Drawn("Alarm: 7.00"));
+			Assert.Equal(Color.red, lamp.light.color);
+			Assert.Equal(Color.red, cone.light.color);
+			Assert.Equal("NewMat", lamp.renderer.material.name);
+			Assert.Equal("NewMat", secCam.renderer.material.name);
+			Run(3.1f);
+			Assert.Equal(new Vector3(20, 0, 0), gate.transform.position);
+			Assert.Equal(new Vector3(24, 4, 0), back.transform.position);
+			Assert.Equal(new Vector3(28, 4, 0), reward.transform.position);
+			Assert.True(hatchAnim.animation.IsPlaying("Animationthing2"));
+			Assert.Same(player.gameObject, guns[0].Target);
+			Assert.Null(guns[1].Target);
+			Assert.Equal(2, Clones("Shot"));
+			Transform aim = guns[0].Head;
+			Assert.True(Vector3.Dot(aim.forward, (player.transform.position - aim.position).normalized) > 0.99f);
+			Assert.Equal(1, Vector3.Distance(GameObject.Find("Shot(Clone)").transform.position, aim.position), 3);
+			Assert.Equal("NewMat", guns[0].renderer.material.name);
+			Assert.True(alarm.audio.volume > 0.3f);
+
+			// Out of sight, the alarm counts down from AlarmDuration and switches everything back.
+			MoveTo(player, Away);
+			Run(4);
+			Assert.Equal(Color.red, lamp.light.color);
+			Run(4);
+			Assert.Equal(Color.white, lamp.light.color);
+			Assert.Equal(Color.white, cone.light.color);
+			Assert.Equal("OldMat", secCam.renderer.material.name);
+			Assert.Equal("OldMat", guns[0].renderer.material.name);
+			Assert.Equal(new Vector3(20, 4, 0), gate.transform.position);
+			Assert.Equal(new Vector3(24, 0, 0), back.transform.position);
+			Assert.Equal("StartMusic", spawn.Got[spawn.Got.Count - 1]);
+			Assert.True(Drawn("Alarm: 0.00"));
+			int shots = Clones("Shot");
+			Run(3);
+			Assert.Equal(shots, Clones("Shot"));
+		}
 	}
 }
