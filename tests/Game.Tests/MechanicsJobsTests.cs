@@ -392,8 +392,12 @@ namespace Game.Tests
 			Run(0.1f);
 			Assert.True(sky.light.enabled);
 			Assert.True(jet.particleEmitter.emit && lamp.light.enabled);
-			MoveTo(fire.transform, new Vector3(14, 0, 0));
-			MoveTo(fire.transform, Away);
+			// A torch already burning counts once, however often fire touches it.
+			for (int i = 0; i < 2; i++)
+			{
+				MoveTo(fire.transform, new Vector3(14, 0, 0));
+				MoveTo(fire.transform, Away);
+			}
 			Assert.False(block.animation.isPlaying);
 			MoveTo(fire.transform, new Vector3(10, 0, 0));
 			Assert.True(block.animation.IsPlaying("Animationthing") && block2.animation.IsPlaying("Animationthing"));
@@ -616,7 +620,7 @@ namespace Game.Tests
 			Add<ChangeMaterial>(lamp);
 			RaisablePlatform gate = Gate("Gate", null, 20, true), back = Gate("GateBack", null, 24, false), reward = Gate("Reward", null, 28, false);
 			GameObject spawners = Obj("Spawners"), hatch = Obj("Hatch", new Vector3(40, 0, 0), spawners.transform);
-			Add<Spawner>(hatch, s => { s.SpawnAtStart = false; s.SpawnPos = hatch.transform; });
+			Add<Spawner>(hatch, s => { s.SpawnAtStart = false; s.ReSpawndelay = 0; s.SpawnPos = hatch.transform; });
 			PlayAnimation hatchAnim = Add<PlayAnimation>(hatch);
 			// Two turrets: one near the floor, one beyond its maxdistance of 20.
 			GameObject turrets = Obj("Turrets");
@@ -644,7 +648,10 @@ namespace Game.Tests
 			Assert.Equal("StopMusic", spawn.Got.Find(g => g != "StartMusic"));
 			Assert.Equal(1, Clones("SpawnObject"));
 			Assert.True(hatchAnim.animation.IsPlaying("Animationthing"));
-			Frames(2);
+			// Seen again within 3 s, the alarm's lock keeps the spawners from spawning again.
+			MoveTo(player, Away, 2);
+			MoveTo(player, Vector3.zero);
+			Assert.Equal(1, Clones("SpawnObject"));
 			Assert.True(Drawn("Alarm: 7.00"));
 			Assert.Equal(Color.red, lamp.light.color);
 			Assert.Equal(Color.red, cone.light.color);
@@ -663,6 +670,9 @@ namespace Game.Tests
 			Assert.Equal(1, Vector3.Distance(GameObject.Find("Shot(Clone)").transform.position, aim.position), 3);
 			Assert.Equal("NewMat", guns[0].renderer.material.name);
 			Assert.True(alarm.audio.volume > 0.3f);
+			MoveTo(player, Away, 2);
+			MoveTo(player, Vector3.zero);
+			Assert.Equal(2, Clones("SpawnObject"));
 
 			// Out of sight, the alarm counts down from AlarmDuration and switches everything back.
 			MoveTo(player, Away);
