@@ -691,5 +691,67 @@ namespace Game.Tests
 			Run(3);
 			Assert.Equal(shots, Clones("Shot"));
 		}
+
+		[Fact]
+		public void TriggerFunctionReusesTriggersOnAnythingCallsOnExitAndDisablesAsFlagged()
+		{
+			Heard player = Player(Away), box = Obj("Jukebox").AddComponent<Heard>();
+			System.Func<string, float, System.Action<TriggerFunction>, GameObject> zone = (name, x, set) =>
+			{
+				GameObject go = Trigger(name, new Vector3(x, 0, 0));
+				Add<TriggerFunction>(go, t => { t.TheFunction = box.transform; set(t); });
+				return go;
+			};
+			zone("Again", 0, t => { t.FunctionName = "StopMusic"; t.ReUseable = true; t.TriggerDelay = 1; });
+			zone("Any", 10, t => { t.FunctionName = "StartMusic"; t.TriggerOnAnything = true; t.CallOnExit = true; t.FunctionName2 = "Turnoffcam"; });
+			GameObject door = zone("Door", 20, t => { t.FunctionName = "Turnoncam"; t.DisableOnEnter = true; t.DisableOnEnterNoEnable = true; t.DisableDelay = 0.5f; });
+			GameObject crate = Box("Crate", Away + Vector3.right * 10, Vector3.one);
+			Frames();
+
+			// Reusable: again each TriggerDelay while the player stays.
+			MoveTo(player, Vector3.zero);
+			Run(2.5f);
+			Assert.Equal(3, box.Count("StopMusic"));
+			// Anything sets it off, once; leaving calls FunctionName2.
+			MoveTo(crate.transform, new Vector3(10, 0, 0), 3);
+			MoveTo(player, new Vector3(10, 0, 0), 3);
+			Assert.Equal(1, box.Count("StartMusic"));
+			MoveTo(crate.transform, Away, 2);
+			Assert.Equal(1, box.Count("Turnoffcam"));
+			// DisableOnEnter: the collider goes off DisableDelay later and, with NoEnable, stays off.
+			MoveTo(player, new Vector3(20, 0, 0), 3);
+			Assert.Equal(1, box.Count("Turnoncam"));
+			Assert.True(door.collider.enabled);
+			Run(0.6f);
+			Assert.False(door.collider.enabled);
+			Run(2);
+			Assert.False(door.collider.enabled);
+		}
+
+		[Fact]
+		public void ButtonsPressOncePerPressAndOnlyForTheirTags()
+		{
+			Heard box = Obj("Jukebox").AddComponent<Heard>();
+			Button strict = Add<Button>(Box("Strict", Vector3.zero, Vector3.one), b => { b.FunctionObject = box.transform; b.FunctionName = "StopMusic"; });
+			Button loose = Add<Button>(Box("Loose", new Vector3(10, 0, 0), Vector3.one), b => { b.FunctionObject = box.transform; b.FunctionName = "StartMusic"; b.OnlyTriggerByPlayers = false; });
+			GameObject crate = Trigger("Crate", Away, 1), attack = Trigger("Attack", Away + Vector3.right * 10, 1);
+			attack.tag = "PlayerAttack";
+			Frames();
+
+			MoveTo(crate.transform, Vector3.zero, 3);
+			Assert.False(strict.PressedDown);
+			MoveTo(crate.transform, new Vector3(10, 0, 0), 3);
+			Assert.True(loose.PressedDown);
+			// Without ReverseFunctionLater the press holds: hit again, the message went once.
+			for (int i = 0; i < 3; i++)
+			{
+				MoveTo(attack.transform, Vector3.zero, 3);
+				MoveTo(attack.transform, Away, 3);
+			}
+			Run(2);
+			Assert.True(strict.PressedDown);
+			Assert.False(strict.collider.enabled);
+			Assert.Equal(new[] { "StartMusic", "StopMusic" }, box.Got);
+		}
 	}
 }
