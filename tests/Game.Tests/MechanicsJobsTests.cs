@@ -4,28 +4,27 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The receivers a scene's player (or player spawn) holds for the messages the level
-	/// mechanics send; each records what it heard.</summary>
-	public class Heard : MonoBehaviour
-	{
-		public readonly List<string> Got = new List<string>();
-		public int Count(string name) { return Got.FindAll(g => g == name).Count; }
-		public void ApplyDamage() { Got.Add("ApplyDamage"); }
-		public void Kill() { Got.Add("Kill"); }
-		public void softBounce() { Got.Add("softBounce"); }
-		public void softSuperBounce() { Got.Add("softSuperBounce"); }
-		public void InAirZone() { Got.Add("InAirZone"); }
-		public void NotInAirZone() { Got.Add("NotInAirZone"); }
-		public void Disableallmovement() { Got.Add("Disableallmovement"); }
-		public void Enableallmovement() { Got.Add("Enableallmovement"); }
-		public void Turnoncam() { Got.Add("Turnoncam"); }
-		public void Turnoffcam() { Got.Add("Turnoffcam"); }
-		public void StopMusic() { Got.Add("StopMusic"); }
-		public void StartMusic() { Got.Add("StartMusic"); }
-	}
-
 	public class MechanicsJobsTests : SceneTest
 	{
+		/// <summary>The receivers a scene's player (or player spawn) holds for the messages the
+		/// level mechanics send; each records what it heard.</summary>
+		public class Heard : MonoBehaviour
+		{
+			public readonly List<string> Got = new List<string>();
+			public int Count(string name) { return Got.FindAll(g => g == name).Count; }
+			public void ApplyDamage() { Got.Add("ApplyDamage"); }
+			public void softBounce() { Got.Add("softBounce"); }
+			public void softSuperBounce() { Got.Add("softSuperBounce"); }
+			public void InAirZone() { Got.Add("InAirZone"); }
+			public void NotInAirZone() { Got.Add("NotInAirZone"); }
+			public void Disableallmovement() { Got.Add("Disableallmovement"); }
+			public void Enableallmovement() { Got.Add("Enableallmovement"); }
+			public void Turnoncam() { Got.Add("Turnoncam"); }
+			public void Turnoffcam() { Got.Add("Turnoffcam"); }
+			public void StopMusic() { Got.Add("StopMusic"); }
+			public void StartMusic() { Got.Add("StartMusic"); }
+		}
+
 		static readonly Vector3 Away = new Vector3(0, -100, 0);
 
 		static Heard Player(Vector3 at)
@@ -38,6 +37,14 @@ namespace Game.Tests
 		static GameObject Trigger(string name, Vector3 at, float size = 2f)
 		{
 			return Box(name, at, Vector3.one * size, true);
+		}
+
+		/// <summary>The player's attack area, tagged PlayerAttack, waiting out of the way.</summary>
+		static GameObject Attack(float x)
+		{
+			GameObject a = Trigger("Attack", Away + Vector3.right * x, 1);
+			a.tag = "PlayerAttack";
+			return a;
 		}
 
 		static T With<T>(string name, Vector3 at, System.Action<T> set = null) where T : MonoBehaviour
@@ -88,8 +95,7 @@ namespace Game.Tests
 			GameObject gate = Box("Gate", new Vector3(0, 80, 0), Vector3.one);
 			Add<Triggercontrol>(gate);
 			Button button = Add<Button>(Box("Button", new Vector3(40, 0, 0), Vector3.one), b => { b.FunctionObject = gate.transform; b.FunctionName = "Disable"; b.ReverseFunctionLater = true; b.RevertTimer = 2; b.FunctionNameReverted = "Activate"; });
-			GameObject attack = Trigger("Attack", Away + Vector3.right * 10, 1);
-			attack.tag = "PlayerAttack";
+			GameObject attack = Attack(10);
 			// HammerButton struck by a HammerHead turns the gate into a trigger.
 			GameObject hb = Box("HammerButton", new Vector3(50, 0, 0), Vector3.one);
 			hb.tag = "HammerButton";
@@ -175,8 +181,7 @@ namespace Game.Tests
 			Transform up = Obj("Up", new Vector3(30, 4, 0)).transform, down = Obj("Down", new Vector3(30, 0, 0)).transform;
 			RaisablePlatform lift = With<RaisablePlatform>("Lift", down.position, r => { r.UpPos = up; r.DownPos = down; r.Movesteady = true; });
 			Add<Button>(Box("LiftButton", new Vector3(34, 0, 0), Vector3.one), b => { b.FunctionObject = lift.transform; b.FunctionName = "GetUp"; b.ReverseFunctionLater = true; b.RevertTimer = 3; b.FunctionNameReverted = "GetDown"; });
-			GameObject attack = Trigger("Attack", Away + Vector3.right * 10, 1);
-			attack.tag = "PlayerAttack";
+			GameObject attack = Attack(10);
 			// A platform with a go-through trigger around it.
 			GameObject thin = Box("Thin", new Vector3(40, 5, 0), new Vector3(4, 0.5f, 4));
 			Add<GoThroughPlatformTrigger>(Trigger("GoThrough", new Vector3(40, 5, 0), 4)).transform.parent = thin.transform;
@@ -266,8 +271,7 @@ namespace Game.Tests
 			Add<BounceArea>(Trigger("Spring", new Vector3(70, 0, 0)), b => b.Delay = 0.1f);
 			Add<BounceArea>(Trigger("SuperSpring", new Vector3(74, 0, 0)), b => b.Super = true);
 			Add<BounceArea>(Trigger("BadSpring", new Vector3(78, 0, 0)), b => { b.Super = true; b.Hyper = true; });
-			GameObject attack = Trigger("Attack", Away + Vector3.right * 10, 1);
-			attack.tag = "PlayerAttack";
+			GameObject attack = Attack(10);
 			Add<PlayerJumpAttack>(attack, j => j.Player = player.transform);
 
 			Input.SetAxis("Horizontal", 1);
@@ -734,8 +738,7 @@ namespace Game.Tests
 			Heard box = Obj("Jukebox").AddComponent<Heard>();
 			Button strict = Add<Button>(Box("Strict", Vector3.zero, Vector3.one), b => { b.FunctionObject = box.transform; b.FunctionName = "StopMusic"; });
 			Button loose = Add<Button>(Box("Loose", new Vector3(10, 0, 0), Vector3.one), b => { b.FunctionObject = box.transform; b.FunctionName = "StartMusic"; b.OnlyTriggerByPlayers = false; });
-			GameObject crate = Trigger("Crate", Away, 1), attack = Trigger("Attack", Away + Vector3.right * 10, 1);
-			attack.tag = "PlayerAttack";
+			GameObject crate = Trigger("Crate", Away, 1), attack = Attack(10);
 			Frames();
 
 			MoveTo(crate.transform, Vector3.zero, 3);
