@@ -367,12 +367,12 @@ public class RunandCrouch : MonoBehaviour
 
 	public virtual void ItemEquip()
 	{
-		bool ItemEquipped = true;
+		ItemEquipped = true;
 	}
 
 	public virtual void ItemDrop()
 	{
-		bool ItemEquipped = false;
+		ItemEquipped = false;
 	}
 
 	/// <summary>
@@ -538,7 +538,7 @@ public class RunandCrouch : MonoBehaviour
 			chMotor.canControl = false;
 			animation.CrossFade(HeavyThrowAnim.name, 0.2f);
 			animation[HeavyThrowAnim.name].speed = heavythrowanimspeed;
-			bool ItemEqipped = false;
+			ItemEquipped = false;
 			DropObject();
 			yield return new WaitForSeconds(0.7f);
 			landing_lock = false;
@@ -582,7 +582,7 @@ public class RunandCrouch : MonoBehaviour
 	public virtual void DropObject()
 	{
 		CarryingObject = 0;
-		bool ItemEquipped = false;
+		ItemEquipped = false;
 	}
 
 	public virtual IEnumerator DisablePickuplock()
@@ -1911,9 +1911,9 @@ public class RunandCrouch : MonoBehaviour
 		watermovespeed = watermovespeedmax;
 		if (watermovespeed < watermovespeedmin)
 		watermovespeed = watermovespeedmin;
-		if (waterfallspeed < waterfallspeedmax)
+		if (waterfallspeed > waterfallspeedmax)
 		waterfallspeed = waterfallspeedmax;
-		if (waterfallspeed > waterfallspeedmin)
+		if (waterfallspeed < waterfallspeedmin)
 		waterfallspeed = waterfallspeedmin;
 		
 		// Air drains 2.5 per second, so a full 100 lasts 40 seconds. The MudFish helper stops the
