@@ -38,7 +38,7 @@ public class CharacterMotor : MonoBehaviour
 		controller = (CharacterController)GetComponent(typeof(CharacterController));
 	}
 
-	public virtual void Update()
+	public virtual void FixedUpdate()
 	{
 		Vector3 wanted = Vector3.zero;
 		if (canControl)
