@@ -52,6 +52,7 @@ namespace Game.Tests
 				foreach (var f in typeof(RunandCrouch).GetFields())
 					if (f.FieldType == typeof(Transform) && f.GetValue(r) == null && b.Find(f.Name) != null) f.SetValue(r, b.Find(f.Name));
 			});
+			body.animation.wrapMode = WrapMode.Loop;
 			body.AddComponent<CharacterMotor>();
 			body.AddComponent<FPSInputController>();
 			body.AddComponent<CharacterController>();
