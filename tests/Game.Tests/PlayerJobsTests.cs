@@ -277,5 +277,185 @@ namespace Game.Tests
 			Assert.Equal(-1f, Air());
 			Assert.True(p.animation.IsPlaying("InAirSmoothingAnimation"));
 		}
+
+		const string PickUp = "Pick Up or Drop item1", Use = "Use Item1";
+
+		/// <summary>An item as it lies in a level: a trigger box with its script (Item is itself), an
+		/// AudioSource, the named clips, and a kinematic Rigidbody if it flies.</summary>
+		static T Item<T>(string name, float x, bool flies, params string[] clips) where T : MonoBehaviour
+		{
+			GameObject go = Box(name, new Vector3(x, 0.5f, 0), Vector3.one, true);
+			go.AddComponent<AudioSource>();
+			if (flies) go.AddComponent<Rigidbody>().isKinematic = true;
+			T t = Add<T>(go, i => typeof(T).GetField("Item").SetValue(i, go.transform));
+			foreach (string c in clips) go.animation.AddClip(new AnimationClip { name = c }, c);
+			return t;
+		}
+
+		static void WalkTo(RunandCrouch p, float x)
+		{
+			Input.SetAxis("Vertical1", x > p.transform.position.x ? 1 : -1);
+			Engine.RunUntil(() => System.Math.Abs(p.transform.position.x - x) < 0.2f, 10);
+			Input.SetAxis("Vertical1", 0);
+			Run(0.3f);
+		}
+
+		[Fact]
+		public void Job17_ABombIsThrownAtACrateThenAStarAndASnowballArePickedUpAndThrown()
+		{
+			PlayerKit.Level(1);
+			// The bomb lies in an empty whose Destroyable sets off the explosion that follows it.
+			GameObject spot = Obj("BombEmpty", new Vector3(3, 0.5f, 0));
+			Destroyable relay = Add<Destroyable>(spot, d => { d.UseOtherFunction = true; d.TheFunction = "Activate"; d.EmitPS = false; });
+			Bombpickup bomb = Item<Bombpickup>("Bomb", 3, true, "Bomb", "BombThrown");
+			bomb.transform.parent = spot.transform;
+			bomb.Itemempty = spot.transform;
+			GameObject boom = Obj("Explosion", new Vector3(3, 0.5f, 0), spot.transform);
+			boom.AddComponent<ParticleEmitter>().emit = false;
+			Add<Activateexplosion>(boom, a => { a.Item = bomb.transform; a.ItemEmpty = spot.transform; });
+			relay.ObjectToSendTo = boom.transform;
+			Add<Destroyable>(Box("Crate", new Vector3(8, 2, 0), new Vector3(2, 4, 2))).tag = "Destroyable";
+			Shurikenpickup star = Item<Shurikenpickup>("Shuriken", 14, false, "ShurikenThrown");
+			Snowball ball = Item<Snowball>("Snowball", 30, true);
+			Box("Wall", new Vector3(20, 2, 0), new Vector3(2, 4, 4));
+			Box("Wall2", new Vector3(37, 2, 0), new Vector3(2, 4, 4));
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			Transform bone = PlayerKit.Part(p, "Itembone");
+
+			WalkTo(p, 2.8f);
+			Press(PickUp);
+			Assert.Same(bone, bomb.transform.parent);
+			Press(Use);
+			Frames();
+			Assert.True(p.animation.IsPlaying("ItemthrowAnimation"));
+			Assert.Null(bomb.transform.parent);
+			Assert.True(Engine.RunUntil(() => bomb == null, 2));
+			Assert.Null(GameObject.Find("Crate"));
+			Assert.True(boom.particleEmitter.emit);
+			Assert.NotNull(GameObject.Find("PS(Clone)"));
+			Run(1);
+
+			// Hands free again: the star is taken, thrown from the wall-jump area, and stops at the wall.
+			WalkTo(p, 13.8f);
+			Press(PickUp);
+			Assert.Same(bone, star.transform.parent);
+			Press(Use);
+			Assert.Equal(PlayerKit.Part(p, "WallJumpArea").position.x, star.transform.position.x, 1);
+			Assert.True(Engine.RunUntil(() => star.Stopped, 3));
+			Assert.InRange(star.transform.position.x, 18, 19);
+			Run(1);
+
+			WalkTo(p, 29.8f);
+			Press(PickUp);
+			Assert.Same(PlayerKit.Part(p, "Itembone"), ball.transform.parent);
+			Press(Use);
+			Assert.True(ball.Thrown);
+			Assert.True(Engine.RunUntil(() => ball == null, 0.6f));
+			NoErrors();
+		}
+
+		[Fact]
+		public void Job17_AHammerAndAStaffAreUsedInHandThenGlovesLiftACrateThatIsThrownAtABox()
+		{
+			PlayerKit.Level(1);
+			Hammer hammer = Item<Hammer>("Hammer", 3, false);
+			GameObject head = Box("Head", new Vector3(3, 1.5f, 0), Vector3.one, true);
+			head.transform.parent = hammer.transform;
+			hammer.HammerHead = head.transform;
+			Add<HammerHead>(head, h => { h.Disableatstart = true; h.DestroyStuff = true; });
+			ElementStaff staff = Item<ElementStaff>("Staff", 10, false);
+			ItemCarryOnly basket = Item<ItemCarryOnly>("Basket", 16, false);
+			PowerGloves gloves = Item<PowerGloves>("Gloves", 22, false);
+			gloves.Joint1 = Obj("Joint1", new Vector3(22, 0.5f, 0), gloves.transform).transform;
+			foreach (string side in new[] { "R", "L" })
+			{
+				Transform wrist = Obj(side + "Wrist", gloves.Joint1.position, gloves.Joint1).transform, hand = Obj(side + "Hand", wrist.position, wrist).transform;
+				foreach (var f in new[] { "Wrist", "Hand", "HandTip", "Thumb" })
+					typeof(PowerGloves).GetField(side + f).SetValue(gloves, f == "Wrist" ? wrist : f == "Hand" ? hand : Obj(side + f, hand.position, f == "Thumb" ? wrist : hand).transform);
+			}
+			GameObject spot = Obj("CrateSpot", new Vector3(28, 0.5f, 0));
+			GameObject crate = Box("Crate", new Vector3(28, 0.5f, 0), Vector3.one, true);
+			crate.transform.parent = spot.transform;
+			crate.AddComponent<Rigidbody>().isKinematic = true;
+			crate.AddComponent<AudioSource>();
+			crate.AddComponent<ParticleEmitter>().emit = false;
+			Add<HeavyObject>(crate, h => h.Item = crate.transform);
+			Add<ThrowableObject>(crate, t => { t.SideSpeed = 1000; t.UpSpeed = 500; });
+			Add<PlaySound>(crate);
+			Add<EmitterControl>(crate);
+			// Its solid body turns into a smashing trigger once thrown.
+			GameObject body = Box("CrateBody", crate.transform.position, Vector3.one);
+			body.transform.parent = crate.transform;
+			Add<HeavyObjectCollider>(body, c => { c.ThisObject = body.transform; c.DestroyStuff = true; });
+			Add<Triggercontrol>(body);
+			Add<Destroyable>(Box("Box", new Vector3(42, 5, 0), new Vector3(4, 10, 4))).tag = "Destroyable";
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			CharacterController ch = p.GetComponent<CharacterController>();
+
+			// The hammer swings from the hand and smashes what is below it, then goes back on the bone.
+			WalkTo(p, 2.6f);
+			Press(PickUp);
+			Assert.Same(PlayerKit.Part(p, "Itembone"), hammer.transform.parent);
+			Transform palm = PlayerKit.Part(p, "HandPlacement");
+			Add<Destroyable>(Box("Rock", new Vector3(palm.position.x, 0.5f, 0), Vector3.one)).tag = "Destroyable";
+			Press(Use);
+			Assert.Same(palm, hammer.transform.parent);
+			Assert.True(p.animation.IsPlaying("HammerAnimation"));
+			Run(1.5f);
+			Assert.Null(GameObject.Find("Rock"));
+			Assert.Same(PlayerKit.Part(p, "Itembone"), hammer.transform.parent);
+			Press(PickUp);
+			Assert.Null(hammer.transform.parent);
+
+			WalkTo(p, 9.6f);
+			Press(PickUp);
+			Press(Use);
+			Run(0.3f);
+			Assert.True(p.animation.IsPlaying("StaffAnimation"));
+			Assert.NotNull(GameObject.Find("Projectile(Clone)"));
+			Run(1);
+			Press(PickUp);
+			Assert.Null(staff.transform.parent);
+
+			// A carry-only basket is held through Use and put down again.
+			WalkTo(p, 15.6f);
+			Press(PickUp);
+			Press(Use);
+			Run(0.5f);
+			Assert.True(basket.Equipped);
+			Press(PickUp);
+			Assert.False(basket.Equipped);
+			Assert.Null(basket.transform.parent);
+
+			WalkTo(p, 21.6f);
+			Press(PickUp);
+			Assert.Same(PlayerKit.Part(p, "HandPlacementWrist"), gloves.RWrist.parent);
+			Assert.Same(PlayerKit.Part(p, "HandPlacementThumbLeft"), gloves.LThumb.parent);
+
+			// With gloves on, Use lifts the crate; carrying it walks slowly and cannot jump.
+			WalkTo(p, 27.4f);
+			Press(Use);
+			Assert.True(p.animation.IsPlaying("HeavyPickupAnim"));
+			Assert.True(crate.audio.isPlaying && crate.particleEmitter.emit);
+			Run(1.2f);
+			Assert.Same(PlayerKit.Part(p, "HandPlacementWrist"), crate.transform.parent);
+			Input.SetAxis("Vertical1", 1);
+			Press("Jump1");
+			Run(0.5f);
+			Assert.Equal(3f, ch.velocity.x, 1);
+			Assert.True(ch.isGrounded);
+			Input.SetAxis("Vertical1", 0);
+			Run(0.3f);
+			Press(Use);
+			Assert.True(p.animation.IsPlaying("HeavyThrowAnim"));
+			Run(0.5f);
+			Assert.Same(spot.transform, crate.transform.parent);
+			Assert.True(crate.rigidbody.velocity.x > 15);
+			Assert.True(Engine.RunUntil(() => GameObject.Find("Box") == null, 1.5f));
+			// No script of the game has Play2, the heavy object's throw sound.
+			Assert.Equal(new[] { "Error: SendMessage Play2 has no receiver! (Crate)" }, Debug.Messages.FindAll(m => m.StartsWith("Error")));
+		}
 	}
 }
