@@ -86,14 +86,15 @@ public class CharacterMotor : MonoBehaviour
 		}
 	}
 
+	// A carried character is held by its carrier: the motor stops moving it at all.
 	public virtual void Disablemotor()
 	{
-		canControl = false;
+		enabled = false;
 	}
 
 	public virtual void Enablemotor()
 	{
-		canControl = true;
+		enabled = true;
 	}
 
 	// Blocks jumping for the frame; the sender repeats it every frame.

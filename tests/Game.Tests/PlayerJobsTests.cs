@@ -457,5 +457,36 @@ namespace Game.Tests
 			// No script of the game has Play2, the heavy object's throw sound.
 			Assert.Equal(new[] { "Error: SendMessage Play2 has no receiver! (Crate)" }, Debug.Messages.FindAll(m => m.StartsWith("Error")));
 		}
+
+		[Fact]
+		public void Job17_APlayerCarriesAnotherAndThrowsIt()
+		{
+			PlayerKit.Level(1, 2);
+			Frames(2);
+			RunandCrouch p1 = PlayerKit.Body(1), p2 = PlayerKit.Body(2);
+			// Player 2 steps into player 1's front area; empty-handed, player 1 lifts it.
+			Input.SetAxis("Vertical2", 1);
+			Engine.RunUntil(() => p2.transform.position.x > 0.5f, 1);
+			Input.SetAxis("Vertical2", 0);
+			Run(0.3f);
+			Press(PickUp);
+			Assert.Same(PlayerKit.Part(p1, "PlayerCarryPos"), p2.transform.parent);
+			Assert.True(p1.animation.IsPlaying("HeavyPickupAnim"));
+			Assert.False(p2.GetComponent<CharacterMotor>().canControl);
+			Run(1.5f);
+			Input.SetAxis("Vertical1", 1);
+			Run(0.5f);
+			Input.SetAxis("Vertical1", 0);
+			Assert.True(p1.animation.IsPlaying("HeavyWalkAnim"));
+			Assert.True(Vector3.Distance(p2.transform.position, PlayerKit.Part(p1, "PlayerCarryPos").position) < 0.5f);
+			Press(Use);
+			Run(0.5f);
+			Assert.Null(p2.transform.parent);
+			Assert.True(p2.GetComponent<CharacterMotor>().canControl);
+			Assert.True(p2.GetComponent<CharacterController>().velocity.x > 15);
+			Assert.True(Engine.RunUntil(() => p2.animation.IsPlaying("LandingAnimation"), 3));
+			Assert.True(p2.transform.position.x > p1.transform.position.x + 6);
+			NoErrors();
+		}
 	}
 }
