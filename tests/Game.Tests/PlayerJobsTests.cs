@@ -488,5 +488,58 @@ namespace Game.Tests
 			Assert.True(p2.transform.position.x > p1.transform.position.x + 6);
 			NoErrors();
 		}
+
+		static GameObject Part<T>(GameObject parent, string name, float x, float y, Vector3 size) where T : MonoBehaviour
+		{
+			GameObject go = Box(name, parent.transform.position + new Vector3(x, y, 0), size, true);
+			go.transform.parent = parent.transform;
+			go.tag = parent.tag;
+			Add<T>(go);
+			return go;
+		}
+
+		[Fact]
+		public void Job17_AShellKickedFromBehindSlidesAwayUntilThePlayerJumpsOnIt()
+		{
+			PlayerKit.Level(1);
+			GameObject shell = Box("Shell", new Vector3(10, 0.5f, 0), Vector3.one);
+			shell.tag = "Enemy";
+			shell.AddComponent<Rigidbody>();
+			KickAble kick = Add<KickAble>(shell);
+			shell.animation.wrapMode = WrapMode.Loop;
+			kick.DangerAreaLeft = Part<DamagePlayer>(shell, "DangerLeft", -0.6f, 0, new Vector3(0.2f, 1, 1)).transform;
+			kick.DangerAreaRight = Part<DamagePlayer>(shell, "DangerRight", 0.6f, 0, new Vector3(0.2f, 1, 1)).transform;
+			kick.LeftArea = Part<PlayerKick>(shell, "KickLeft", -0.8f, 0, new Vector3(0.6f, 1, 1)).transform;
+			kick.RightArea = Part<PlayerKick>(shell, "KickRight", 0.8f, 0, new Vector3(0.6f, 1, 1)).transform;
+			foreach (Transform side in new[] { kick.LeftArea, kick.RightArea })
+			{
+				PlayerKick k = side.GetComponent<PlayerKick>();
+				k.MainObject = shell.transform;
+				k.LeftSide = side == kick.LeftArea;
+				k.RightSide = !k.LeftSide;
+				k.OtherSide = k.LeftSide ? kick.RightArea : kick.LeftArea;
+			}
+			Part<KickAbleStop>(shell, "Stop", 0, 2.1f, new Vector3(1.2f, 1, 1.2f)).GetComponent<KickAbleStop>().MainObject = shell.transform;
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			Input.SetAxis("Vertical1", 1);
+			Assert.True(Engine.RunUntil(() => p.animation.IsPlaying("KickAnimation"), 3));
+			Input.SetAxis("Vertical1", 0);
+			Run(0.8f);
+			Assert.True(kick.Kicked && kick.Left);
+			Assert.Equal(10f, shell.rigidbody.velocity.x, 1);
+			Assert.True(shell.animation.IsPlaying("KickedAnimation"));
+			Assert.True(kick.DangerAreaRight.collider.enabled);
+			Assert.False(kick.DangerAreaLeft.collider.enabled);
+
+			Input.SetButton("Run1", true);
+			Input.SetAxis("Vertical1", 1);
+			Engine.RunUntil(() => p.transform.position.x > shell.transform.position.x - 3, 5);
+			Press("Jump1");
+			Assert.True(Engine.RunUntil(() => !kick.Kicked, 1));
+			Frames();
+			Assert.Equal(Vector3.zero, shell.rigidbody.velocity);
+			NoErrors();
+		}
 	}
 }
