@@ -390,6 +390,7 @@ namespace Game.Tests
 			Add<HeavyObjectCollider>(body, c => { c.ThisObject = body.transform; c.DestroyStuff = true; });
 			Add<Triggercontrol>(body);
 			Add<Destroyable>(Box("Box", new Vector3(42, 5, 0), new Vector3(4, 10, 4))).tag = "Destroyable";
+			ItemCarryOnly stone = Item<ItemCarryOnly>("Stone", 33, false);
 			Frames(2);
 			RunandCrouch p = PlayerKit.Body();
 			CharacterController ch = p.GetComponent<CharacterController>();
@@ -454,6 +455,10 @@ namespace Game.Tests
 			Assert.Same(spot.transform, crate.transform.parent);
 			Assert.True(crate.rigidbody.velocity.x > 15);
 			Assert.True(Engine.RunUntil(() => GameObject.Find("Box") == null, 1.5f));
+			// The throw let go of what was held, so the next item is taken.
+			WalkTo(p, 32.6f);
+			Press(PickUp);
+			Assert.True(stone.Equipped);
 			// No script of the game has Play2, the heavy object's throw sound.
 			Assert.Equal(new[] { "Error: SendMessage Play2 has no receiver! (Crate)" }, Debug.Messages.FindAll(m => m.StartsWith("Error")));
 		}
@@ -539,6 +544,87 @@ namespace Game.Tests
 			Assert.True(Engine.RunUntil(() => !kick.Kicked, 1));
 			Frames();
 			Assert.Equal(Vector3.zero, shell.rigidbody.velocity);
+			NoErrors();
+		}
+
+		[Fact]
+		public void Spawning_AMissingCheckpointObjectKeepsTheStartAndRestartLevelForgetsTheCheckpoint()
+		{
+			PlayerPrefs.SetInt("TotalLives", 2);
+			PlayerPrefs.SetInt("HasReachedCheckPoint", 3);
+			Engine.RegisterLevel(2, "Cave", () => { Obj("CheckPoint", new Vector3(40, 1, 0)); PlayerKit.Level(6); });
+			Application.LoadLevel(2);
+			Frames(3);
+			Assert.Equal(0f, PlayerKit.Body().transform.position.x, 3);
+			Assert.Equal("Drake(Clone)", PlayerKit.Body().transform.parent.name);
+			PlayerKit.Body().SendMessage("Kill");
+			Run(1);
+			Assert.True(Drawn("Restart from checkpoint"));
+			Click("Restart Level");
+			Frames(3);
+			Assert.Equal(0, PlayerPrefs.GetInt("HasReachedCheckPoint"));
+			Assert.Equal(0f, PlayerKit.Body().transform.position.x, 3);
+			Run(1);
+			PlayerKit.Body().SendMessage("Kill");
+			Run(1);
+			Assert.True(Drawn("Restart Level"));
+			Assert.False(Drawn("Restart from checkpoint"));
+		}
+
+		[Fact]
+		public void Moving_CrouchingWhileWalkingDoesNotSlideAndAWallJumpNeedsToBeOffTheGround()
+		{
+			PlayerKit.Level(1);
+			Box("Wall", new Vector3(3, 5, 0), new Vector3(2, 10, 10));
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			CharacterController ch = p.GetComponent<CharacterController>();
+			Input.SetAxis("Vertical1", -1);
+			Run(0.3f);
+			Input.SetAxis("Horizontal1", 1);
+			Frames(2);
+			Input.SetAxis("Horizontal1", 0);
+			Run(0.5f);
+			Assert.True(p.animation.IsPlaying("CrouchWalkAnimation"));
+			Assert.Equal(-3f, ch.velocity.x, 1);
+			Input.SetAxis("Horizontal1", -1);
+			Frames();
+			Input.SetAxis("Horizontal1", 0);
+			// Standing against the wall, jump is a plain jump, not a kick off the wall.
+			Input.SetAxis("Vertical1", 1);
+			Engine.RunUntil(() => p.transform.position.x > 1.5f, 2);
+			Press("Jump1");
+			Frames();
+			Assert.Equal(7f, ch.velocity.x, 1);
+			Assert.Equal(12f, ch.velocity.y, 1);
+		}
+
+		[Fact]
+		public void Items_ACrateNeedsGlovesAndAHeldItemIsDroppedBeforeAnotherIsTaken()
+		{
+			PlayerKit.Level(1);
+			GameObject crate = Box("Crate", new Vector3(2, 0.5f, 0), Vector3.one, true);
+			Add<HeavyObject>(crate, h => h.Item = crate.transform);
+			ItemCarryOnly basket = Item<ItemCarryOnly>("Basket", 6, false);
+			ItemCarryOnly pot = Item<ItemCarryOnly>("Pot", 7.5f, false);
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			WalkTo(p, 1.8f);
+			Press(Use);
+			Run(1.2f);
+			Assert.False(crate.GetComponent<HeavyObject>().Equipped);
+			Assert.Null(crate.transform.parent);
+
+			WalkTo(p, 5.8f);
+			Press(PickUp);
+			Assert.True(basket.Equipped);
+			WalkTo(p, 7.3f);
+			Run(0.3f);
+			Press(PickUp);
+			Assert.False(basket.Equipped || pot.Equipped);
+			Run(0.6f);
+			Press(PickUp);
+			Assert.True(pot.Equipped);
 			NoErrors();
 		}
 	}
