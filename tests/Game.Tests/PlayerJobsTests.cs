@@ -50,7 +50,9 @@ namespace Game.Tests
 			Assert.Equal(new Rect(0, 0.5f, 1, 1), Cam(p1).rect);
 			Assert.Equal(new Rect(0, 0, 1, 0.5f), Cam(p2).rect);
 			Assert.False(Cam(p1).enabled || Cam(p2).enabled);
-			Assert.True(GameObject.Find("SharedCamera").camera.enabled);
+			GameObject shared = GameObject.Find("SharedCamera");
+			Assert.True(shared.camera.enabled);
+			Assert.Equal((p1.transform.position.x + p2.transform.position.x) / 2, shared.transform.position.x, 1);
 
 			// No lives left: both die, game over; only Back to Map is offered.
 			p1.SendMessage("Kill");
