@@ -23,7 +23,7 @@ public class DamagePlayer : MonoBehaviour
 			// Both messages are optional, so a player object lacking either handler is not an
 			// error.
 			other.gameObject.SendMessage("ApplyDamage",1,SendMessageOptions.DontRequireReceiver);
-			other.gameObject.SendMessage("RemoveDatScore",1,SendMessageOptions.DontRequireReceiver);
+			other.gameObject.SendMessage("LoseDatScore",1,SendMessageOptions.DontRequireReceiver);
 		}
 		
 		if(other.tag == "Projectile")	 

@@ -137,7 +137,7 @@ public class Dangerous : MonoBehaviour
 			if(!InstantKillToPlayers){
 				other.gameObject.SendMessage("ApplyDamage",1, SendMessageOptions.DontRequireReceiver);
 				
-				other.gameObject.SendMessage("RemoveDatScore",1, SendMessageOptions.DontRequireReceiver);
+				other.gameObject.SendMessage("LoseDatScore",1, SendMessageOptions.DontRequireReceiver);
 				
 				if(DestroyOnImpactWithPlayer){
 					

@@ -82,7 +82,7 @@ public class Snowball : MonoBehaviour
             if (other.tag == "Player" && DangerousToPlayers)
             {
                 other.gameObject.SendMessage("ApplyDamage", 1, SendMessageOptions.DontRequireReceiver);
-                other.gameObject.SendMessage("RemoveDatScore", 1, SendMessageOptions.DontRequireReceiver);
+                other.gameObject.SendMessage("LoseDatScore", 1, SendMessageOptions.DontRequireReceiver);
                 Kaboom();
             }
         }
