@@ -25,7 +25,9 @@ namespace Game.Tests
 				Transform body = root.transform.Find("Character");
 				Add<EnemyInteraction>(body.gameObject, e => e.HitEffectPosition = body);
 				GameObject feet = Obj("Feet", new Vector3(0, -0.8f, 0), body, "PlayerAttack");
-				feet.AddComponent<BoxCollider>().isTrigger = true;
+				BoxCollider c = feet.AddComponent<BoxCollider>();
+				c.isTrigger = true;
+				c.size = new Vector3(0.8f, 0.3f, 0.8f);
 				feet.AddComponent<PlayerJumpAttack>().Player = body;
 				Engine.Prefab(feet);
 				Player top = root.GetComponent<Player>();
@@ -98,6 +100,97 @@ namespace Game.Tests
 			Frames(2);
 			Assert.Equal(9f, PlayerKit.Body().transform.position.x, 1);
 			Assert.Equal(4, Health().playerhitpoints);
+			NoErrors();
+		}
+
+		[Fact]
+		public void Job18_FireHurtsOnceInFourSecondsADrainAndAFallingRockHurtLavaKills()
+		{
+			Kit(1);
+			GameObject fire = Area("Fire", 0, "Fire");
+			Add<Dangerous>(fire, d => d.ThisObject = fire.transform);
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			DamageReceiver r = Health();
+			// Fire hurts on every step, but a hit shields for four seconds; the score drains on.
+			Frames();
+			Assert.Equal(3, r.playerhitpoints);
+			Run(3.8f);
+			Assert.Equal(3, r.playerhitpoints);
+			Assert.True(p.Counter < -500 * 100);
+			Run(0.3f);
+			Assert.Equal(2, r.playerhitpoints);
+			Object.Destroy(fire);
+			Run(4);
+			// A rock dropped on the head hurts and breaks.
+			GameObject rock = Box("Rock", new Vector3(0, 2.4f, 0), Vector3.one, true);
+			rock.AddComponent<Rigidbody>();
+			Add<FallingObject>(rock, f => f.Dangerous = true);
+			Frames(3);
+			Assert.Equal(1, r.playerhitpoints);
+			Assert.True(rock == null);
+			// A drain zone (pointed at the player, as a level with a placed player held it) takes a
+			// point a second, shield allowing, and greys the screen while inside.
+			Run(4);
+			Add<LifeDrain>(Area("Swamp", 0), d => d.Player = p.transform);
+			Run(0.5f);
+			Assert.True(Drawn("DrainTexture"));
+			Assert.Equal(1, r.playerhitpoints);
+			Assert.True(Engine.RunUntil(() => r.playerhitpoints == 0, 1));
+			Frames();
+			Assert.True(p.Dead);
+			NoErrors();
+		}
+
+		[Fact]
+		public void Job18_ADeadPlayerRevivesAtTheLivingOneForALife_WithNoLivesLeftItStaysDead()
+		{
+			PlayerPrefs.SetInt("TotalLives", 1);
+			PlayerPrefs.SetInt("TotalLives2", 4);
+			Kit(1, 3);
+			Frames(2);
+			RunandCrouch p1 = PlayerKit.Body(1), p2 = PlayerKit.Body(2);
+			Input.SetAxis("Vertical2", 1);
+			Run(1);
+			Input.SetAxis("Vertical2", 0);
+			Add<Dangerous>(Area("Lava", 0), d => d.InstantKillToPlayers = true);
+			Run(0.5f);
+			Assert.True(p1.Dead);
+			Assert.False(p2.Dead);
+			Input.SetButton("Character Skill1", true);
+			Frames();
+			Input.SetButton("Character Skill1", false);
+			Run(2.1f);
+			Assert.False(p1.Dead);
+			Assert.Equal("Player", p1.tag);
+			Assert.Equal(p2.transform.position, p1.transform.position);
+			Assert.Equal(4, Health(1).playerhitpoints);
+			Assert.Equal(0, PlayerPrefs.GetInt("TotalLives"));
+			Assert.Equal(4, PlayerPrefs.GetInt("TotalLives2"));
+			// No lives left: the skill button no longer revives.
+			p1.SendMessage("Kill");
+			Run(0.5f);
+			Input.SetButton("Character Skill1", true);
+			Run(2.5f);
+			Assert.True(p1.Dead);
+			Assert.Equal(0, PlayerPrefs.GetInt("TotalLives"));
+			NoErrors();
+		}
+
+		[Fact]
+		public void Job18_StompingAnEnemyBouncesThePlayerThroughItsFeetAndScores()
+		{
+			Kit(1);
+			GameObject crab = Area("Crab", 3, "Enemy");
+			Add<KillEnemy>(crab, k => k.Block = k.Damagearea = crab.transform);
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			Assert.True(WalkUntil(() => p.Counter == 300, 1));
+			Frames(2);
+			Assert.True(p.GetComponent<CharacterController>().velocity.y > 5);
+			Assert.NotNull(GameObject.Find("HitEffect(Clone)"));
+			Run(1.5f);
+			Assert.True(crab == null);
 			NoErrors();
 		}
 
