@@ -101,7 +101,7 @@ namespace UnityEngine
 				{
 					if (c.isTrigger || c == this || c.transform.IsChildOf(transform)) continue;
 					Bounds b = c.bounds;
-					if (!me.Intersects(b) || bottom < b.max.y - 0.05f) continue;
+					if (!me.Intersects(b) || bottom < b.max.y - 0.08f) continue;
 					top = Math.Max(top, b.max.y);
 				}
 				if (top > float.MinValue)

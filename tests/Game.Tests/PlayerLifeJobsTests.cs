@@ -194,6 +194,78 @@ namespace Game.Tests
 			NoErrors();
 		}
 
+		[Fact]
+		public void Job19_MiniShrinksAndMegaGrowsForTheirTime_MegaCrushesAndShields_TheHelperFollows()
+		{
+			PlayerPrefs.SetInt("HasHelper1", 1);
+			Kit(1);
+			Add<HealPlayer>(Area("MiniMushroom", 0, "HealItem"), h => h.Mini = true);
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			DamageReceiver r = Health();
+			GameObject fish = GameObject.Find("MudFish(Clone)");
+			Run(1.1f);
+			Assert.True(r.Mini);
+			Assert.Equal(0.1f, p.transform.localScale.x, 3);
+			Assert.Equal(5f, p.walkSpeed);
+			// The helper keeps up with its player.
+			Assert.True(WalkUntil(() => p.transform.position.x > 20, 6));
+			Run(2);
+			Assert.True(Vector3.Distance(fish.transform.position, PlayerKit.Part(p, "HelperPos").position) < 0.5f);
+			Assert.True(Drawn("HelperMudFish"));
+			Run(34);
+			Assert.False(r.Mini);
+			Assert.Equal(1f, p.transform.localScale.x, 3);
+			Assert.Equal(7f, p.walkSpeed);
+
+			float x = p.transform.position.x;
+			GameObject crab = Area("Crab", x + 10, "Enemy");
+			Add<KillEnemy>(crab, k => k.Block = k.Damagearea = crab.transform);
+			GameObject crate = Area("Crate", x - 10, "Destroyable");
+			Add<Destroyable>(crate);
+			Add<HealPlayer>(Area("MegaMushroom", x, "HealItem"), h => h.Mega = true);
+			Run(1.1f);
+			Assert.True(r.Mega && r.Invincible);
+			Assert.Equal(15f, p.transform.localScale.x, 3);
+			Assert.Equal(17f, p.walkSpeed);
+			Run(1.5f);
+			Assert.True(crab == null && crate == null);
+			Assert.Equal(1200, p.Counter);
+			Add<DamagePlayer>(Area("Spikes", x));
+			Run(0.5f);
+			Assert.Equal(4, r.playerhitpoints);
+			Run(15);
+			Assert.False(r.Mega || r.Invincible);
+			Assert.Equal(1f, p.transform.localScale.x, 3);
+			Assert.Equal(7f, p.walkSpeed);
+			Assert.False(PlayerKit.Part(p, "PlayerArea").collider.enabled);
+			NoErrors();
+		}
+
+		[Fact]
+		public void Job19_EachPlayerGetsTheHelperOfItsOwnSlot_NoneForZero_TheCrushAreaWaitsForMega()
+		{
+			PlayerPrefs.SetInt("HasHelper2", 3);
+			Kit(2, 5);
+			GameObject crab = Area("Crab", 1, "Enemy");
+			Add<KillEnemy>(crab, k => k.Block = k.Damagearea = crab.transform);
+			Frames(2);
+			RunandCrouch p1 = PlayerKit.Body(1), p2 = PlayerKit.Body(2);
+			Run(1);
+			Assert.NotNull(GameObject.Find("Monkey(Clone)"));
+			Assert.Null(GameObject.Find("MudFish(Clone)"));
+			// The monkey doubles its player's climbing speeds and shows in its player's box.
+			Assert.Equal(6f, p2.wallclimbSpeed);
+			Assert.Equal(-6f, p2.roofclimbSpeed2);
+			Assert.Equal(3f, p1.wallclimbSpeed);
+			Assert.Contains(GUI.Controls, c => c.Text == "HelperMonkey" && c.Owner == p2);
+			Assert.DoesNotContain(GUI.Controls, c => c.Text.StartsWith("HelperM") && c.Owner == p1);
+			// Normal-sized players touching an enemy crush nothing.
+			Assert.True(crab != null);
+			Assert.Equal(0, p1.Counter + p2.Counter);
+			NoErrors();
+		}
+
 		static void NoErrors()
 		{
 			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
