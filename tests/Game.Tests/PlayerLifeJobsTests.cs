@@ -266,6 +266,92 @@ namespace Game.Tests
 			NoErrors();
 		}
 
+		/// <summary>A pickup prefab: a trigger with the script.</summary>
+		static GameObject Pickup<T>(string name, System.Action<T> set = null) where T : MonoBehaviour
+		{
+			GameObject go = Engine.Prefab(Area(name, 0));
+			Add(go, set);
+			return go;
+		}
+
+		/// <summary>The finish line at x, its podium spot two further on, fireworks and the win camera.</summary>
+		static Finishline Finish(float x, int level)
+		{
+			GameObject f = Area("Finishline", x);
+			f.AddComponent<AudioSource>();
+			GameObject cam = Obj("WinCam", new Vector3(x, 5, -20));
+			cam.AddComponent<Camera>().enabled = false;
+			Add<Camcontrol>(cam);
+			return Add<Finishline>(f, l =>
+			{
+				l.Player1 = l.Player2 = l.Player3 = l.Player4 = null;
+				l.LevelNumber = level;
+				l.WinCam = cam.transform;
+				l.Fwloop = l.Fw1 = l.Fw2 = l.Fw3 = Obj("Fireworks", new Vector3(x, 10, 5)).transform;
+				l.Player1Pos = Obj("Podium1", new Vector3(x + 2, 1, 0)).transform;
+				l.Player2Pos = Obj("Podium2", new Vector3(x + 4, 1, 0)).transform;
+			});
+		}
+
+		[Fact]
+		public void Job20_CubesSpheresAndAClassafeScore_TheFinishBanksTheCubesUnlocksTheNextLevelAndLoadsTheMap()
+		{
+			PlayerPrefs.SetInt("LevelsUnlocked", 2);
+			PlayerPrefs.SetInt("TotalScoreCubeCount", 50);
+			Kit(1);
+			Add<ScoreCube>(Area("Cube", 2, w: 0.5f));
+			Add<ScoreCube>(Area("BigCube", 3.5f, w: 0.5f), c => { c.Small = false; c.Big = true; });
+			Add<GoldenSphere>(Area("Sphere", 5, w: 0.5f), g => g.SphereName = "ForestSphere1");
+			// A Classafé: touching it hits it; it drops ten cubes and a golden sphere a few steps on.
+			GameObject cafe = Area("Classafe", 9, "Enemy");
+			GameObject cube = Pickup<ScoreCube>("Scorecube");
+			Classafé cf = Add<Classafé>(cafe, c =>
+			{
+				c.Golden = true;
+				c.SphereName = "ForestSphere2";
+				c.Joint1 = cafe.transform;
+				c.SpawnPos = Obj("SpawnPos", new Vector3(12, 1, 0), cafe.transform).transform;
+				c.SpawnPrefab = c.SpawnPrefab2 = c.SpawnPrefab3 = cube;
+				c.SpawnPrefab4 = Pickup<GoldenSphere>("GoldenSphere");
+				c.MoneyFountain.AddComponent<ParticleEmitter>();
+				c.MoneyFountain.AddComponent<EmitterControl>();
+			});
+			Add<TriggerFunction>(cafe, t => { t.TheFunction = cafe.transform; t.FunctionName = "Hit"; });
+			Finishline finish = Finish(20, 2);
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			Assert.True(WalkUntil(() => p.Counter == 1400, 2));
+			Frames();
+			Assert.Equal(4, PlayerPrefs.GetInt("ScoreCubeCount"));
+			Assert.True(PlayerPrefs.HasKey("ForestSphere1"));
+			Assert.True(Drawn("Scorecubes: 4"));
+			Assert.True(WalkUntil(() => !cf.Enabled, 2));
+			Run(9);
+			Assert.True(cafe == null);
+			Assert.Equal(11, GameObject.FindObjectsOfType(typeof(ScoreCube)).Length + GameObject.FindObjectsOfType(typeof(GoldenSphere)).Length);
+			Assert.True(WalkUntil(() => p.Counter == 3400, 2));
+			Frames();
+			Assert.Equal(14, PlayerPrefs.GetInt("ScoreCubeCount"));
+			Assert.True(PlayerPrefs.HasKey("ForestSphere2"));
+
+			// The finish: the player stops, is led to the podium; after the fireworks the cubes are
+			// banked and the next level is open; the score counts up; a key press loads the map.
+			Assert.True(WalkUntil(() => finish.Player1 != null, 2));
+			Run(1);
+			Assert.False(p.GetComponent<CharacterMotor>().canControl);
+			Assert.True(Engine.RunUntil(() => finish.FinishAble, 13));
+			Assert.Equal(3, PlayerPrefs.GetInt("LevelsUnlocked"));
+			Assert.Equal(64, PlayerPrefs.GetInt("TotalScoreCubeCount"));
+			Assert.Equal(new Vector3(22, 1, 0), p.transform.position);
+			Assert.True(Engine.RunUntil(() => Drawn("Press any Button to continue"), 5));
+			Assert.True(Drawn("Score: 3400"));
+			// The key is taken a second after the prompt shows.
+			Input.SetKey("space", true);
+			Assert.True(Engine.RunUntil(() => Engine.LoadedLevels.Count > 0, 1.5f));
+			Assert.Equal("Map", Engine.LoadedLevels[0].Value);
+			NoErrors();
+		}
+
 		static void NoErrors()
 		{
 			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
