@@ -85,7 +85,8 @@ namespace UnityEngine
 
 		internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, height, radius * 2f)); } }
 
-		/// <summary>Moves the transform; stops on the top of a solid collider and sets isGrounded.</summary>
+		/// <summary>Moves the transform; stops on the top of a solid collider (one its feet are at most
+		/// the engine's default skin width, 0.08, below) and sets isGrounded.</summary>
 		public CollisionFlags Move(Vector3 motion)
 		{
 			Vector3 start = transform.position;

@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Game.Tests
 {
@@ -9,9 +8,6 @@ namespace Game.Tests
 	/// the finish. The players come from PlayerKit, laid out along x (they walk towards +x).</summary>
 	public class PlayerLifeJobsTests : SceneTest
 	{
-		readonly ITestOutputHelper o;
-		public PlayerLifeJobsTests(ITestOutputHelper o) { this.o = o; }
-
 		/// <summary>PlayerKit's level, and what the character prefab held besides: EnemyInteraction
 		/// on the character, its feet (tagged PlayerAttack, PlayerJumpAttack) and helpers that follow
 		/// (Helper). The character carries a Player of its own that grows and shrinks it
@@ -120,10 +116,11 @@ namespace Game.Tests
 			Assert.True(p.Counter < -500 * 100);
 			Run(0.3f);
 			Assert.Equal(2, r.playerhitpoints);
-			Object.Destroy(fire);
+			Assert.True(WalkUntil(() => p.transform.position.x > 3, 1));
 			Run(4);
+			float x = p.transform.position.x;
 			// A rock dropped on the head hurts and breaks.
-			GameObject rock = Box("Rock", new Vector3(0, 2.4f, 0), Vector3.one, true);
+			GameObject rock = Box("Rock", new Vector3(x, 2.4f, 0), Vector3.one, true);
 			rock.AddComponent<Rigidbody>();
 			Add<FallingObject>(rock, f => f.Dangerous = true);
 			Frames(3);
@@ -132,7 +129,7 @@ namespace Game.Tests
 			// A drain zone (pointed at the player, as a level with a placed player held it) takes a
 			// point a second, shield allowing, and greys the screen while inside.
 			Run(4);
-			Add<LifeDrain>(Area("Swamp", 0), d => d.Player = p.transform);
+			Add<LifeDrain>(Area("Swamp", x), d => d.Player = p.transform);
 			Run(0.5f);
 			Assert.True(Drawn("DrainTexture"));
 			Assert.Equal(1, r.playerhitpoints);
@@ -167,9 +164,9 @@ namespace Game.Tests
 			Assert.Equal(4, Health(1).playerhitpoints);
 			Assert.Equal(0, PlayerPrefs.GetInt("TotalLives"));
 			Assert.Equal(4, PlayerPrefs.GetInt("TotalLives2"));
-			// No lives left: the skill button no longer revives.
-			p1.SendMessage("Kill");
-			Run(0.5f);
+			// Back into the lava with no lives left: the skill button no longer revives.
+			Input.SetAxis("Vertical1", -1);
+			Assert.True(Engine.RunUntil(() => p1.Dead, 2));
 			Input.SetButton("Character Skill1", true);
 			Run(2.5f);
 			Assert.True(p1.Dead);
@@ -191,6 +188,25 @@ namespace Game.Tests
 			Assert.NotNull(GameObject.Find("HitEffect(Clone)"));
 			Run(1.5f);
 			Assert.True(crab == null);
+			NoErrors();
+		}
+
+		[Fact]
+		public void Job18_TheOldPlayerTwoHealthLosesAPointAHitWhateverTheDamageAndDiesAtZero()
+		{
+			GameObject p2 = Box("Player2", new Vector3(0, 1, 0), new Vector3(1, 2, 1));
+			p2.tag = "Player";
+			p2.AddComponent<Rigidbody>().isKinematic = true;
+			DamageReceiver2 d = Add<DamageReceiver2>(p2);
+			Add<HealPlayer>(Area("Potion", 0, "HealItem"), h => h.Maxheal = true);
+			Frames(2);
+			Assert.Equal(3, d.playerhitpoints);
+			Assert.True(Drawn("Player 2 Health"));
+			for (int i = 0; i < 3; i++) Add<DamagePlayer>(Area("Spikes" + i, 0));
+			Frames(2);
+			Assert.Equal(0, d.playerhitpoints);
+			Assert.True(d.isDead);
+			Assert.True(Logged("You are dead!"));
 			NoErrors();
 		}
 
@@ -231,8 +247,10 @@ namespace Game.Tests
 			Run(1.5f);
 			Assert.True(crab == null && crate == null);
 			Assert.Equal(1200, p.Counter);
+			// Spikes while Mega: the score is lost, the hit point is not.
 			Add<DamagePlayer>(Area("Spikes", x));
 			Run(0.5f);
+			Assert.Equal(700, p.Counter);
 			Assert.Equal(4, r.playerhitpoints);
 			Run(15);
 			Assert.False(r.Mega || r.Invincible);
@@ -352,14 +370,142 @@ namespace Game.Tests
 			NoErrors();
 		}
 
+		[Fact]
+		public void Job20_TheFinishWaitsForEveryPlayer_ASecretFinishWritesItsKeyAndUnlocksNothing_TheLeaderIsCrowned()
+		{
+			PlayerPrefs.SetInt("LevelsUnlocked", 2);
+			Kit(1, 2);
+			Add<ScoreCube>(Area("Cube", 2, w: 0.5f));
+			Finishline finish = Finish(6, 2);
+			finish.SecretFinish = true;
+			finish.SecretLevelName = "Secret Cave";
+			Frames(2);
+			Assert.True(WalkUntil(() => finish.Player1 != null, 2, 1));
+			Run(5);
+			Assert.Null(GameObject.Find("FireworksLoop(Clone)"));
+			Assert.True(WalkUntil(() => finish.Player2 != null, 2, 2));
+			Frames(2);
+			Assert.NotNull(GameObject.Find("FireworksLoop(Clone)"));
+			Assert.True(Engine.RunUntil(() => Drawn("Press any Button to continue"), 16));
+			Assert.True(PlayerPrefs.HasKey("Secret Cave"));
+			Assert.Equal(2, PlayerPrefs.GetInt("LevelsUnlocked"));
+			// Player 1 took the cube: 100 against 0, the crown over the left half.
+			Assert.True(Drawn("Score: 100") && Drawn("Score: 0"));
+			Assert.Contains(GUI.Controls, c => c.Text == "CrownTex" && c.Rect.x == 350);
+			NoErrors();
+		}
+
+		[Fact]
+		public void Job20_TheHundredthCubeIsBankedAndGivesEveryPlayerALife_ASphereTakenBeforeShowsItsReplacement()
+		{
+			PlayerPrefs.SetInt("ScoreCubeCount", 99);
+			PlayerPrefs.SetInt("TotalScoreCubeCount", 10);
+			PlayerPrefs.SetInt("TotalLives", 2);
+			PlayerPrefs.SetInt("TotalLives2", 5);
+			PlayerPrefs.SetString("ForestSphere1", "");
+			Kit(1, 4);
+			Add<ScoreCube>(Area("Cube", 2, w: 0.5f));
+			Add<GoldenSphere>(Area("Sphere", 8), g => g.SphereName = "ForestSphere1");
+			Frames(2);
+			Assert.Null(GameObject.Find("Sphere"));
+			Assert.NotNull(GameObject.Find("Replacement(Clone)"));
+			Run(0.6f);
+			Assert.True(WalkUntil(() => PlayerKit.Body().Counter == 100, 1));
+			Frames(2);
+			Assert.Equal(0, PlayerPrefs.GetInt("ScoreCubeCount"));
+			Assert.Equal(110, PlayerPrefs.GetInt("TotalScoreCubeCount"));
+			Assert.Equal(3, PlayerPrefs.GetInt("TotalLives"));
+			Assert.Equal(6, PlayerPrefs.GetInt("TotalLives2"));
+			NoErrors();
+		}
+
+		[Fact]
+		public void Job20_TheBonusTimerEndsTheRound_TheCubesAreBankedOnceThePlayersWinAndTheMapLoads()
+		{
+			PlayerPrefs.SetInt("TotalScoreCubeCount", 20);
+			Kit(1);
+			GameObject timer = Obj("BonusTimer");
+			BonusLevelTimer t = Add<BonusLevelTimer>(timer, b => b.timer = 3);
+			Add<ScoreCube>(Area("Cube", 2, w: 0.5f), c => { c.Small = false; c.Huge = true; });
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			Assert.True(WalkUntil(() => p.Counter == 1000, 1));
+			Assert.True(Drawn("Time left: " + t.timer));
+			Assert.True(Engine.RunUntil(() => PlayerPrefs.GetInt("TotalScoreCubeCount") == 27, 3));
+			Frames();
+			Assert.False(p.GetComponent<CharacterMotor>().canControl);
+			Assert.True(p.animation.IsPlaying("WinAnimation"));
+			Assert.False(Drawn("Score: 1000"));
+			Run(9.5f);
+			Assert.Empty(Engine.LoadedLevels);
+			Run(0.6f);
+			Assert.Equal("Map", Engine.LoadedLevels[0].Value);
+			Assert.Equal(27, PlayerPrefs.GetInt("TotalScoreCubeCount"));
+			NoErrors();
+		}
+
+		[Fact]
+		public void Job20_TheTutorialFinishOpensTheNextTutorialAndLoadsTheDojo_AReplayOpensNothing()
+		{
+			foreach (int done in new[] { 1, 3 })
+			{
+				Engine.Reset();
+				PlayerPrefs.DeleteAll();
+				PlayerPrefs.SetInt("TutLevelsUnlocked", done);
+				Kit(3);
+				GameObject f = Area("Finish", 4);
+				f.AddComponent<AudioSource>();
+				GameObject cam = Obj("WinCam");
+				cam.AddComponent<Camera>().enabled = false;
+				Add<Camcontrol>(cam);
+				FinishlineTutorial ft = Add<FinishlineTutorial>(f, l =>
+				{
+					l.TutLevelNumber = 1;
+					l.Enabled = true;
+					l.NumberofPlayers = 1;
+					l.WinCam = cam.transform;
+					l.Fwloop = l.Fw1 = l.Fw2 = l.Fw3 = cam.transform;
+				});
+				Frames(2);
+				RunandCrouch p = PlayerKit.Body();
+				Assert.True(WalkUntil(() => ft.Playersentered == 1, 2));
+				Frames();
+				Assert.True(cam.camera.enabled);
+				Assert.False(p.ThisPlayersCamera.camera.enabled);
+				Assert.True(Engine.RunUntil(() => Engine.LoadedLevels.Count > 0, 15));
+				Assert.Equal("Dojo", Engine.LoadedLevels[0].Value);
+				Assert.Equal(done == 1 ? 2 : 3, PlayerPrefs.GetInt("TutLevelsUnlocked"));
+				NoErrors();
+			}
+		}
+
+		[Fact]
+		public void Job20_TheArtifactStopsThePlayersTurnsTheirCamerasOffAndStartsTheCutscene()
+		{
+			Kit(1);
+			Obj("RevealCutsceneShade", new Vector3(10, 3, 0));
+			GameObject scene = Obj("WizardDefeatedCutscene");
+			scene.AddComponent<AudioSource>();
+			GameObject cam1 = Obj("Cam1");
+			cam1.AddComponent<Camera>().enabled = false;
+			Add<Camcontrol>(cam1);
+			Add<WizardDefeatedCutscene>(scene, w => { w.Cam1 = cam1.transform; w.Speech = "The artifact!"; });
+			Add<ArtifactPickup>(Area("Artifact", 3));
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			Run(0.5f);
+			Assert.True(p.ThisPlayersCamera.camera.enabled);
+			Assert.True(WalkUntil(() => cam1.camera.enabled, 1));
+			Assert.False(p.GetComponent<CharacterMotor>().canControl);
+			Assert.False(p.ThisPlayersCamera.camera.enabled);
+			Frames();
+			Assert.True(Drawn("The artifact!"));
+			NoErrors();
+		}
+
 		static void NoErrors()
 		{
 			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
-		}
-
-		void Dump()
-		{
-			foreach (var m in Debug.Messages) o.WriteLine(m);
 		}
 	}
 }
