@@ -88,7 +88,8 @@ namespace UnityEngine
 
 		internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, height, radius * 2f)); } }
 
-		/// <summary>Moves the transform; stops on the top of a solid collider and sets isGrounded.</summary>
+		/// <summary>Moves the transform; stops on the top of a solid collider (one its feet are at most
+		/// the engine's default skin width, 0.08, below) and sets isGrounded.</summary>
 		public CollisionFlags Move(Vector3 motion)
 		{
 			Vector3 start = transform.position;
@@ -104,7 +105,7 @@ namespace UnityEngine
 				{
 					if (c.isTrigger || c == this || c.transform.IsChildOf(transform) || Physics.Ignored(this, c)) continue;
 					Bounds b = c.bounds;
-					if (!me.Intersects(b) || bottom < b.max.y - 0.05f) continue;
+					if (!me.Intersects(b) || bottom < b.max.y - 0.08f) continue;
 					top = Math.Max(top, b.max.y);
 				}
 				if (top > float.MinValue)
