@@ -7,7 +7,7 @@ namespace Game.Tests
 	public class MenuTests : SceneTest
 	{
 		[Fact]
-		public void Job1_MainMenuButtonsLoadLevelsSetQualityAndQuit()
+		public void Job01_MainMenuButtonsLoadLevelsSetQualityAndQuit()
 		{
 			MenuStart.Build();
 			Frames();
@@ -37,7 +37,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Job2_FirstRunWritesSettingsAndTheCameraEasesToTheFlaggedPosition()
+		public void Job02_FirstRunWritesSettingsAndTheCameraEasesToTheFlaggedPosition()
 		{
 			GameObject cam = MenuStart.Build();
 			MainMenu menu = cam.GetComponent<MainMenu>();
