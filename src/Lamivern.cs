@@ -127,6 +127,7 @@ public class Lamivern : MonoBehaviour
 		animation.CrossFade(SpinAnimation.name, 0.5f);
 		animation[SpinAnimation.name].speed = spinanimspeed;
 		MovingtoUL = true;
+		StartCoroutine(Introtext());
 		yield return new WaitForSeconds(introduration);
 		animation.CrossFade(IdleAnimationroof.name, 1);
 		animation[IdleAnimationroof.name].speed = idleanimspeedroof;
@@ -458,17 +459,17 @@ public class Lamivern : MonoBehaviour
 			yield return StartCoroutine(WaitForSecondsOrTap(SpawnDelay3));
 			Bosscam.SendMessage("Shake", 1);
 			GameObject Rock333 = (GameObject)Instantiate (RockPrefab, SpawnPosroof3.transform.position, Quaternion.identity);
-			Rock333.transform.rotation = SpawnPosroof2.transform.rotation;
+			Rock333.transform.rotation = SpawnPosroof3.transform.rotation;
 			
 			yield return StartCoroutine(WaitForSecondsOrTap(SpawnDelay4));
 			Bosscam.SendMessage("Shake", 1);
 			GameObject Rock222222 = (GameObject)Instantiate (RockPrefab, SpawnPosroof2.transform.position, Quaternion.identity);
-			Rock222222.transform.rotation = SpawnPosroof3.transform.rotation;
+			Rock222222.transform.rotation = SpawnPosroof2.transform.rotation;
 			
 			yield return StartCoroutine(WaitForSecondsOrTap(SpawnDelay5));
 			Bosscam.SendMessage("Shake", 1);
 			GameObject Rock22222222 = (GameObject)Instantiate (RockPrefab, SpawnPosroof3.transform.position, Quaternion.identity);
-			Rock22222222.transform.rotation = SpawnPosroof2.transform.rotation;
+			Rock22222222.transform.rotation = SpawnPosroof3.transform.rotation;
 			
 			yield return StartCoroutine(WaitForSecondsOrTap(SpawnDelay6));
 			Bosscam.SendMessage("Shake", 1);

@@ -1,0 +1,375 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+	/// <summary>The receivers the boss fights message on the player and on the Playerspawn: counts
+	/// what each heard.</summary>
+	public class Heard : MonoBehaviour
+	{
+		public Dictionary<string, int> Got = new Dictionary<string, int>();
+		void Note(string m) { Got[m] = Count(m) + 1; }
+		public int Count(string m) { int n; return Got.TryGetValue(m, out n) ? n : 0; }
+		public void Disableallmovement() { Note("Disableallmovement"); }
+		public void Enableallmovement() { Note("Enableallmovement"); }
+		public void Turnoncam() { Note("Turnoncam"); }
+		public void Turnoffcam() { Note("Turnoffcam"); }
+		public void RemoveDamage() { Note("RemoveDamage"); }
+		public void ApplyDamage() { Note("ApplyDamage"); }
+		public void StopMusic() { Note("StopMusic"); }
+		public void StartMusic() { Note("StartMusic"); }
+		public void DisableAllGUI() { Note("DisableAllGUI"); }
+		public void EnableAllGUI() { Note("EnableAllGUI"); }
+		public void PlatformBounce() { Note("PlatformBounce"); }
+		public void ThrowForwards() { Note("ThrowForwards"); }
+	}
+
+	public class BossJobsBTests : SceneTest
+	{
+		/// <summary>A boss arena as the levels lay it out.</summary>
+		protected class Fight
+		{
+			public GameObject Boss, Player, Spawn, Cam, Block, Block2;
+			public Transform Damagearea;
+			public BossBattleTrigger Trigger;
+			public Heard PlayerHeard, SpawnHeard;
+		}
+
+		static Transform Mark(string name, Vector3 at, Transform parent = null) { return Obj(name, at, parent).transform; }
+
+		static GameObject Cam(string name, Vector3 at)
+		{
+			GameObject cam = Obj(name, at);
+			cam.AddComponent<Camera>().enabled = false;
+			Add<Camcontrol>(cam, c => { c.Posdown = Mark("Down", at + Vector3.down); c.Posup = Mark("Up", at + Vector3.up); c.Originpos = Mark("Origin", at); });
+			return cam;
+		}
+
+		/// <summary>The common layout: the boss (tagged Enemy, a body box, its Damagearea), the boss
+		/// cameras, the entrance Block and the exit Block2 (Doors), the Playerspawn, and the player
+		/// standing in the Bosstrigger. Returns before the boss scripts are added.</summary>
+		static Fight Arena(string name, Vector3 at, bool bodyTrigger = true)
+		{
+			Fight f = new Fight();
+			f.Spawn = Obj("Playerspawn", new Vector3(0, 0, -30));
+			f.SpawnHeard = f.Spawn.AddComponent<Heard>();
+			f.Player = Obj("Player", new Vector3(0, 1, -20), tag: "Player");
+			f.Player.AddComponent<CharacterController>();
+			f.PlayerHeard = f.Player.AddComponent<Heard>();
+			f.Cam = Cam("Bosscam", new Vector3(0, 5, -15));
+			GameObject intro = Cam("Bosscamintro", new Vector3(0, 5, -12));
+			f.Block = Box("Block", new Vector3(0, 1, -16), new Vector3(4, 4, 1));
+			f.Block.AddComponent<Door>();
+			f.Block.AddComponent<Triggercontrol>();
+			f.Block2 = Box("Block2", new Vector3(0, 1, 16), new Vector3(4, 4, 1));
+			f.Block2.AddComponent<Door>();
+			f.Block2.collider.enabled = false;
+			f.Boss = Box(name, at, Vector3.one, bodyTrigger);
+			f.Boss.tag = "Enemy";
+			f.Boss.AddComponent<AudioSource>();
+			f.Damagearea = Box("Damagearea", at, new Vector3(1.2f, 1.2f, 1.2f), true).transform;
+			f.Damagearea.parent = f.Boss.transform;
+			f.Damagearea.gameObject.AddComponent<DamagePlayer>().Enemy = f.Boss.transform;
+			f.Trigger = Add<BossBattleTrigger>(Box("Bosstrigger", f.Player.transform.position, new Vector3(4, 4, 4), true), t =>
+			{
+				t.Boss = f.Boss.transform; t.Bosscam = f.Cam.transform; t.Bosscamintro = intro.transform;
+				t.Door = f.Block.transform; t.PlayerStartPos = Mark("PlayerStartPos", new Vector3(0, 1, -10));
+			});
+			return f;
+		}
+
+		/// <summary>A player attack (tagged PlayerAttack) swung onto the spot for one frame.</summary>
+		static void Strike(Transform at, string tag = "PlayerAttack")
+		{
+			GameObject swing = Box("Swing", at.position, new Vector3(0.5f, 0.5f, 0.5f), true);
+			swing.tag = tag;
+			Frames();
+			Object.Destroy(swing);
+			Frames();
+		}
+
+		/// <summary>The player steps onto the spot for a frame and back.</summary>
+		static void Touch(Fight f, Transform at)
+		{
+			Vector3 was = f.Player.transform.position;
+			f.Player.transform.position = at.position;
+			Frames();
+			f.Player.transform.position = was;
+			Frames();
+		}
+
+		static void Until(Func<bool> condition, float seconds)
+		{
+			Assert.True(Engine.RunUntil(condition, seconds));
+			NoExceptions();
+		}
+
+		/// <summary>The fight's start: the player is in the trigger; 2.2 s later the intro runs.</summary>
+		static void Enter(Fight f)
+		{
+			Run(2.5f);
+			Assert.True(f.Trigger.Triggerused && !f.Trigger.collider.enabled);
+			Assert.Equal(1, f.SpawnHeard.Count("StopMusic"));
+			Assert.True(f.PlayerHeard.Count("Disableallmovement") > 0);
+			Assert.True(f.Block.collider.enabled);
+		}
+
+		/// <summary>No message went unheard, but for the named ones.</summary>
+		static void NoMissingReceivers(params string[] but)
+		{
+			Assert.DoesNotContain(Debug.Messages, m => m.Contains("has no receiver") && !Array.Exists(but, m.Contains));
+		}
+
+		/// <summary>A ground/roof contact strip: a trigger that tells the boss it touched it.</summary>
+		static void Contact(string function, Vector3 at)
+		{
+			Add<SendMessageOnObjectEnter>(Box(function, at, new Vector3(1.5f, 0.5f, 1.5f), true), s => { s.TagToLookFor = "Enemy"; s.TheFunction = function; });
+		}
+
+		static GameObject Area(string name, Fight f, Vector3 offset, bool on = false)
+		{
+			GameObject a = Box(name, f.Boss.transform.position + offset, new Vector3(0.8f, 0.8f, 0.8f), true);
+			a.transform.parent = f.Boss.transform;
+			a.collider.enabled = on;
+			return a;
+		}
+
+		static Lamivern LamivernArena(out Fight f, out BossHealthLamivern hp)
+		{
+			Fight a = f = Arena("Lamivern", new Vector3(0, 0, 0));
+			Transform boss = f.Boss.transform;
+			GameObject vuln = Area("Tongue", f, new Vector3(0, 0, 2));
+			Add<SendMessageOnObjectEnter>(vuln, s => { s.TagToLookFor = "PlayerAttack"; s.SendToOther = true; s.Other = boss; s.TheFunction = "Hit"; });
+			GameObject stick = Area("TongueTip", f, new Vector3(0, 0, 3));
+			Add<SendMessageOnObjectEnter>(stick, s => { s.TagToLookFor = "Player"; s.SendToOther = true; s.Other = boss; s.TheFunction = "TongueStick"; });
+			GameObject lick = Area("TongueDamage", f, new Vector3(0, 0, 2.5f), true);
+			lick.AddComponent<DamagePlayer>().Disableatstart = true;
+			foreach (Vector3 p in new[] { new Vector3(0, 0, 0), new Vector3(4, 0, 0) }) Contact("HitGround", p);
+			foreach (Vector3 p in new[] { new Vector3(0, 4, 0), new Vector3(4, 4, 0) }) Contact("HitRoof", p);
+			hp = Add<BossHealthLamivern>(f.Boss, h => { h.Bosscam = a.Cam.transform; h.Damagearea = a.Damagearea; h.Block2 = a.Block2.transform; h.BossName = "Lamivern"; });
+			return Add<Lamivern>(f.Boss, l =>
+			{
+				l.Boss = boss; l.Bosscam = a.Cam.transform; l.Bosstrigger = a.Trigger.transform; l.Movespeed = 3; l.introduration = 3;
+				l.VulnArea = vuln.transform; l.StickArea = stick.transform; l.DMGAreaTongue = lick.transform; l.DMGArea = a.Damagearea;
+				l.UpperLeft = Mark("UL", new Vector3(0, 4, 0)); l.UpperRight = Mark("UR", new Vector3(4, 4, 0));
+				l.LowerLeft = Mark("LL", Vector3.zero); l.LowerRight = Mark("LR", new Vector3(4, 0, 0)); l.Center = Mark("C", new Vector3(2, 2, 0));
+				l.SpawnPos = Mark("S1", new Vector3(1, 3, 0)); l.SpawnPos2 = Mark("S2", new Vector3(2, 3, 0)); l.SpawnPos3 = Mark("S3", new Vector3(3, 3, 0));
+				l.SpawnPos4 = Mark("S4", new Vector3(1, 2, 0)); l.SpawnPos5 = Mark("S5", new Vector3(3, 2, 0));
+				l.SpawnPosroof = Mark("R1", new Vector3(1, 5, 0)); l.SpawnPosroof2 = Mark("R2", new Vector3(2, 5, 0)); l.SpawnPosroof3 = Mark("R3", new Vector3(3, 5, 0));
+				l.SpawnPosroof2.eulerAngles = new Vector3(0, 20, 0);
+				l.SpawnPosroof3.eulerAngles = new Vector3(0, 30, 0);
+			});
+		}
+
+		/// <summary>A snowball as the golem's scene holds it: a trigger box on a kinematic body.</summary>
+		static GameObject SnowballPrefab()
+		{
+			GameObject b = Prefab("Snowball", typeof(BoxCollider), typeof(Rigidbody), typeof(AudioSource));
+			b.collider.isTrigger = true;
+			b.rigidbody.isKinematic = true;
+			Add<Snowball>(b, s => s.Item = b.transform);
+			return b;
+		}
+
+		/// <summary>The player carries the lying snowball in front of the target and throws it
+		/// (its UseItem) straight ahead.</summary>
+		static void Throw(Transform target)
+		{
+			GameObject ball = Engine.Objects().Find(o => o.name == "Snowball(Clone)");
+			ball.transform.position = target.position + new Vector3(0, -1.5f, -5.5f);
+			ball.SendMessage("UseItem");
+			Run(1);
+			Assert.True(ball == null);
+		}
+
+		static T Part<T>(string name, Transform parent, Vector3 at) where T : MonoBehaviour
+		{
+			GameObject go = Obj(name, at, parent);
+			go.AddComponent<Renderer>();
+			return Add<T>(go);
+		}
+
+		static IceGolem GolemArena(out Fight f, out BossHealthIceGolem hp)
+		{
+			Fight a = f = Arena("IceGolem", new Vector3(0, 1.5f, 0));
+			Transform boss = f.Boss.transform;
+			((BoxCollider)f.Boss.collider).size = new Vector3(3, 3, 3);
+			GameObject legs = Area("Legs", f, new Vector3(0, -1, -1.6f), true);
+			Add<BossVulnArea>(legs, v => { v.TheBoss = boss; v.HurtReady = true; });
+			Add<IceGolemDestroyable>(legs, d => d.Golem = boss);
+			GameObject head = Area("Head", f, new Vector3(0, 1.7f, 0));
+			head.AddComponent<KillEnemy2>().Mainenemy = boss;
+			Add<IceGolemDestroyable>(head, d => d.Golem = boss);
+			IceGolemCrystal crystal = Add<IceGolemCrystal>(Obj("Crystal", boss.position, boss), c =>
+			{
+				c.Eye = Part<ChangeMaterialPlayerEyes>("Eye", c.transform, boss.position).transform;
+				c.Eye2 = Part<ChangeMaterialPlayerEyes>("Eye2", c.transform, boss.position).transform;
+				c.Mouth = Part<ChangeMaterialPlayerMouth>("Mouth", c.transform, boss.position).transform;
+			});
+			hp = Add<BossHealthIceGolem>(f.Boss, h =>
+			{
+				h.Bosscam = a.Cam.transform; h.Damagearea = a.Damagearea; h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
+				h.Legs = legs.transform; h.Head = head.transform; h.Crystal = crystal.transform; h.Mainenemy = boss; h.BossName = "Ice Golem";
+			});
+			return Add<IceGolem>(f.Boss, g =>
+			{
+				g.Boss = boss; g.Bosscam = a.Cam.transform; g.Bosstrigger = a.Trigger.transform; g.Crystal = crystal.transform;
+				g.CrystalCam = Cam("CrystalCam", new Vector3(0, 3, -6)).transform; g.introduration = 2;
+				g.Originpos = Mark("Originpos", boss.position); g.Newpos = Mark("Newpos", boss.position + new Vector3(0, 0, 1));
+				g.Spawn1 = Mark("Spawn1", new Vector3(-8, 1, -4)); g.Spawn2 = Mark("Spawn2", new Vector3(8, 1, -4));
+				g.Spawn3 = Mark("Spawn3", new Vector3(-4, 6, -4)); g.Spawn4 = Mark("Spawn4", new Vector3(4, 6, -4));
+				g.Stomppos = Mark("Stomppos", new Vector3(0, 0, -2)); g.Punchposleft = Mark("PunchL", new Vector3(-2, 0, -2));
+				g.Punchposright = Mark("PunchR", new Vector3(2, 0, -2)); g.SphereSpawn = Mark("SphereSpawn", new Vector3(0, 1, -5));
+				g.Snowballprefab = SnowballPrefab();
+			});
+		}
+
+		[Fact]
+		public void Job37_IceGolemLosesItsLegsThenIsWonWithSnowballs()
+		{
+			Fight f;
+			BossHealthIceGolem hp;
+			IceGolem golem = GolemArena(out f, out hp);
+			Transform legs = hp.Legs, head = hp.Head;
+			Enter(f);
+			Run(3);
+			Assert.True(golem.Text && Drawn(golem.BossName.name));
+			Until(() => hp.Battlestarted, 6);
+			Assert.False(golem.Text);
+			for (int i = 2; i >= 0; i--)
+			{
+				Until(() => !hp.Damagelock && legs.collider.enabled, 20);
+				Strike(legs);
+				Assert.Equal(i, hp.Shieldhealth);
+				Assert.Equal(6, hp.Health);
+			}
+			Frames();
+			Assert.True(legs == null && hp.Legless && golem.LegLess && !hp.Shield);
+			while (hp.Health > 0)
+			{
+				Until(() => golem.Stuck && golem.Disabled && !hp.Damagelock, 90);
+				Frames();
+				Assert.True(hp.STUCK && head.collider.enabled);
+				Touch(f, head);
+				Assert.True(golem.Stuck2);
+				float before = hp.Health;
+				Throw(f.Boss.transform);
+				Assert.Equal(before - 1, hp.Health);
+				if (hp.Health == 2) Assert.True(golem.Medium);
+			}
+			Frames();
+			Assert.True(hp.Deathlock && golem.Dying && !f.Block2.collider.enabled && !f.Block.collider.enabled);
+			Run(13);
+			Assert.True(hp.Crystal.parent == null && head == null);
+			Run(9);
+			Assert.True(hp.DeadEnemy && f.SpawnHeard.Count("StartMusic") == 1 && f.PlayerHeard.Count("RemoveDamage") == 1);
+			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
+			NoMissingReceivers("Enable has no receiver! (Legs)", "Activate has no receiver! (Head)");
+		}
+
+		static IceGolem1 PlatformArena(out Fight f, out BossHealthIceGolem1 hp)
+		{
+			Fight a = f = Arena("IceGolem", new Vector3(0, 2, 20));
+			Transform boss = f.Boss.transform;
+			((BoxCollider)f.Boss.collider).size = new Vector3(2, 2, 2);
+			GameObject hammer = Area("Hammer", f, new Vector3(0, 1.5f, 0), true);
+			Add<BossVulnArea>(hammer, v => { v.TheBoss = boss; v.TAG = "PlayerAttack"; });
+			GameObject platform = Box("Platform", new Vector3(0, 0, -10), new Vector3(8, 0.5f, 8));
+			platform.AddComponent<Triggercontrol>();
+			GameObject spawner = Obj("Spawner", new Vector3(3, 1, -10), platform.transform);
+			Add<Spawner>(spawner, s => { s.SpawnAtStart = false; s.SpawnPos = spawner.transform; s.TheObject = null; });
+			f.Cam.transform.parent = boss;
+			GameObject caves = Obj("Movingicecaves", new Vector3(0, -5, 0));
+			Add<RaisablePlatform>(caves, r => { r.UpPos = Mark("CavesUp", Vector3.zero); r.DownPos = Mark("CavesDown", new Vector3(0, -5, 0)); });
+			Add<IceGolemPlatform>(platform, p =>
+			{
+				p.Movingicecaves = caves.transform; p.Spawner = spawner.transform;
+				p.SlidePos = Mark("SlidePos", new Vector3(0, 0, -10)); p.SlidePosLanding = Mark("SlidePosLanding", new Vector3(0, 0, -10));
+			});
+			hp = Add<BossHealthIceGolem1>(f.Boss, h => { h.Bosscam = a.Cam.transform; h.Damagearea = a.Damagearea; h.Block = a.Block.transform; h.Block2 = a.Block2.transform; h.Mainenemy = boss; });
+			return Add<IceGolem1>(f.Boss, g =>
+			{
+				g.Boss = boss; g.Bosscam = a.Cam.transform; g.Bosstrigger = a.Trigger.transform; g.Platform = platform.transform;
+				g.BosscamEndPos = Mark("BosscamEndPos", new Vector3(0, 8, -20)); g.HammerJoint = hammer.transform;
+				g.Originpos = Mark("Originpos", new Vector3(0, 2, 18)); g.Newpos = Mark("Newpos", new Vector3(0, 2, 12));
+				g.SlidePosBack = Mark("SlidePosBack", new Vector3(0, 2, 6)); g.SlidePosBack2 = Mark("SlidePosBack2", new Vector3(0, 2, 10));
+				g.SlidePosFront = Mark("SlidePosFront", new Vector3(8, 2, -10)); g.SlidePosBehind = Mark("SlidePosBehind", new Vector3(0, 2, 14));
+				g.AbovePlatformPos = Mark("AbovePlatformPos", new Vector3(4, 6, -10)); g.SphereSpawn = Mark("SphereSpawn", new Vector3(0, 1, -12));
+			});
+		}
+
+		[Fact]
+		public void Job38_IceGolemOnThePlatformIsWonAfterItsShieldBreaks()
+		{
+			Fight f;
+			BossHealthIceGolem1 hp;
+			IceGolem1 golem = PlatformArena(out f, out hp);
+			Transform hammer = golem.HammerJoint;
+			Enter(f);
+			Run(1.1f);
+			Assert.Equal(0.2f, Time.timeScale);
+			Until(() => hp.Battlestarted, 5);
+			Assert.True(Time.timeScale == 1 && f.PlayerHeard.Count("Disableallmovement") >= 2);
+			Until(() => golem.AtSlidePosBack, 16);
+			Assert.Contains(Engine.Objects(), o => o.name == "SpawnObject(Clone)");
+			Until(() => f.PlayerHeard.Count("PlatformBounce") > 0 && golem.AtSlidePosFront, 40);
+			for (int i = 2; i >= 0; i--)
+			{
+				Until(() => !hp.Damagelock, 11);
+				Strike(hammer);
+				Assert.Equal(i, hp.Shieldhealth);
+			}
+			Assert.False(hp.Shield);
+			while (hp.Health > 0)
+			{
+				Until(() => !hp.Damagelock, 11);
+				float before = hp.Health;
+				Touch(f, f.Boss.transform);
+				Assert.Equal(before - 1, hp.Health);
+				if (hp.Health == 1) Assert.True(golem.Hard);
+			}
+			Frames();
+			Assert.True(golem.Dying && hp.Deathlock);
+			Run(8.1f);
+			Assert.True(hp.DeadEnemy && f.PlayerHeard.Count("ThrowForwards") == 1 && !f.Cam.transform.parent);
+			Assert.True(!golem.Platform.collider.enabled && GameObject.Find("Movingicecaves").GetComponent<RaisablePlatform>().Up);
+			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
+			NoMissingReceivers();
+		}
+
+		[Fact]
+		public void Job39_LamivernIsWonByHittingItsTongue()
+		{
+			Fight f;
+			BossHealthLamivern hp;
+			Lamivern boss = LamivernArena(out f, out hp);
+			Enter(f);
+			Run(1);
+			Assert.True(boss.MovingtoUL);
+			Run(2);
+			Assert.True(boss.Text && Drawn(boss.BossName.name));
+			Until(() => hp.Battlestarted, 5);
+			Assert.True(boss.Roofed && f.Block2.collider.enabled && f.Cam.camera.enabled);
+			Transform tongue = boss.VulnArea;
+			while (hp.Health > 0)
+			{
+				Until(() => tongue.collider.enabled, 60);
+				float before = hp.Health;
+				Strike(tongue);
+				Assert.Equal(before - 1, hp.Health);
+				if (hp.Health == 3) Assert.True(boss.Medium);
+				if (hp.Health == 1) Assert.True(boss.Hard);
+			}
+			Frames();
+			Assert.True(hp.Deathlock && boss.Dying);
+			Run(6.1f);
+			Assert.True(hp.DeadEnemy && !f.Block2.collider.enabled);
+			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
+			Assert.True(f.SpawnHeard.Count("StartMusic") == 1 && !f.Cam.camera.enabled);
+			NoMissingReceivers();
+		}
+	}
+}
