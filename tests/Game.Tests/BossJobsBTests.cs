@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -129,10 +130,10 @@ namespace Game.Tests
 			Add<SendMessageOnObjectEnter>(Box(function, at, new Vector3(1.5f, 0.5f, 1.5f), true), s => { s.TagToLookFor = "Enemy"; s.TheFunction = function; });
 		}
 
-		static GameObject Area(string name, Fight f, Vector3 offset, bool on = false)
+		static GameObject Area(string name, Transform boss, Vector3 offset, bool on = false)
 		{
-			GameObject a = Box(name, f.Boss.transform.position + offset, new Vector3(0.8f, 0.8f, 0.8f), true);
-			a.transform.parent = f.Boss.transform;
+			GameObject a = Box(name, boss.position + offset, new Vector3(0.8f, 0.8f, 0.8f), true);
+			a.transform.parent = boss;
 			a.collider.enabled = on;
 			return a;
 		}
@@ -141,11 +142,11 @@ namespace Game.Tests
 		{
 			Fight a = f = Arena("Lamivern", new Vector3(0, 0, 0));
 			Transform boss = f.Boss.transform;
-			GameObject vuln = Area("Tongue", f, new Vector3(0, 0, 2));
+			GameObject vuln = Area("Tongue", boss, new Vector3(0, 0, 2));
 			Add<SendMessageOnObjectEnter>(vuln, s => { s.TagToLookFor = "PlayerAttack"; s.SendToOther = true; s.Other = boss; s.TheFunction = "Hit"; });
-			GameObject stick = Area("TongueTip", f, new Vector3(0, 0, 3));
+			GameObject stick = Area("TongueTip", boss, new Vector3(0, 0, 3));
 			Add<SendMessageOnObjectEnter>(stick, s => { s.TagToLookFor = "Player"; s.SendToOther = true; s.Other = boss; s.TheFunction = "TongueStick"; });
-			GameObject lick = Area("TongueDamage", f, new Vector3(0, 0, 2.5f), true);
+			GameObject lick = Area("TongueDamage", boss, new Vector3(0, 0, 2.5f), true);
 			lick.AddComponent<DamagePlayer>().Disableatstart = true;
 			foreach (Vector3 p in new[] { new Vector3(0, 0, 0), new Vector3(4, 0, 0) }) Contact("HitGround", p);
 			foreach (Vector3 p in new[] { new Vector3(0, 4, 0), new Vector3(4, 4, 0) }) Contact("HitRoof", p);
@@ -197,10 +198,10 @@ namespace Game.Tests
 			Fight a = f = Arena("IceGolem", new Vector3(0, 1.5f, 0));
 			Transform boss = f.Boss.transform;
 			((BoxCollider)f.Boss.collider).size = new Vector3(3, 3, 3);
-			GameObject legs = Area("Legs", f, new Vector3(0, -1, -1.6f), true);
+			GameObject legs = Area("Legs", boss, new Vector3(0, -1, -1.6f), true);
 			Add<BossVulnArea>(legs, v => { v.TheBoss = boss; v.HurtReady = true; });
 			Add<IceGolemDestroyable>(legs, d => d.Golem = boss);
-			GameObject head = Area("Head", f, new Vector3(0, 1.7f, 0));
+			GameObject head = Area("Head", boss, new Vector3(0, 1.7f, 0));
 			head.AddComponent<KillEnemy2>().Mainenemy = boss;
 			Add<IceGolemDestroyable>(head, d => d.Golem = boss);
 			IceGolemCrystal crystal = Add<IceGolemCrystal>(Obj("Crystal", boss.position, boss), c =>
@@ -225,6 +226,141 @@ namespace Game.Tests
 				g.Punchposright = Mark("PunchR", new Vector3(2, 0, -2)); g.SphereSpawn = Mark("SphereSpawn", new Vector3(0, 1, -5));
 				g.Snowballprefab = SnowballPrefab();
 			});
+		}
+
+		[Fact]
+		public void Job35_DarkHeroIsWonWhenAllFourCopiesFall()
+		{
+			Fight f;
+			DarkHero[] darks = DarkArena(out f);
+			BossHealthDarkhero[] hps = Array.ConvertAll(darks, d => d.GetComponent<BossHealthDarkhero>());
+			Enter(f);
+			Assert.True(f.Boss.transform.position.x > 7 && darks[0].RightSide);
+			Until(() => Array.TrueForAll(hps, h => h.Battlestarted), 3);
+			Assert.True(Drawn("Dark Hero") && f.Block2.collider.enabled);
+			Until(() => Engine.Objects().Exists(o => o.name == "Projectile(Clone)"), 10);
+			int hits = 0;
+			while (!Array.TrueForAll(hps, h => h.Deathlock))
+			{
+				BossHealthDarkhero on = null;
+				Until(() => (on = Array.Find(hps, h => h.transform.position.y > -10 && !h.Deathlock && !h.Damagelock
+					&& h.GetComponentInChildren<BossVulnArea>().collider.enabled)) != null, 10);
+				float before = on.Health;
+				Strike(on.GetComponentInChildren<BossVulnArea>().transform);
+				Assert.Equal(before - 1, on.Health);
+				hits++;
+			}
+			Assert.True(hits >= 16);
+			Until(() => hps[0].DeadEnemy, 5);
+			Assert.True(Array.TrueForAll(hps, h => h.DeadEnemy) && !f.Block2.collider.enabled);
+			Run(3.1f);
+			Assert.True(f.SpawnHeard.Count("StartMusic") == 1 && !f.Cam.camera.enabled);
+			NoMissingReceivers();
+		}
+
+		/// <summary>Fills the script's empty Transform fields with points named after them, in a row.</summary>
+		static void Points(MonoBehaviour c, Vector3 from)
+		{
+			int i = 0;
+			foreach (FieldInfo fi in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+				if (fi.FieldType == typeof(Transform) && fi.GetValue(c) == null)
+					fi.SetValue(c, Mark(fi.Name, from + new Vector3(i++ * 1.5f, 0, 0)));
+		}
+
+		static Transform Mat(string name, Transform parent = null)
+		{
+			GameObject go = Obj(name, Vector3.zero, parent);
+			go.AddComponent<Renderer>();
+			return Add<ChangeMaterial>(go).transform;
+		}
+
+		/// <summary>A particle effect prefab that takes Emit/StopEmit; with Disable too for a beam.</summary>
+		static GameObject Emitter(string name, bool beam = false)
+		{
+			GameObject e = Prefab(name, typeof(ParticleEmitter));
+			Add<EmitterControl>(e);
+			if (beam) Box("Beam", Vector3.zero, Vector3.one, true).AddComponent<DamagePlayer>().transform.parent = e.transform;
+			return e;
+		}
+
+		/// <summary>One phase of Ultimate Evil: its body, weak spot (a SemiHit BossVulnArea), mesh,
+		/// shockwave area and health; the AI script's points are filled after.</summary>
+		static dynamic EvilPhase<TAI, THealth>(Fight a, GameObject body, Vector3 at, Action<dynamic> set) where TAI : MonoBehaviour where THealth : MonoBehaviour
+		{
+			Transform t = body.transform, damage = a.Damagearea;
+			if (body != a.Boss)
+			{
+				body.AddComponent<AudioSource>();
+				damage = Area("Damagearea", t, Vector3.zero, true).transform;
+				damage.gameObject.AddComponent<DamagePlayer>().Enemy = t;
+			}
+			Add<BossVulnArea>(Area("Weakspot", t, new Vector3(0, -1, -1), true), v => { v.TheBoss = t; v.TAG = "PlayerAttack"; });
+			GameObject shock = Area("ShockwaveAREA", t, Vector3.zero);
+			shock.AddComponent<DamagePlayer>().Disableatstart = true;
+			dynamic h = Add<THealth>(body);
+			h.BossCam = a.Cam.transform; h.Damagearea = damage; h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
+			h.Artifact = t; h.Mainenemy = t; h.Destroydelay = 13.5f; h.BossName = "Ultimate Evil";
+			dynamic e = Add<TAI>(body);
+			e.Boss = t; e.BossCam = a.Cam.transform; e.BossCamIntro = a.Trigger.Bosscamintro; e.Bosstrigger = a.Trigger.transform;
+			e.BossMesh = Mat("BossMesh", t); e.ShockwaveAREA = shock.transform; e.NormalPos = Mark("NormalPos", at + new Vector3(0, 0, -2));
+			e.Laserprefab = Emitter("Laserprefab", true); e.Redportalprefab = Emitter("Redportalprefab");
+			set(e);
+			Points(e, new Vector3(-8, 1, 4));
+			return h;
+		}
+
+		static dynamic[] EvilArena(out Fight f)
+		{
+			Fight a = f = Arena("Evil", new Vector3(0, 3, 10));
+			Add<FadeInOut>(f.Spawn);
+			GameObject two = Box("Evil2", new Vector3(0, 3, 20), Vector3.one, true), three = Box("Evil3", new Vector3(0, 3, 30), Vector3.one, true);
+			dynamic h3 = EvilPhase<Evil3, BossHealthEvil3>(a, three, new Vector3(0, 3, 10), e =>
+			{
+				e.Laughingsound = Add<PlaySound>(Obj("Laughingsound")).transform; e.Laughingsound.gameObject.AddComponent<AudioSource>();
+				e.Platform = Mat("Platform"); e.Cylinder1 = Mat("Cylinder1"); e.Cylinder2 = Mat("Cylinder2");
+				e.Dripping = Add<EmitterControl>(Obj("Dripping")).transform; e.Dripping.gameObject.AddComponent<ParticleEmitter>();
+				e.GoldFirePREPAREprefab = Emitter("GoldFirePREPAREprefab");
+			});
+			dynamic h2 = EvilPhase<Evil2, BossHealthEvil2>(a, two, new Vector3(0, 3, 10), e => e.ThirdPhase = three.transform);
+			dynamic h1 = EvilPhase<Evil, BossHealthEvil>(a, a.Boss, new Vector3(0, 3, 10), e => e.SecondPhase = two.transform);
+			return new[] { h1, h2, h3 };
+		}
+
+		[Fact]
+		public void Job36_UltimateEvilIsWonThroughItsThreePhases()
+		{
+			Fight f;
+			dynamic[] phases = EvilArena(out f);
+			Enter(f);
+			for (int p = 0; p < 3; p++)
+			{
+				dynamic h = phases[p];
+				GameObject body = h.gameObject;
+				Transform weak = ((Component)h).GetComponentInChildren<BossVulnArea>().transform;
+				Until(() => h.Battlestarted, 15);
+				int chosen = Debug.Messages.FindAll(m => m == "Choosing...").Count;
+				Until(() => Debug.Messages.FindAll(m => m == "Choosing...").Count > chosen, 5);
+				Assert.True(Drawn("Ultimate Evil") && f.Block2.collider.enabled && f.Cam.camera.enabled);
+				for (int i = 2; i >= 0; i--)
+				{
+					Until(() => !h.Damagelock, 2);
+					Strike(weak);
+					Assert.True(h.Shieldhealth == i && h.Health == 6);
+				}
+				Until(() => !h.Damagelock, 2);
+				for (int i = 5; i >= 0; i--)
+				{
+					Strike(weak);
+					Assert.Equal(i, (float)h.Health);
+				}
+				Assert.True(h.Deathlock);
+				Until(() => body == null, 14);
+				Assert.Equal(Math.Min(p + 1, 2), f.PlayerHeard.Count("RemoveDamage"));
+			}
+			Assert.Equal(1f, GUI.color.a, 2);
+			Assert.True(Drawn("NewfadeOutTexture") && GameObject.Find("Laughingsound").audio.Played.Count == 1);
+			Assert.Equal("otherSkybox", RenderSettings.skybox.name);
+			NoMissingReceivers();
 		}
 
 		[Fact]
@@ -275,7 +411,7 @@ namespace Game.Tests
 			Fight a = f = Arena("IceGolem", new Vector3(0, 2, 20));
 			Transform boss = f.Boss.transform;
 			((BoxCollider)f.Boss.collider).size = new Vector3(2, 2, 2);
-			GameObject hammer = Area("Hammer", f, new Vector3(0, 1.5f, 0), true);
+			GameObject hammer = Area("Hammer", boss, new Vector3(0, 1.5f, 0), true);
 			Add<BossVulnArea>(hammer, v => { v.TheBoss = boss; v.TAG = "PlayerAttack"; });
 			GameObject platform = Box("Platform", new Vector3(0, 0, -10), new Vector3(8, 0.5f, 8));
 			platform.AddComponent<Triggercontrol>();
@@ -338,6 +474,45 @@ namespace Game.Tests
 			Assert.True(!golem.Platform.collider.enabled && GameObject.Find("Movingicecaves").GetComponent<RaisablePlatform>().Up);
 			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
 			NoMissingReceivers();
+		}
+
+		static readonly string[] Darks = { "DarkMatt", "DarkChip", "DarkAria", "DarkHuey" };
+
+		/// <summary>The four dark copies on a floor between two Dissolve walls; DarkMatt
+		/// (Character 1) is the trigger's boss. Each has a weak spot (BossVulnArea) over its head.</summary>
+		static DarkHero[] DarkArena(out Fight f)
+		{
+			Fight a = f = Arena("DarkMatt", new Vector3(0, -50, 0), false);
+			Box("Floor", new Vector3(0, -0.5f, 0), new Vector3(34, 1, 6));
+			foreach (int x in new[] { -14, 14 }) Box("Wall", new Vector3(x, 2, 0), new Vector3(1, 6, 6)).tag = "Dissolve";
+			a.Trigger.PlayerStartPos.position = new Vector3(0, 1, -2.5f);
+			Transform lpos = Mark("LPos", new Vector3(-8, 0.2f, 0)), rpos = Mark("RPos", new Vector3(8, 0.2f, 0));
+			DarkHero[] darks = new DarkHero[4];
+			for (int i = 0; i < 4; i++)
+			{
+				GameObject body = i == 0 ? a.Boss : Box(Darks[i], new Vector3(i * 3, -50, 0), Vector3.one);
+				Transform t = body.transform, damage = a.Damagearea;
+				if (i > 0)
+				{
+					body.tag = "Enemy";
+					body.AddComponent<AudioSource>();
+					damage = Area("Damagearea", t, Vector3.zero, true).transform;
+					damage.gameObject.AddComponent<DamagePlayer>().Enemy = t;
+				}
+				((BoxCollider)body.collider).center = new Vector3(0, 0.4f, 0);
+				body.AddComponent<Rigidbody>();
+				Add<BossVulnArea>(Area("Weakspot", t, new Vector3(0, 1.2f, 0), true), v => { v.TheBoss = t; v.HurtReady = true; });
+				Add<PlayerMaterialChanger>(body, m => m.Bodyparts = new Transform[0]);
+				Add<BossHealthDarkhero>(body, h => { h.Damagearea = damage; h.Block2 = a.Block2.transform; h.Mainenemy = t; h.BossName = "Dark Hero"; });
+				int n = i + 1;
+				darks[i] = Add<DarkHero>(body, d =>
+				{
+					d.Character = n; d.Boss = t; d.Bosstrigger = a.Trigger.transform; d.LPos = lpos; d.RPos = rpos;
+					d.WaitPos = Mark("WaitPos" + n, t.position); d.Joint1 = Mark("Joint1", t.position + new Vector3(0, 0.8f, 0), t);
+					d.Spawn = Mark("Spawn", t.position + new Vector3(0, 0.8f, 0), t); d.introduration = 2;
+				});
+			}
+			return darks;
 		}
 
 		[Fact]
