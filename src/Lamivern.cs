@@ -586,10 +586,11 @@ public class Lamivern : MonoBehaviour
 			animation[Deathanimation.name].speed = DeathAnimSpeed;
 		}
 
-		// ActionNumber only ever steps by one, so it cycles 0 to 3. On the ground that order is
-		// attack, go to roof, attack, special roof move. On the roof it is roof attack, dive, roof
-		// attack, special dive.
-		if(ActionNumber == 4)
+		// ActionNumber cycles 0 to 3. After a tongue stick two action chains run and can step it
+		// twice in one frame, so anything past 3 wraps. On the ground that order is attack, go to
+		// roof, attack, special roof move. On the roof it is roof attack, dive, roof attack,
+		// special dive.
+		if(ActionNumber >= 4)
 			ActionNumber = 0;
 
 		// While flying the ground damage area is switched off each step. The facing blocks turn it

@@ -439,8 +439,6 @@ namespace UnityEngine
 			List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
 			GameObject root = Copy(source, null, map, pairs);
 			root.name = source.name + "(Clone)";
-			root.transform.position = position ?? source.transform.position;
-			root.transform.rotation = rotation ?? source.transform.rotation;
 			Func<object, object> remap = null;
 			remap = v => Remap(v, map, remap);
 			foreach (var p in pairs)
@@ -448,6 +446,8 @@ namespace UnityEngine
 				if (p.Key is MonoBehaviour) CopyFields(p.Key, p.Value, remap);
 				else p.Value.CopyFrom(p.Key, remap);
 			}
+			root.transform.position = position ?? source.transform.position;
+			root.transform.rotation = rotation ?? source.transform.rotation;
 			foreach (var p in pairs) Engine.Created(p.Value);
 			if (original is GameObject) return root;
 			return (Object)map[original];

@@ -23,11 +23,14 @@ namespace UnityEngine
 			get
 			{
 				Bounds l = LocalBox;
+				Transform t = transform;
+				Vector3 p = t.position, s = t.lossyScale;
+				Quaternion r = t.rotation;
 				Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), max = -min;
 				for (int i = 0; i < 8; i++)
 				{
 					Vector3 c = l.center + Vector3.Scale(l.extents, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
-					Vector3 w = transform.TransformPoint(c);
+					Vector3 w = p + r * Vector3.Scale(s, c);
 					min = new Vector3(Math.Min(min.x, w.x), Math.Min(min.y, w.y), Math.Min(min.z, w.z));
 					max = new Vector3(Math.Max(max.x, w.x), Math.Max(max.y, w.y), Math.Max(max.z, w.z));
 				}
@@ -99,7 +102,7 @@ namespace UnityEngine
 				float top = float.MinValue;
 				foreach (Collider c in Physics.Colliders())
 				{
-					if (c.isTrigger || c == this || c.transform.IsChildOf(transform)) continue;
+					if (c.isTrigger || c == this || c.transform.IsChildOf(transform) || Physics.Ignored(this, c)) continue;
 					Bounds b = c.bounds;
 					if (!me.Intersects(b) || bottom < b.max.y - 0.05f) continue;
 					top = Math.Max(top, b.max.y);
@@ -235,16 +238,18 @@ namespace UnityEngine
 					if (r != null) r.Integrate(dt);
 				}
 			List<Collider> all = Colliders();
+			Bounds[] boxes = all.ConvertAll(c => c.bounds).ToArray();
+			bool[] bodies = all.ConvertAll(c => c.HasBody).ToArray();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
+					if (!(a.isTrigger || b.isTrigger || bodies[i] || bodies[j]) || !boxes[i].Intersects(boxes[j])) continue;
 					if (a.gameObject == b.gameObject || Ignored(a, b)) continue;
-					if (!(a.isTrigger || b.isTrigger || a.HasBody || b.HasBody)) continue;
 					Rigidbody ra = a.attachedRigidbody;
 					if (ra != null && ra == b.attachedRigidbody) continue;
-					if (a.bounds.Intersects(b.bounds)) now.Add((a, b));
+					now.Add((a, b));
 				}
 			HashSet<(Collider, Collider)> before = touching;
 			touching = now;

@@ -7,31 +7,31 @@ using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
-	/// <summary>The receivers the boss fights message on the player and on the Playerspawn: counts
-	/// what each heard.</summary>
-	public class Heard : MonoBehaviour
-	{
-		public Dictionary<string, int> Got = new Dictionary<string, int>();
-		void Note(string m) { Got[m] = Count(m) + 1; }
-		public int Count(string m) { int n; return Got.TryGetValue(m, out n) ? n : 0; }
-		public void Disableallmovement() { Note("Disableallmovement"); }
-		public void Enableallmovement() { Note("Enableallmovement"); }
-		public void Turnoncam() { Note("Turnoncam"); }
-		public void Turnoffcam() { Note("Turnoffcam"); }
-		public void RemoveDamage() { Note("RemoveDamage"); }
-		public void ApplyDamage() { Note("ApplyDamage"); }
-		public void StopMusic() { Note("StopMusic"); }
-		public void StartMusic() { Note("StartMusic"); }
-		public void DisableAllGUI() { Note("DisableAllGUI"); }
-		public void EnableAllGUI() { Note("EnableAllGUI"); }
-		public void PlatformBounce() { Note("PlatformBounce"); }
-		public void ThrowForwards() { Note("ThrowForwards"); }
-	}
-
 	public class BossJobsBTests : SceneTest
 	{
+		/// <summary>The receivers the boss fights message on the player and on the Playerspawn: counts
+		/// what each heard.</summary>
+		public class Heard : MonoBehaviour
+		{
+			public Dictionary<string, int> Got = new Dictionary<string, int>();
+			void Note(string m) { Got[m] = Count(m) + 1; }
+			public int Count(string m) { int n; return Got.TryGetValue(m, out n) ? n : 0; }
+			public void Disableallmovement() { Note("Disableallmovement"); }
+			public void Enableallmovement() { Note("Enableallmovement"); }
+			public void Turnoncam() { Note("Turnoncam"); }
+			public void Turnoffcam() { Note("Turnoffcam"); }
+			public void RemoveDamage() { Note("RemoveDamage"); }
+			public void ApplyDamage() { Note("ApplyDamage"); }
+			public void StopMusic() { Note("StopMusic"); }
+			public void StartMusic() { Note("StartMusic"); }
+			public void DisableAllGUI() { Note("DisableAllGUI"); }
+			public void EnableAllGUI() { Note("EnableAllGUI"); }
+			public void PlatformBounce() { Note("PlatformBounce"); }
+			public void ThrowForwards() { Note("ThrowForwards"); }
+		}
+
 		/// <summary>A boss arena as the levels lay it out.</summary>
-		protected class Fight
+		class Fight
 		{
 			public GameObject Boss, Player, Spawn, Cam, Block, Block2;
 			public Transform Damagearea;
@@ -531,10 +531,11 @@ namespace Game.Tests
 			Transform tongue = boss.VulnArea;
 			while (hp.Health > 0)
 			{
-				Until(() => tongue.collider.enabled, 60);
+				Until(() => tongue.collider.enabled, 120);
 				float before = hp.Health;
-				Strike(tongue);
-				Assert.Equal(before - 1, hp.Health);
+				if (before == 6) Touch(f, boss.StickArea);
+				else Strike(tongue);
+				Until(() => hp.Health == before - 1, 1);
 				if (hp.Health == 3) Assert.True(boss.Medium);
 				if (hp.Health == 1) Assert.True(boss.Hard);
 			}
@@ -545,6 +546,69 @@ namespace Game.Tests
 			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
 			Assert.True(f.SpawnHeard.Count("StartMusic") == 1 && !f.Cam.camera.enabled);
 			NoMissingReceivers();
+			Transform[] roof = { boss.SpawnPosroof, boss.SpawnPosroof2, boss.SpawnPosroof3 };
+			List<GameObject> rocks = Engine.Objects().FindAll(o => o.name == "RockPrefab(Clone)" && o.transform.position.y == 5);
+			Assert.True(rocks.Count > 8);
+			foreach (GameObject rock in rocks)
+				Assert.Equal(Array.Find(roof, p => p.position == rock.transform.position).eulerAngles.y, rock.transform.eulerAngles.y, 1);
+		}
+
+		[Fact]
+		public void EvilShieldHitsIgnoreTheLockButHealthHitsWaitForIt()
+		{
+			Fight f;
+			dynamic h = EvilArena(out f)[0];
+			Transform weak = ((Component)h).GetComponentInChildren<BossVulnArea>().transform;
+			Enter(f);
+			Until(() => h.Battlestarted, 10);
+			for (int i = 0; i < 3; i++) Strike(weak);
+			Assert.True(h.Shieldhealth == 0 && !h.Shield && h.Damagelock);
+			Strike(weak);
+			Assert.Equal(6f, (float)h.Health);
+			Until(() => !h.Damagelock, 1.1f);
+			Strike(weak);
+			Strike(weak);
+			Assert.Equal(4f, (float)h.Health);
+		}
+
+		[Fact]
+		public void IceGolemTakesOneShieldHitPerLockAndSnowballsHitTheShieldFirst()
+		{
+			Fight f;
+			BossHealthIceGolem hp;
+			IceGolem golem = GolemArena(out f, out hp);
+			Enter(f);
+			Until(() => hp.Battlestarted, 12);
+			Strike(hp.Legs);
+			Assert.True(hp.Shieldhealth == 2 && hp.Damagelock && !hp.Legs.collider.enabled && golem.Disabled);
+			Object.Instantiate(golem.Snowballprefab, golem.Spawn1.position, Quaternion.identity);
+			Throw(f.Boss.transform);
+			Assert.Equal(2, hp.Shieldhealth);
+			Until(() => !hp.Damagelock && hp.Legs.collider.enabled && !golem.Disabled, 4);
+			Object.Instantiate(golem.Snowballprefab, golem.Spawn1.position, Quaternion.identity);
+			Throw(f.Boss.transform);
+			Assert.True(hp.Shieldhealth == 1 && hp.Health == 6);
+		}
+
+		[Fact]
+		public void PlatformGolemIgnoresTouchesWhileShieldedOrLocked()
+		{
+			Fight f;
+			BossHealthIceGolem1 hp;
+			IceGolem1 golem = PlatformArena(out f, out hp);
+			Enter(f);
+			Until(() => hp.Battlestarted, 5);
+			Touch(f, f.Boss.transform);
+			Assert.True(hp.Health == 6 && Logged("Not the face! Agh!"));
+			for (int i = 0; i < 3; i++) Strike(golem.HammerJoint);
+			Assert.True(!hp.Shield && hp.Damagelock && golem.Disabled);
+			Touch(f, f.Boss.transform);
+			Assert.Equal(6, hp.Health);
+			Until(() => !hp.Damagelock, 11);
+			Run(0.2f);
+			Touch(f, f.Boss.transform);
+			Touch(f, f.Boss.transform);
+			Assert.Equal(5, hp.Health);
 		}
 	}
 }
