@@ -83,10 +83,10 @@ namespace Game.Tests
 		}
 
 		/// <summary>A player attack (tagged PlayerAttack) swung onto the spot for one frame.</summary>
-		static void Strike(Transform at, string tag = "PlayerAttack")
+		static void Strike(Transform at)
 		{
 			GameObject swing = Box("Swing", at.position, new Vector3(0.5f, 0.5f, 0.5f), true);
-			swing.tag = tag;
+			swing.tag = "PlayerAttack";
 			Frames();
 			Object.Destroy(swing);
 			Frames();
@@ -186,9 +186,10 @@ namespace Game.Tests
 			Assert.True(ball == null);
 		}
 
-		static T Part<T>(string name, Transform parent, Vector3 at) where T : MonoBehaviour
+		/// <summary>A rendered part that swaps its material (ChangeMaterial and the like).</summary>
+		static T Part<T>(string name, Transform parent = null) where T : MonoBehaviour
 		{
-			GameObject go = Obj(name, at, parent);
+			GameObject go = Obj(name, parent == null ? Vector3.zero : parent.position, parent);
 			go.AddComponent<Renderer>();
 			return Add<T>(go);
 		}
@@ -206,9 +207,9 @@ namespace Game.Tests
 			Add<IceGolemDestroyable>(head, d => d.Golem = boss);
 			IceGolemCrystal crystal = Add<IceGolemCrystal>(Obj("Crystal", boss.position, boss), c =>
 			{
-				c.Eye = Part<ChangeMaterialPlayerEyes>("Eye", c.transform, boss.position).transform;
-				c.Eye2 = Part<ChangeMaterialPlayerEyes>("Eye2", c.transform, boss.position).transform;
-				c.Mouth = Part<ChangeMaterialPlayerMouth>("Mouth", c.transform, boss.position).transform;
+				c.Eye = Part<ChangeMaterialPlayerEyes>("Eye", c.transform).transform;
+				c.Eye2 = Part<ChangeMaterialPlayerEyes>("Eye2", c.transform).transform;
+				c.Mouth = Part<ChangeMaterialPlayerMouth>("Mouth", c.transform).transform;
 			});
 			hp = Add<BossHealthIceGolem>(f.Boss, h =>
 			{
@@ -267,13 +268,6 @@ namespace Game.Tests
 					fi.SetValue(c, Mark(fi.Name, from + new Vector3(i++ * 1.5f, 0, 0)));
 		}
 
-		static Transform Mat(string name, Transform parent = null)
-		{
-			GameObject go = Obj(name, Vector3.zero, parent);
-			go.AddComponent<Renderer>();
-			return Add<ChangeMaterial>(go).transform;
-		}
-
 		/// <summary>A particle effect prefab that takes Emit/StopEmit; with Disable too for a beam.</summary>
 		static GameObject Emitter(string name, bool beam = false)
 		{
@@ -302,7 +296,7 @@ namespace Game.Tests
 			h.Artifact = t; h.Mainenemy = t; h.Destroydelay = 13.5f; h.BossName = "Ultimate Evil";
 			dynamic e = Add<TAI>(body);
 			e.Boss = t; e.BossCam = a.Cam.transform; e.BossCamIntro = a.Trigger.Bosscamintro; e.Bosstrigger = a.Trigger.transform;
-			e.BossMesh = Mat("BossMesh", t); e.ShockwaveAREA = shock.transform; e.NormalPos = Mark("NormalPos", at + new Vector3(0, 0, -2));
+			e.BossMesh = Part<ChangeMaterial>("BossMesh", t).transform; e.ShockwaveAREA = shock.transform; e.NormalPos = Mark("NormalPos", at + new Vector3(0, 0, -2));
 			e.Laserprefab = Emitter("Laserprefab", true); e.Redportalprefab = Emitter("Redportalprefab");
 			set(e);
 			Points(e, new Vector3(-8, 1, 4));
@@ -317,7 +311,8 @@ namespace Game.Tests
 			dynamic h3 = EvilPhase<Evil3, BossHealthEvil3>(a, three, new Vector3(0, 3, 10), e =>
 			{
 				e.Laughingsound = Add<PlaySound>(Obj("Laughingsound")).transform; e.Laughingsound.gameObject.AddComponent<AudioSource>();
-				e.Platform = Mat("Platform"); e.Cylinder1 = Mat("Cylinder1"); e.Cylinder2 = Mat("Cylinder2");
+				e.Platform = Part<ChangeMaterial>("Platform").transform; e.Cylinder1 = Part<ChangeMaterial>("Cylinder1").transform;
+				e.Cylinder2 = Part<ChangeMaterial>("Cylinder2").transform;
 				e.Dripping = Add<EmitterControl>(Obj("Dripping")).transform; e.Dripping.gameObject.AddComponent<ParticleEmitter>();
 				e.GoldFirePREPAREprefab = Emitter("GoldFirePREPAREprefab");
 			});
@@ -403,6 +398,7 @@ namespace Game.Tests
 			Run(9);
 			Assert.True(hp.DeadEnemy && f.SpawnHeard.Count("StartMusic") == 1 && f.PlayerHeard.Count("RemoveDamage") == 1);
 			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
+			// The code messages the legs and the head again after they broke (gone objects).
 			NoMissingReceivers("Enable has no receiver! (Legs)", "Activate has no receiver! (Head)");
 		}
 
