@@ -127,6 +127,7 @@ public class Lamivern : MonoBehaviour
 		animation.CrossFade(SpinAnimation.name, 0.5f);
 		animation[SpinAnimation.name].speed = spinanimspeed;
 		MovingtoUL = true;
+		StartCoroutine(Introtext());
 		yield return new WaitForSeconds(introduration);
 		animation.CrossFade(IdleAnimationroof.name, 1);
 		animation[IdleAnimationroof.name].speed = idleanimspeedroof;
@@ -458,17 +459,17 @@ public class Lamivern : MonoBehaviour
 			yield return StartCoroutine(WaitForSecondsOrTap(SpawnDelay3));
 			Bosscam.SendMessage("Shake", 1);
 			GameObject Rock333 = (GameObject)Instantiate (RockPrefab, SpawnPosroof3.transform.position, Quaternion.identity);
-			Rock333.transform.rotation = SpawnPosroof2.transform.rotation;
+			Rock333.transform.rotation = SpawnPosroof3.transform.rotation;
 			
 			yield return StartCoroutine(WaitForSecondsOrTap(SpawnDelay4));
 			Bosscam.SendMessage("Shake", 1);
 			GameObject Rock222222 = (GameObject)Instantiate (RockPrefab, SpawnPosroof2.transform.position, Quaternion.identity);
-			Rock222222.transform.rotation = SpawnPosroof3.transform.rotation;
+			Rock222222.transform.rotation = SpawnPosroof2.transform.rotation;
 			
 			yield return StartCoroutine(WaitForSecondsOrTap(SpawnDelay5));
 			Bosscam.SendMessage("Shake", 1);
 			GameObject Rock22222222 = (GameObject)Instantiate (RockPrefab, SpawnPosroof3.transform.position, Quaternion.identity);
-			Rock22222222.transform.rotation = SpawnPosroof2.transform.rotation;
+			Rock22222222.transform.rotation = SpawnPosroof3.transform.rotation;
 			
 			yield return StartCoroutine(WaitForSecondsOrTap(SpawnDelay6));
 			Bosscam.SendMessage("Shake", 1);
@@ -585,10 +586,11 @@ public class Lamivern : MonoBehaviour
 			animation[Deathanimation.name].speed = DeathAnimSpeed;
 		}
 
-		// ActionNumber only ever steps by one, so it cycles 0 to 3. On the ground that order is
-		// attack, go to roof, attack, special roof move. On the roof it is roof attack, dive, roof
-		// attack, special dive.
-		if(ActionNumber == 4)
+		// ActionNumber cycles 0 to 3. After a tongue stick two action chains run and can step it
+		// twice in one frame, so anything past 3 wraps. On the ground that order is attack, go to
+		// roof, attack, special roof move. On the roof it is roof attack, dive, roof attack,
+		// special dive.
+		if(ActionNumber >= 4)
 			ActionNumber = 0;
 
 		// While flying the ground damage area is switched off each step. The facing blocks turn it
