@@ -379,9 +379,13 @@ namespace Game.Tests
 			}
 			Frames();
 			Assert.True(legs == null && hp.Legless && golem.LegLess && !hp.Shield);
+			// The code messages the legs and the head again after they broke: the engine throws
+			// at those messages and the fight goes on.
+			int gone = 0;
 			while (hp.Health > 0)
 			{
-				Until(() => golem.Stuck && golem.Disabled && !hp.Damagelock, 90);
+				Assert.True(Engine.RunUntil(() => golem.Stuck && golem.Disabled && !hp.Damagelock, 90));
+				gone += Gone();
 				Frames();
 				Assert.True(hp.STUCK && head.collider.enabled);
 				Touch(f, head);
@@ -393,13 +397,21 @@ namespace Game.Tests
 			}
 			Frames();
 			Assert.True(hp.Deathlock && golem.Dying && !f.Block2.collider.enabled && !f.Block.collider.enabled);
-			Run(13);
+			Engine.Run(13);
 			Assert.True(hp.Crystal.parent == null && head == null);
-			Run(9);
+			Engine.Run(9);
+			Assert.True(Gone() > 0 && gone > 0);
 			Assert.True(hp.DeadEnemy && f.SpawnHeard.Count("StartMusic") == 1 && f.PlayerHeard.Count("RemoveDamage") == 1);
 			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
-			// The code messages the legs and the head again after they broke (gone objects).
-			NoMissingReceivers("Enable has no receiver! (Legs)", "Activate has no receiver! (Head)");
+			NoMissingReceivers();
+		}
+
+		/// <summary>How many messages went to gone objects (the engine threw at each); fails on any other exception.</summary>
+		static int Gone()
+		{
+			int n = Engine.Exceptions.RemoveAll(e => e is MissingReferenceException);
+			NoExceptions();
+			return n;
 		}
 
 		static IceGolem1 PlatformArena(out Fight f, out BossHealthIceGolem1 hp)
