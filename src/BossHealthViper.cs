@@ -75,8 +75,7 @@ public class BossHealthViper : MonoBehaviour
         // Only the "Player" tag counts here. "InvisiblePlayer" contacts are ignored.
         if (((Component)other).tag == "Player")
         {
-            // This class never clears Shield. Shieldhealth is reduced, but nothing here acts on it
-            // reaching zero.
+            // Each shielded touch lowers Shieldhealth; Update drops the shield once it is below 1.
             if (Shield && !Damagelock)
             {
                 StartCoroutine(Idle_damage());
@@ -140,6 +139,11 @@ public class BossHealthViper : MonoBehaviour
         // Die sets Deathlock before its first yield, so only one Die runs its body.
         if (Health == 0f && !Deathlock)
             StartCoroutine(Die());
+        // Below 1 the shield is down; the refill to 3 at Health 4, 2 and 1 raises it again.
+        if (!(Shieldhealth >= 1f))
+            Shield = false;
+        if (!(Shieldhealth <= 0f))
+            Shield = true;
     }
 
     public virtual void Battlestart()

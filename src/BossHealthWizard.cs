@@ -47,12 +47,30 @@ public class BossHealthWizard : MonoBehaviour
 
 	public float Health;
 
+	public float Shieldhealth;
+
 	/// <summary>
 	/// Unity runs this as a coroutine. Damagelock blocks further hits for about five seconds in
 	/// total, the two-second AI pause plus three more.
 	/// </summary>
 	public IEnumerator OnTriggerEnter(Collider other)
 	{
+		if (other.tag == "Player" && Shield && !Damagelock)
+		{
+			StartCoroutine(Idle_damage());
+			other.gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
+			animation.CrossFade(ShieldedDamageanimation.name, 0.5f);
+			animation[ShieldedDamageanimation.name].speed = ShieldedDamageAnimSpeed;
+			Shieldhealth = Shieldhealth - 1;
+			SendMessage("DisableAI", 1);
+			Damagelock = true;
+			yield return new WaitForSeconds(2f);
+			SendMessage("EnableAI", 1);
+			SendMessage("Chooseaction", 1);
+			yield return new WaitForSeconds(3f);
+			Damagelock = false;
+		}
+
 		if (other.tag == "Player" && !Shield && !Damagelock)
 		{
 			// After Damagedelay this returns the boss to idle unless it has started dying.
@@ -96,6 +114,11 @@ public class BossHealthWizard : MonoBehaviour
 		if (Health == 0 && !Deathlock)
 		{
 			StartCoroutine(Die());
+		}
+
+		if (Shieldhealth < 1)
+		{
+			Shield = false;
 		}
 	}
 
@@ -180,7 +203,7 @@ public class BossHealthWizard : MonoBehaviour
 	public BossHealthWizard()
 	{
 		BossName = "Boss";
-		// The boss starts shielded and cannot be hurt until Shield is cleared.
+		// The boss starts shielded and cannot be hurt until its Shieldhealth runs out.
 		Shield = true;
 		IdleAnimSpeed = 1f;
 		ShieldedDamageAnimSpeed = 1f;
@@ -189,5 +212,6 @@ public class BossHealthWizard : MonoBehaviour
 		DeathAnimSpeed = 1f;
 		Destroydelay = 1f;
 		Health = 6f;
+		Shieldhealth = 3f;
 	}
 }

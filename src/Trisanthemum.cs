@@ -36,6 +36,7 @@ using System;
 		audio.Play();
 		animation.CrossFade(IntroAnimation.name, 1);
 		animation[IntroAnimation.name].speed = introanimspeed;
+		StartCoroutine_Auto (Introtext());
 		// The camera shake is timed to land 3 seconds into the intro animation.
 		yield return new UnityEngine.WaitForSeconds(3);
 		Bosscam.SendMessage("Shake", 1);
@@ -45,6 +46,7 @@ using System;
 		// The Battlestart message goes to every script on this GameObject, including this one if
 		// it has a matching method.
 		gameObject.SendMessage("Battlestart", 1);
+		NoIntrotext();
 		Bosstrigger.SendMessage("Introover", 1);
 		// A short pause after the intro before the first attack starts.
 		yield return new UnityEngine.WaitForSeconds(2);

@@ -184,9 +184,8 @@ public class Trunkenstein : MonoBehaviour {
 				animation[IdleAnimation.name].speed = idleanimspeed;
 				yield return new WaitForSeconds(0.5f);
 				// Direction alternates. MovingLeftLock starts true, so the first move goes right,
-				// and each branch swaps the two flags. Both branches test the flags as they are at
-				// that moment, but the first one flips them before yielding, so the second cannot
-				// run in the same call.
+				// and each branch swaps the two flags. The left branch sets the very flags the right
+				// one tests, so the else keeps one call to one move.
 				if (!Disabled && !Vulnerable && MovingRightLock && !MovingLeftLock) {
 					MovingRightLock = false;
 					MovingLeftLock = true;
@@ -200,7 +199,7 @@ public class Trunkenstein : MonoBehaviour {
 					yield return new WaitForSeconds(9);
 					MovingLock = false;
 				}
-				if (!Disabled && !Vulnerable && MovingLeftLock && !MovingRightLock) {
+				else if (!Disabled && !Vulnerable && MovingLeftLock && !MovingRightLock) {
 					MovingRightLock = true;
 					MovingLeftLock = false;
 					Debug.Log("HurrdurrRIGHTpls");

@@ -284,6 +284,9 @@ public class Viper : MonoBehaviour
 	{
 		// Volume is applied before this step's change, so it lags by one physics step.
 		audio.volume = MusicVolume;
+		// Wraps the action cycle Attack, Move, Move2 back to the attack.
+		if (ActionNumber == 3)
+		ActionNumber = 0;
 		
 		if (Dying)
 		{

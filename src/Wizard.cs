@@ -99,6 +99,7 @@ public class Wizard : MonoBehaviour
 		yield return StartCoroutine(WaitForSecondsOrTap(1));
 		animation.CrossFade(IntroAnimation.name, 0.1f);
 		animation[IntroAnimation.name].speed = introanimspeed;
+		StartCoroutine(Introtext());
 		yield return StartCoroutine(WaitForSecondsOrTap(1));
 		Moving = true;
 		// With Moving set, Update glides the boss toward Center while the intro plays.

@@ -129,6 +129,7 @@ public class Zippergheist : MonoBehaviour
 		
 		animation.CrossFade (IntroAnimation.name, 0.1f);
 		animation[IntroAnimation.name].speed = introanimspeed;
+		StartCoroutine(Introtext());
 		yield return StartCoroutine(WaitForSecondsOrTap(introduration));
 		
 		// Battlestart goes to this object's own components. Introover tells the trigger that the

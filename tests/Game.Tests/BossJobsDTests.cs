@@ -1,0 +1,265 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>Player and Playerspawn stand-in for jobs 46 to 50: records the messages the fight
+	/// sends them.</summary>
+	public class BossDReceiver : MonoBehaviour
+	{
+		public List<string> Got = new List<string>();
+		public void Disableallmovement() { Got.Add("Disableallmovement"); }
+		public void Enableallmovement() { Got.Add("Enableallmovement"); }
+		public void Turnoffcam() { Got.Add("Turnoffcam"); }
+		public void Turnoncam() { Got.Add("Turnoncam"); }
+		public void StopMusic() { Got.Add("StopMusic"); }
+		public void StartMusic() { Got.Add("StartMusic"); }
+		public void DisableAllGUI() { Got.Add("DisableAllGUI"); }
+		public void EnableAllGUI() { Got.Add("EnableAllGUI"); }
+		public void Bounce() { Got.Add("Bounce"); }
+		public void EarnDatHealScore() { Got.Add("EarnDatHealScore"); }
+	}
+
+	public class BossJobsDTests : SceneTest
+	{
+		static readonly Vector3 StartPos = new Vector3(0, 0, -30), Away = new Vector3(0, 0, -40);
+
+		class Arena
+		{
+			public GameObject Boss, Player, Feet, Block, Block2, Damagearea, Cam, CamIntro;
+			public BossBattleTrigger Trigger;
+			public BossDReceiver P, S;
+		}
+
+		static Transform At(string name, float x, float y, float z, Transform parent = null)
+		{
+			return Obj(name, new Vector3(x, y, z), parent).transform;
+		}
+
+		static GameObject Cam(string name)
+		{
+			GameObject c = Obj(name, new Vector3(0, 10, -20));
+			c.AddComponent<Camera>().enabled = false;
+			Add<Camcontrol>(c, k => k.Posdown = k.Originpos = k.Posup = c.transform);
+			return c;
+		}
+
+		/// <summary>A damage area (DamagePlayer) on the boss, or a child of it.</summary>
+		static GameObject Hurts(string name, GameObject boss, Vector3 offset, Vector3 size)
+		{
+			GameObject d = Box(name, boss.transform.position + offset, size, true);
+			d.transform.parent = boss.transform;
+			Add<DamagePlayer>(d, p => p.Enemy = boss.transform);
+			return d;
+		}
+
+		/// <summary>The arena: the boss body (a trigger box with its music source and a Damagearea
+		/// child), Block and Block2 (the door the trigger locks), the boss cameras, Playerspawn and a
+		/// player with jump-attack feet standing in the BossBattleTrigger.</summary>
+		static Arena Fight(string name, Vector3 at)
+		{
+			Arena a = new Arena();
+			a.Boss = Box(name, at, new Vector3(4, 4, 4), true);
+			a.Boss.AddComponent<AudioSource>();
+			a.Damagearea = Hurts("Damagearea", a.Boss, new Vector3(0, -1.5f, 0), new Vector3(5, 1, 5));
+			a.Block = Box("Block", new Vector3(0, 0, -50), new Vector3(10, 10, 1));
+			Add<Triggercontrol>(a.Block);
+			a.Block2 = Box("Block2", new Vector3(0, 0, -46), new Vector3(10, 10, 1));
+			Add<Door>(a.Block2).Open();
+			a.Cam = Cam("Bosscam");
+			a.CamIntro = Cam("Bosscamintro");
+			a.S = Add<BossDReceiver>(Obj("Playerspawn"));
+			a.Player = Obj("Player", Away, tag: "Player");
+			a.Player.AddComponent<CharacterController>();
+			a.P = Add<BossDReceiver>(a.Player);
+			a.Feet = Box("Feet", Away + new Vector3(0, -1, 0), new Vector3(1, 0.5f, 1), true);
+			a.Feet.tag = "PlayerAttack";
+			a.Feet.transform.parent = a.Player.transform;
+			Add<PlayerJumpAttack>(a.Feet, j => j.Player = a.Player.transform);
+			a.Trigger = Add<BossBattleTrigger>(Box("Bosstrigger", Away, new Vector3(6, 6, 6), true), t =>
+			{
+				t.Boss = a.Boss.transform;
+				t.Bosscamintro = a.CamIntro.transform;
+				t.Bosscam = a.Cam.transform;
+				t.Door = a.Block2.transform;
+				t.PlayerStartPos = At("PlayerStartPos", StartPos.x, StartPos.y, StartPos.z);
+			});
+			return a;
+		}
+
+		/// <summary>The player has walked into the trigger: once it is enabled the intro starts,
+		/// the door locks and the player is put at the start position.</summary>
+		static void Enter(Arena a)
+		{
+			Run(2.5f);
+			Assert.True(a.Trigger.Triggerused);
+			Assert.True(a.Block2.collider.enabled);
+			Assert.Equal(StartPos, a.Player.transform.position);
+			Assert.Equal(new[] { "Disableallmovement", "Turnoffcam" }, a.P.Got.GetRange(0, 2).ToArray());
+			Assert.True(a.CamIntro.camera.enabled);
+			Assert.Equal(new[] { "Turnoffcam", "StopMusic", "DisableAllGUI" }, a.S.Got.ToArray());
+		}
+
+		/// <summary>The intro is over: the boss camera is on and the players move again.</summary>
+		static void Started(Arena a)
+		{
+			Assert.True(a.Cam.camera.enabled && !a.CamIntro.camera.enabled);
+			Assert.Contains("Enableallmovement", a.P.Got);
+			Assert.Contains("EnableAllGUI", a.S.Got);
+		}
+
+		/// <summary>Moves an object onto a point for a few frames (a touch), then back.</summary>
+		static void Touch(GameObject o, Vector3 at)
+		{
+			Vector3 back = o.transform.position;
+			o.transform.position = at;
+			Frames(3);
+			o.transform.position = back;
+			Frames();
+		}
+
+		/// <summary>The player jumps on a point: its feet (PlayerAttack) land there.</summary>
+		static void Stomp(Arena a, Vector3 at)
+		{
+			Touch(a.Player, at + new Vector3(0, 1, 0));
+		}
+
+		/// <summary>The fight is over: the door is open and Battleover handed the cameras and music
+		/// back.</summary>
+		static void Won(Arena a)
+		{
+			Assert.False(a.Block2.collider.enabled);
+			Assert.Contains("StartMusic", a.S.Got);
+			Assert.Contains("Turnoncam", a.P.Got);
+			Assert.False(a.Cam.camera.enabled);
+			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
+		}
+
+		static Viper ViperBoss(Arena a)
+		{
+			GameObject ben = Obj("Ben", new Vector3(0, -3, 0));
+			Add<RaisablePlatform>(ben, r => { r.DownPos = ben.transform; r.UpPos = At("BenUp", 0, 2, 0); });
+			Add<ParentObject>(ben, p => p.TheParent = a.Boss.transform);
+			Add<AnimControl>(ben, c => c.AI = ben.transform);
+			GameObject laser = Prefab("Laser", typeof(ParticleEmitter), typeof(BoxCollider));
+			laser.collider.isTrigger = true;
+			Add<EmitterControl>(laser);
+			Add<DamagePlayer>(laser);
+			return Add<Viper>(a.Boss, v =>
+			{
+				v.Boss = a.Boss.transform; v.Bosstrigger = a.Trigger.transform; v.Ben = ben.transform; v.Laser = laser;
+				v.MouthSpawn = At("MouthSpawn", 0, 1, -2, a.Boss.transform);
+				v.LPos = At("LPos", -3, 0, 0); v.RPos = At("RPos", 3, 0, 0);
+			});
+		}
+
+		static BossHealthViper ViperHealth(Arena a)
+		{
+			return Add<BossHealthViper>(a.Boss, h =>
+			{
+				h.Mainenemy = a.Boss.transform; h.Damagearea = a.Damagearea.transform;
+				h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
+			});
+		}
+
+		/// <summary>A prefab shot: a trigger hazard that removes itself after a few seconds.</summary>
+		static GameObject Shot(string name)
+		{
+			GameObject shot = Prefab(name, typeof(BoxCollider));
+			shot.collider.isTrigger = true;
+			Add<Dangerous>(shot, d => { d.ThisObject = shot.transform; d.DestroyAfterTime = true; d.EmitPS = false; });
+			return shot;
+		}
+
+		[Fact]
+		public void Job46_TrisanthemumIsWonThroughTheVulnerableAreasItsHitAttacksOpen()
+		{
+			Arena a = Fight("Trisanthemum", Vector3.zero);
+			Transform boss = a.Boss.transform;
+			TriggerFunction[] areas = new TriggerFunction[3];
+			string[] kinds = { "F", "I", "L" };
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject area = Box("VulnArea" + kinds[i], new Vector3(3 * i - 3, 4, 0), new Vector3(1.5f, 1.5f, 1.5f), true);
+				area.transform.parent = boss;
+				area.collider.enabled = false;
+				areas[i] = Add<TriggerFunction>(area, t => { t.TheFunction = boss; t.FunctionName = "DMG" + t.name.Substring(8); t.ReUseable = true; t.TriggerDelay = 2; });
+			}
+			Trisanthemum tris = Add<Trisanthemum>(a.Boss, t =>
+			{
+				t.Boss = boss; t.Bosscam = a.Cam.transform; t.Bosstrigger = a.Trigger.transform;
+				t.VulnAreaF = areas[0].transform; t.VulnAreaI = areas[1].transform; t.VulnAreaL = areas[2].transform;
+				t.SpawnPosF = At("SpawnPosF", -3, 3, -2, boss); t.SpawnPosI = At("SpawnPosI", 0, 4, -2, boss); t.SpawnPosL = At("SpawnPosL", 3, 3, -2, boss);
+				t.FireBallprefab = Shot("FireBall"); t.IceBallprefab = Shot("IceBall"); t.LightningBallprefab = Shot("LightningBall");
+			});
+			BossHealthTrisanthemum health = Add<BossHealthTrisanthemum>(a.Boss, h => { h.Mainenemy = boss; h.Bosscam = a.Cam.transform; h.Block2 = a.Block2.transform; });
+			Enter(a);
+			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation") && a.Boss.audio.isPlaying);
+			Run(3.5f);
+			Assert.True(Drawn("BossName"));
+			Run(6);
+			Started(a);
+			Assert.True(health.Battlestarted && Drawn("Boss") && !Drawn("BossName"));
+
+			int hits = 0;
+			bool balls = false;
+			while (health.Health > 0 && hits++ < 6)
+			{
+				Assert.True(Engine.RunUntil(() => (balls |= Engine.Objects().Exists(o => o.name == "IceBall(Clone)")) && System.Array.Exists(areas, t => t.collider.enabled), 60));
+				TriggerFunction open = System.Array.Find(areas, t => t.collider.enabled);
+				float was = health.Health;
+				Touch(a.Player, open.transform.position);
+				Assert.True(Engine.RunUntil(() => health.Damagelock, 1));
+				Assert.Equal(was - 1, health.Health);
+				Assert.True(tris.Disabled);
+				if (health.Health > 0) Assert.True(a.Boss.animation.IsPlaying("Damageanimation" + new[] { "", "2", "3" }[System.Array.IndexOf(areas, open)]));
+				if (health.Health == 3) Assert.True(tris.Medium && !tris.Easy);
+				if (health.Health == 1) Assert.True(tris.Hard && !tris.Medium);
+				Assert.True(Engine.RunUntil(() => !health.Damagelock, 4));
+				Assert.False(tris.Disabled);
+			}
+			Assert.Equal(0, health.Health);
+			Frames();
+			Assert.True(tris.Dying && health.Deathlock);
+			Run(6.5f);
+			Assert.True(health.DeadEnemy && !Drawn("Boss"));
+			Won(a);
+		}
+
+		[Fact]
+		public void Job48_ViperIsWonByTouchesThatBreakItsShieldThenHurtIt()
+		{
+			Arena a = Fight("Viper", Vector3.zero);
+			Viper viper = ViperBoss(a);
+			BossHealthViper health = ViperHealth(a);
+			Enter(a);
+			Run(8);
+			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation"));
+			Run(4);
+			Assert.True(Drawn("BossName"));
+			Run(2.5f);
+			Started(a);
+			Assert.True(health.Battlestarted && Drawn("Boss") && !Drawn("BossName"));
+			Assert.True(Engine.RunUntil(() => Engine.Objects().Exists(o => o.name == "Laser(Clone)"), 5));
+
+			int touches = 0;
+			while (health.Health > 0 && touches++ < 40)
+			{
+				Assert.True(Engine.RunUntil(() => !health.Damagelock, 11));
+				if (health.Health == 0) break;
+				float shield = health.Shieldhealth, was = health.Health;
+				Touch(a.Player, a.Boss.transform.position);
+				Assert.True(health.Damagelock && viper.Disabled);
+				Assert.True(shield >= 1 ? health.Shieldhealth == shield - 1 : health.Health == was - 1);
+				if (health.Health == 3) Assert.True(viper.Medium);
+				if (health.Health == 1) Assert.True(viper.Hard);
+				NoExceptions();
+			}
+			Assert.Equal(0, health.Health);
+			Assert.True(viper.Dying && health.Deathlock && !a.Boss.collider.enabled);
+			Run(14);
+			Won(a);
+		}
+	}
+}
