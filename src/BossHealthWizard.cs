@@ -55,22 +55,6 @@ public class BossHealthWizard : MonoBehaviour
 	/// </summary>
 	public IEnumerator OnTriggerEnter(Collider other)
 	{
-		if (other.tag == "Player" && Shield && !Damagelock)
-		{
-			StartCoroutine(Idle_damage());
-			other.gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
-			animation.CrossFade(ShieldedDamageanimation.name, 0.5f);
-			animation[ShieldedDamageanimation.name].speed = ShieldedDamageAnimSpeed;
-			Shieldhealth = Shieldhealth - 1;
-			SendMessage("DisableAI", 1);
-			Damagelock = true;
-			yield return new WaitForSeconds(2f);
-			SendMessage("EnableAI", 1);
-			SendMessage("Chooseaction", 1);
-			yield return new WaitForSeconds(3f);
-			Damagelock = false;
-		}
-
 		if (other.tag == "Player" && !Shield && !Damagelock)
 		{
 			// After Damagedelay this returns the boss to idle unless it has started dying.
@@ -82,6 +66,23 @@ public class BossHealthWizard : MonoBehaviour
 			other.gameObject.SendMessage("EarnDatHealScore", 1, SendMessageOptions.DontRequireReceiver);
 			// The AI stays paused for two seconds, then resumes and picks a new action; hits stay
 			// locked for another three seconds.
+			SendMessage("DisableAI", 1);
+			Damagelock = true;
+			yield return new WaitForSeconds(2f);
+			SendMessage("EnableAI", 1);
+			SendMessage("Chooseaction", 1);
+			yield return new WaitForSeconds(3f);
+			Damagelock = false;
+		}
+
+		// Checked after the unshielded touch, so one touch runs one branch.
+		if (other.tag == "Player" && Shield && !Damagelock)
+		{
+			StartCoroutine(Idle_damage());
+			other.gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
+			animation.CrossFade(ShieldedDamageanimation.name, 0.5f);
+			animation[ShieldedDamageanimation.name].speed = ShieldedDamageAnimSpeed;
+			Shieldhealth = Shieldhealth - 1;
 			SendMessage("DisableAI", 1);
 			Damagelock = true;
 			yield return new WaitForSeconds(2f);

@@ -133,7 +133,58 @@ namespace Game.Tests
 			Assert.Contains("StartMusic", a.S.Got);
 			Assert.Contains("Turnoncam", a.P.Got);
 			Assert.False(a.Cam.camera.enabled);
-			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
+			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: ")));
+		}
+
+		[Fact]
+		public void Job49_WizardIsWonByTouchesThatBreakItsShieldBetweenWallAttacks()
+		{
+			Arena a = Fight("Wizard", new Vector3(0, 0, 6));
+			Transform boss = a.Boss.transform;
+			GameObject wall = Prefab("Wall", typeof(ParticleEmitter), typeof(BoxCollider));
+			wall.collider.isTrigger = true;
+			Add<FollowPlayer>(wall, f => f.OnlyTargetAtSpawn = true);
+			Add<EmitterControl>(wall);
+			Add<DamagePlayer>(wall);
+			Wizard wizard = Add<Wizard>(a.Boss, w =>
+			{
+				w.Boss = boss; w.Bosstrigger = a.Trigger.transform; w.Wall = wall; w.Center = At("Center", 0, 0, 0);
+				w.Teleport1 = At("Teleport1", -8, 0, 8); w.Teleport2 = At("Teleport2", 8, 0, 8);
+				w.Teleport3 = At("Teleport3", 8, 0, -8); w.Teleport4 = At("Teleport4", -8, 0, -8);
+			});
+			BossHealthWizard health = Add<BossHealthWizard>(a.Boss, h =>
+			{
+				h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
+			});
+			Lengths(a.Boss, 6, 10);
+			Enter(a);
+			Run(1.5f);
+			Assert.True(Drawn("BossName") && a.Boss.animation.IsPlaying("IntroAnimation"));
+			Assert.True(Engine.RunUntil(() => health.Battlestarted, 8));
+			Frames();
+			Started(a);
+			Assert.True(Drawn("Boss") && !Drawn("BossName"));
+			Assert.True(boss.position.z < 6);
+
+			int touches = 0;
+			bool walls = false;
+			while (health.Health > 0 && touches++ < 40)
+			{
+				Assert.True(Engine.RunUntil(() => (walls |= Engine.Objects().Exists(o => o.name == "WallMove(Clone)")) && !health.Damagelock && a.Boss.collider.enabled && !wizard.Attacking && !wizard.Teleporting, 30));
+				float shield = health.Shieldhealth, was = health.Health;
+				Touch(a.Player, boss.position);
+				Assert.True(health.Damagelock && wizard.Disabled);
+				Assert.True(shield >= 1 ? health.Shieldhealth == shield - 1 : health.Health == was - 1);
+				Assert.Equal(health.Shieldhealth < 1, !health.Shield);
+				if (health.Health == 3) Assert.True(wizard.Medium);
+				if (health.Health == 1) Assert.True(wizard.Hard);
+				Assert.True(Engine.RunUntil(() => !health.Damagelock || health.Health == 0, 11));
+			}
+			Assert.Equal(0, health.Health);
+			Assert.True(wizard.Dying && health.Deathlock && !a.Boss.collider.enabled);
+			Assert.True(Engine.RunUntil(() => a.S.Got.Contains("StartMusic"), 15));
+			Assert.True(health.DeadEnemy && a.Boss.animation.IsPlaying("Deathanimation"));
+			Won(a);
 		}
 
 		static Viper ViperBoss(Arena a)
@@ -161,6 +212,13 @@ namespace Game.Tests
 				h.Mainenemy = a.Boss.transform; h.Damagearea = a.Damagearea.transform;
 				h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
 			});
+		}
+
+		/// <summary>Gives the boss's clips their lengths, as the imported model has them.</summary>
+		static void Lengths(GameObject boss, float intro, float death)
+		{
+			boss.animation["IntroAnimation"].clip.length = intro;
+			boss.animation["Deathanimation"].clip.length = death;
 		}
 
 		/// <summary>A prefab shot: a trigger hazard that removes itself after a few seconds.</summary>
@@ -224,6 +282,68 @@ namespace Game.Tests
 			Assert.True(tris.Dying && health.Deathlock);
 			Run(6.5f);
 			Assert.True(health.DeadEnemy && !Drawn("Boss"));
+			Won(a);
+		}
+
+		[Fact]
+		public void Job47_TrunkensteinIsWonByStompsOnItsHeadThatMakeItDizzyThenTouches()
+		{
+			Arena a = Fight("Trunkenstein", Vector3.zero);
+			Transform boss = a.Boss.transform;
+			GameObject head = Box("Head", new Vector3(0, 4, 0), new Vector3(2, 2, 2), true);
+			head.transform.parent = boss;
+			Add<BossVulnArea>(head, v => { v.TheBoss = boss; v.TAG = "Throwable"; v.HurtReady = true; });
+			GameObject roots = Obj("Roots");
+			Add<TrunkensteinRoots>(roots);
+			PlayAnimation[] plays = new PlayAnimation[4];
+			for (int i = 0; i < 4; i++) plays[i] = Add<PlayAnimation>(Obj(i < 3 ? "Root" + (i + 1) : "Tree"));
+			Trunkenstein trunk = Add<Trunkenstein>(a.Boss, t =>
+			{
+				t.Boss = boss; t.Bosstrigger = a.Trigger.transform; t.Roots = roots.transform;
+				t.Root1 = plays[0].transform; t.Root2 = plays[1].transform; t.Root3 = plays[2].transform; t.Treeobject = plays[3].transform;
+				t.SpecialDamagearea = Hurts("SpecialDamagearea", a.Boss, Vector3.zero, new Vector3(12, 2, 12)).transform;
+				t.Spike1 = Hurts("Spike1", a.Boss, new Vector3(-6, 0, 0), Vector3.one).transform;
+				t.Spike2 = Hurts("Spike2", a.Boss, new Vector3(6, 0, 0), Vector3.one).transform;
+				t.Spike3 = Hurts("Spike3", a.Boss, new Vector3(0, 0, 6), Vector3.one).transform;
+				t.Startpos = At("Startpos", 0, 0, 0); t.Leftpos = At("Leftpos", -6, 0, 0); t.Rightpos = At("Rightpos", 6, 0, 0);
+				t.Spawn1 = At("Spawn1", 0, 0, -4, boss);
+			});
+			BossHealthTrunkenstein health = Add<BossHealthTrunkenstein>(a.Boss, h =>
+			{
+				h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
+			});
+			Lengths(a.Boss, 6, 10);
+			Enter(a);
+			Run(3.5f);
+			Assert.True(Drawn("BossName") && a.Boss.animation.IsPlaying("IntroAnimation"));
+			Run(3);
+			Started(a);
+			Assert.True(health.Battlestarted && Drawn("Boss") && !Drawn("BossName"));
+
+			System.Func<int> acts = () => Debug.Messages.FindAll(m => m.StartsWith("Hurrdurr") || m == "Ride into battle!" || m == "Spawnz!").Count;
+			for (int touches = 0; health.Health > 0 && touches < 30; touches++)
+			{
+				bool shielded = health.Shield;
+				int before = acts();
+				Assert.True(Engine.RunUntil(() => !health.Damagelock && (shielded ? head.collider.enabled && acts() > before : a.Boss.collider.enabled), 30));
+				float shield = health.Shieldhealth, was = health.Health;
+				if (shielded) Touch(a.Player, head.transform.position + new Vector3(0, 1, 0));
+				else Touch(a.Player, boss.position);
+				Assert.True(health.Damagelock && trunk.Disabled);
+				if (shielded) Assert.Equal(shield - 1, health.Shieldhealth);
+				else Assert.True(was - 1 == health.Health && health.Shieldhealth == 1);
+				Frames();
+				Assert.Equal(health.Shieldhealth < 1, trunk.Vulnerable && a.Boss.collider.enabled && a.Boss.animation.IsPlaying("DizzyAnimation"));
+				if (health.Health == 2) Assert.True(trunk.Medium);
+				if (health.Health == 1) Assert.True(trunk.Hard);
+			}
+			Assert.Equal(0, health.Health);
+			Assert.True(Logged("HurrdurrLEFTpls") && Logged("HurrdurrRIGHTpls") && Logged("Ride into battle!"), string.Join("|", Debug.Messages.FindAll(m => m.Length < 40)));
+			Assert.True(trunk.Dying && health.Deathlock && !a.Boss.collider.enabled, trunk.Dying + " " + health.Deathlock + " " + a.Boss.collider.enabled);
+			Run(4.5f);
+			Assert.True(System.Array.TrueForAll(plays, p => p.animation.IsPlaying("Animationthing") == (p.name != "Tree")));
+			Run(5.5f);
+			Assert.True(plays[3].animation.IsPlaying("Animationthing"));
 			Won(a);
 		}
 
