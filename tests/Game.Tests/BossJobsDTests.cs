@@ -125,15 +125,15 @@ namespace Game.Tests
 			Touch(a.Player, at + new Vector3(0, 1, 0));
 		}
 
-		/// <summary>The fight is over: the door is open and Battleover handed the cameras and music
-		/// back.</summary>
-		static void Won(Arena a)
+		/// <summary>The fight is over: the door is open (when the health script has one) and
+		/// Battleover handed the cameras and music back.</summary>
+		static void Won(Arena a, bool door = true)
 		{
-			Assert.False(a.Block2.collider.enabled);
+			Assert.NotEqual(door, a.Block2.collider.enabled);
 			Assert.Contains("StartMusic", a.S.Got);
 			Assert.Contains("Turnoncam", a.P.Got);
 			Assert.False(a.Cam.camera.enabled);
-			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: ")));
+			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
 		}
 
 		[Fact]
@@ -185,6 +185,82 @@ namespace Game.Tests
 			Assert.True(Engine.RunUntil(() => a.S.Got.Contains("StartMusic"), 15));
 			Assert.True(health.DeadEnemy && a.Boss.animation.IsPlaying("Deathanimation"));
 			Won(a);
+		}
+
+		[Fact]
+		public void Job50_ZippergheistIsWonByStompsAndByCatchingTheFourClonesOfEachSplit()
+		{
+			Arena a = Fight("Zippergheist", Vector3.zero);
+			Transform boss = a.Boss.transform;
+			Vector3 pause = new Vector3(0, -50, 0);
+			Transform[] points = { At("Teleport1", -8, 0, 8), At("Teleport2", 8, 0, 8), At("Teleport3", 8, 0, -8), At("Teleport4", -8, 0, -8), At("Center", 0, 0, 0), At("PausePos", pause.x, pause.y, pause.z) };
+			GameObject group = Obj("Zippergheists");
+			GameObject shot = Shot("Zippershot");
+			Add<FollowPlayer>(shot, f => f.OnlyTargetAtSpawn = true);
+			ZippergheistSmall[] clones = new ZippergheistSmall[4];
+			for (int i = 0; i < 4; i++)
+			{
+				GameObject c = Box("Zippergheist" + new[] { "Blue", "Green", "Red", "Purple" }[i], pause, new Vector3(2, 2, 2), true);
+				c.transform.parent = group.transform;
+				GameObject hurt = Hurts("Damagearea", c, Vector3.zero, new Vector3(3, 1, 3));
+				Add<BossHealthZippergheistSmall>(c, h => h.Damagearea = hurt.transform);
+				clones[i] = Add<ZippergheistSmall>(c, z =>
+				{
+					z.Zippergheist = boss; z.ZippergheistNum = i + 1; z.Bosstrigger = a.Trigger.transform; z.Zippershot = shot;
+					z.Teleport1 = points[0]; z.Teleport2 = points[1]; z.Teleport3 = points[2]; z.Teleport4 = points[3]; z.Center = points[4]; z.PausePos = points[5];
+				});
+			}
+			foreach (ZippergheistSmall z in clones)
+			{
+				z.ZippergheistBlue = clones[0].transform; z.ZippergheistGreen = clones[1].transform;
+				z.ZippergheistRed = clones[2].transform; z.ZippergheistPurple = clones[3].transform;
+			}
+			Zippergheist zip = Add<Zippergheist>(a.Boss, z =>
+			{
+				z.Boss = boss; z.Bosstrigger = a.Trigger.transform; z.OtherZippergheists = group.transform;
+				z.Joint1 = At("Joint1", 0, 1, 0, boss); z.Eyespawn = At("Eyespawn", 0, 1, -2, boss);
+				z.Teleport1 = points[0]; z.Teleport2 = points[1]; z.Teleport3 = points[2]; z.Teleport4 = points[3]; z.Center = points[4]; z.PausePos = points[5];
+			});
+			BossHealthZippergheist health = Add<BossHealthZippergheist>(a.Boss, h => { h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; });
+			Lengths(a.Boss, 6, 10);
+			Enter(a);
+			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation"));
+			Assert.True(Engine.RunUntil(() => health.Battlestarted, 7));
+			Frames();
+			Started(a);
+
+			int splits = 0;
+			for (int n = 0; health.Health > 0 && n < 80; n++)
+			{
+				System.Func<ZippergheistSmall> clone = () => System.Array.Find(clones, c => !c.Disabled && c.collider.enabled && c.transform.position != pause);
+				Assert.True(Engine.RunUntil(() => clone() != null || !health.Damagelock && a.Boss.collider.enabled && boss.position != pause, 40));
+				ZippergheistSmall out_ = clone();
+				if (out_ != null)
+				{
+					Touch(a.Player, out_.transform.position);
+					Assert.True(out_.Disabled);
+					continue;
+				}
+				float shield = health.Shieldhealth, was = health.Health;
+				bool shielded = health.Shield;
+				Touch(a.Player, boss.position + new Vector3(0, 1, 0));
+				Assert.True(health.Damagelock && zip.Disabled);
+				Assert.True(shielded ? health.Shieldhealth == shield - 1 : health.Health == was - 1);
+				if (was > health.Health && health.Health > 0)
+				{
+					Assert.True(Engine.RunUntil(() => boss.position == pause, 8));
+					splits++;
+				}
+				if (health.Health == 3) Assert.True(zip.Medium);
+				if (health.Health == 1) Assert.True(zip.Hard);
+			}
+			Assert.Equal(0, health.Health);
+			Assert.Equal(5, splits);
+			Assert.True(zip.Dying && health.Deathlock && !a.Boss.collider.enabled);
+			Run(10.5f);
+			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
+			Run(3);
+			Won(a, false);
 		}
 
 		static Viper ViperBoss(Arena a)
