@@ -119,12 +119,6 @@ namespace Game.Tests
 			Frames();
 		}
 
-		/// <summary>The player jumps on a point: its feet (PlayerAttack) land there.</summary>
-		static void Stomp(Arena a, Vector3 at)
-		{
-			Touch(a.Player, at + new Vector3(0, 1, 0));
-		}
-
 		/// <summary>The fight is over: the door is open (when the health script has one) and
 		/// Battleover handed the cameras and music back.</summary>
 		static void Won(Arena a, bool door = true)
@@ -134,160 +128,6 @@ namespace Game.Tests
 			Assert.Contains("Turnoncam", a.P.Got);
 			Assert.False(a.Cam.camera.enabled);
 			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
-		}
-
-		[Fact]
-		public void Job49_WizardIsWonByTouchesThatBreakItsShieldBetweenWallAttacks()
-		{
-			Arena a = Fight("Wizard", new Vector3(0, 0, 6));
-			Transform boss = a.Boss.transform;
-			GameObject wall = Prefab("Wall", typeof(ParticleEmitter), typeof(BoxCollider));
-			wall.collider.isTrigger = true;
-			Add<FollowPlayer>(wall, f => f.OnlyTargetAtSpawn = true);
-			Add<EmitterControl>(wall);
-			Add<DamagePlayer>(wall);
-			Wizard wizard = Add<Wizard>(a.Boss, w =>
-			{
-				w.Boss = boss; w.Bosstrigger = a.Trigger.transform; w.Wall = wall; w.Center = At("Center", 0, 0, 0);
-				w.Teleport1 = At("Teleport1", -8, 0, 8); w.Teleport2 = At("Teleport2", 8, 0, 8);
-				w.Teleport3 = At("Teleport3", 8, 0, -8); w.Teleport4 = At("Teleport4", -8, 0, -8);
-			});
-			BossHealthWizard health = Add<BossHealthWizard>(a.Boss, h =>
-			{
-				h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
-			});
-			Lengths(a.Boss, 6, 10);
-			Enter(a);
-			Run(1.5f);
-			Assert.True(Drawn("BossName") && a.Boss.animation.IsPlaying("IntroAnimation"));
-			Assert.True(Engine.RunUntil(() => health.Battlestarted, 8));
-			Frames();
-			Started(a);
-			Assert.True(Drawn("Boss") && !Drawn("BossName"));
-			Assert.True(boss.position.z < 6);
-
-			int touches = 0;
-			bool walls = false;
-			while (health.Health > 0 && touches++ < 40)
-			{
-				Assert.True(Engine.RunUntil(() => (walls |= Engine.Objects().Exists(o => o.name == "WallMove(Clone)")) && !health.Damagelock && a.Boss.collider.enabled && !wizard.Attacking && !wizard.Teleporting, 30));
-				float shield = health.Shieldhealth, was = health.Health;
-				Touch(a.Player, boss.position);
-				Assert.True(health.Damagelock && wizard.Disabled);
-				Assert.True(shield >= 1 ? health.Shieldhealth == shield - 1 : health.Health == was - 1);
-				Assert.Equal(health.Shieldhealth < 1, !health.Shield);
-				if (health.Health == 3) Assert.True(wizard.Medium);
-				if (health.Health == 1) Assert.True(wizard.Hard);
-				Assert.True(Engine.RunUntil(() => !health.Damagelock || health.Health == 0, 11));
-			}
-			Assert.Equal(0, health.Health);
-			Assert.True(wizard.Dying && health.Deathlock && !a.Boss.collider.enabled);
-			Assert.True(Engine.RunUntil(() => a.S.Got.Contains("StartMusic"), 15));
-			Assert.True(health.DeadEnemy && a.Boss.animation.IsPlaying("Deathanimation"));
-			Won(a);
-		}
-
-		[Fact]
-		public void Job50_ZippergheistIsWonByStompsAndByCatchingTheFourClonesOfEachSplit()
-		{
-			Arena a = Fight("Zippergheist", Vector3.zero);
-			Transform boss = a.Boss.transform;
-			Vector3 pause = new Vector3(0, -50, 0);
-			Transform[] points = { At("Teleport1", -8, 0, 8), At("Teleport2", 8, 0, 8), At("Teleport3", 8, 0, -8), At("Teleport4", -8, 0, -8), At("Center", 0, 0, 0), At("PausePos", pause.x, pause.y, pause.z) };
-			GameObject group = Obj("Zippergheists");
-			GameObject shot = Shot("Zippershot");
-			Add<FollowPlayer>(shot, f => f.OnlyTargetAtSpawn = true);
-			ZippergheistSmall[] clones = new ZippergheistSmall[4];
-			for (int i = 0; i < 4; i++)
-			{
-				GameObject c = Box("Zippergheist" + new[] { "Blue", "Green", "Red", "Purple" }[i], pause, new Vector3(2, 2, 2), true);
-				c.transform.parent = group.transform;
-				GameObject hurt = Hurts("Damagearea", c, Vector3.zero, new Vector3(3, 1, 3));
-				Add<BossHealthZippergheistSmall>(c, h => h.Damagearea = hurt.transform);
-				clones[i] = Add<ZippergheistSmall>(c, z =>
-				{
-					z.Zippergheist = boss; z.ZippergheistNum = i + 1; z.Bosstrigger = a.Trigger.transform; z.Zippershot = shot;
-					z.Teleport1 = points[0]; z.Teleport2 = points[1]; z.Teleport3 = points[2]; z.Teleport4 = points[3]; z.Center = points[4]; z.PausePos = points[5];
-				});
-			}
-			foreach (ZippergheistSmall z in clones)
-			{
-				z.ZippergheistBlue = clones[0].transform; z.ZippergheistGreen = clones[1].transform;
-				z.ZippergheistRed = clones[2].transform; z.ZippergheistPurple = clones[3].transform;
-			}
-			Zippergheist zip = Add<Zippergheist>(a.Boss, z =>
-			{
-				z.Boss = boss; z.Bosstrigger = a.Trigger.transform; z.OtherZippergheists = group.transform;
-				z.Joint1 = At("Joint1", 0, 1, 0, boss); z.Eyespawn = At("Eyespawn", 0, 1, -2, boss);
-				z.Teleport1 = points[0]; z.Teleport2 = points[1]; z.Teleport3 = points[2]; z.Teleport4 = points[3]; z.Center = points[4]; z.PausePos = points[5];
-			});
-			BossHealthZippergheist health = Add<BossHealthZippergheist>(a.Boss, h => { h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; });
-			Lengths(a.Boss, 6, 10);
-			Enter(a);
-			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation"));
-			Assert.True(Engine.RunUntil(() => health.Battlestarted, 7));
-			Frames();
-			Started(a);
-
-			int splits = 0;
-			for (int n = 0; health.Health > 0 && n < 80; n++)
-			{
-				System.Func<ZippergheistSmall> clone = () => System.Array.Find(clones, c => !c.Disabled && c.collider.enabled && c.transform.position != pause);
-				Assert.True(Engine.RunUntil(() => clone() != null || !health.Damagelock && a.Boss.collider.enabled && boss.position != pause, 40));
-				ZippergheistSmall out_ = clone();
-				if (out_ != null)
-				{
-					Touch(a.Player, out_.transform.position);
-					Assert.True(out_.Disabled);
-					continue;
-				}
-				float shield = health.Shieldhealth, was = health.Health;
-				bool shielded = health.Shield;
-				Touch(a.Player, boss.position + new Vector3(0, 1, 0));
-				Assert.True(health.Damagelock && zip.Disabled);
-				Assert.True(shielded ? health.Shieldhealth == shield - 1 : health.Health == was - 1);
-				if (was > health.Health && health.Health > 0)
-				{
-					Assert.True(Engine.RunUntil(() => boss.position == pause, 8));
-					splits++;
-				}
-				if (health.Health == 3) Assert.True(zip.Medium);
-				if (health.Health == 1) Assert.True(zip.Hard);
-			}
-			Assert.Equal(0, health.Health);
-			Assert.Equal(5, splits);
-			Assert.True(zip.Dying && health.Deathlock && !a.Boss.collider.enabled);
-			Run(10.5f);
-			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
-			Run(3);
-			Won(a, false);
-		}
-
-		static Viper ViperBoss(Arena a)
-		{
-			GameObject ben = Obj("Ben", new Vector3(0, -3, 0));
-			Add<RaisablePlatform>(ben, r => { r.DownPos = ben.transform; r.UpPos = At("BenUp", 0, 2, 0); });
-			Add<ParentObject>(ben, p => p.TheParent = a.Boss.transform);
-			Add<AnimControl>(ben, c => c.AI = ben.transform);
-			GameObject laser = Prefab("Laser", typeof(ParticleEmitter), typeof(BoxCollider));
-			laser.collider.isTrigger = true;
-			Add<EmitterControl>(laser);
-			Add<DamagePlayer>(laser);
-			return Add<Viper>(a.Boss, v =>
-			{
-				v.Boss = a.Boss.transform; v.Bosstrigger = a.Trigger.transform; v.Ben = ben.transform; v.Laser = laser;
-				v.MouthSpawn = At("MouthSpawn", 0, 1, -2, a.Boss.transform);
-				v.LPos = At("LPos", -3, 0, 0); v.RPos = At("RPos", 3, 0, 0);
-			});
-		}
-
-		static BossHealthViper ViperHealth(Arena a)
-		{
-			return Add<BossHealthViper>(a.Boss, h =>
-			{
-				h.Mainenemy = a.Boss.transform; h.Damagearea = a.Damagearea.transform;
-				h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
-			});
 		}
 
 		/// <summary>Gives the boss's clips their lengths, as the imported model has them.</summary>
@@ -361,22 +201,25 @@ namespace Game.Tests
 			Won(a);
 		}
 
-		[Fact]
-		public void Job47_TrunkensteinIsWonByStompsOnItsHeadThatMakeItDizzyThenTouches()
+		static Trunkenstein TrunkBoss(Arena a, out BossHealthTrunkenstein health, out GameObject head, out PlayAnimation[] plays)
 		{
-			Arena a = Fight("Trunkenstein", Vector3.zero);
 			Transform boss = a.Boss.transform;
-			GameObject head = Box("Head", new Vector3(0, 4, 0), new Vector3(2, 2, 2), true);
+			head = Box("Head", new Vector3(0, 4, 0), new Vector3(2, 2, 2), true);
 			head.transform.parent = boss;
 			Add<BossVulnArea>(head, v => { v.TheBoss = boss; v.TAG = "Throwable"; v.HurtReady = true; });
 			GameObject roots = Obj("Roots");
 			Add<TrunkensteinRoots>(roots);
-			PlayAnimation[] plays = new PlayAnimation[4];
-			for (int i = 0; i < 4; i++) plays[i] = Add<PlayAnimation>(Obj(i < 3 ? "Root" + (i + 1) : "Tree"));
-			Trunkenstein trunk = Add<Trunkenstein>(a.Boss, t =>
+			PlayAnimation[] p = new PlayAnimation[4];
+			for (int i = 0; i < 4; i++) p[i] = Add<PlayAnimation>(Obj(i < 3 ? "Root" + (i + 1) : "Tree"));
+			plays = p;
+			health = Add<BossHealthTrunkenstein>(a.Boss, h =>
+			{
+				h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
+			});
+			return Add<Trunkenstein>(a.Boss, t =>
 			{
 				t.Boss = boss; t.Bosstrigger = a.Trigger.transform; t.Roots = roots.transform;
-				t.Root1 = plays[0].transform; t.Root2 = plays[1].transform; t.Root3 = plays[2].transform; t.Treeobject = plays[3].transform;
+				t.Root1 = p[0].transform; t.Root2 = p[1].transform; t.Root3 = p[2].transform; t.Treeobject = p[3].transform;
 				t.SpecialDamagearea = Hurts("SpecialDamagearea", a.Boss, Vector3.zero, new Vector3(12, 2, 12)).transform;
 				t.Spike1 = Hurts("Spike1", a.Boss, new Vector3(-6, 0, 0), Vector3.one).transform;
 				t.Spike2 = Hurts("Spike2", a.Boss, new Vector3(6, 0, 0), Vector3.one).transform;
@@ -384,10 +227,17 @@ namespace Game.Tests
 				t.Startpos = At("Startpos", 0, 0, 0); t.Leftpos = At("Leftpos", -6, 0, 0); t.Rightpos = At("Rightpos", 6, 0, 0);
 				t.Spawn1 = At("Spawn1", 0, 0, -4, boss);
 			});
-			BossHealthTrunkenstein health = Add<BossHealthTrunkenstein>(a.Boss, h =>
-			{
-				h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
-			});
+		}
+
+		[Fact]
+		public void Job47_TrunkensteinIsWonByStompsOnItsHeadThatMakeItDizzyThenTouches()
+		{
+			Arena a = Fight("Trunkenstein", Vector3.zero);
+			Transform boss = a.Boss.transform;
+			BossHealthTrunkenstein health;
+			GameObject head;
+			PlayAnimation[] plays;
+			Trunkenstein trunk = TrunkBoss(a, out health, out head, out plays);
 			Lengths(a.Boss, 6, 10);
 			Enter(a);
 			Run(3.5f);
@@ -414,13 +264,40 @@ namespace Game.Tests
 				if (health.Health == 1) Assert.True(trunk.Hard);
 			}
 			Assert.Equal(0, health.Health);
-			Assert.True(Logged("HurrdurrLEFTpls") && Logged("HurrdurrRIGHTpls") && Logged("Ride into battle!"), string.Join("|", Debug.Messages.FindAll(m => m.Length < 40)));
-			Assert.True(trunk.Dying && health.Deathlock && !a.Boss.collider.enabled, trunk.Dying + " " + health.Deathlock + " " + a.Boss.collider.enabled);
+			Assert.True(Logged("HurrdurrLEFTpls") && Logged("HurrdurrRIGHTpls") && Logged("Ride into battle!"));
+			Assert.True(trunk.Dying && health.Deathlock && !a.Boss.collider.enabled);
 			Run(4.5f);
 			Assert.True(System.Array.TrueForAll(plays, p => p.animation.IsPlaying("Animationthing") == (p.name != "Tree")));
 			Run(5.5f);
 			Assert.True(plays[3].animation.IsPlaying("Animationthing"));
 			Won(a);
+		}
+
+		static Viper ViperBoss(Arena a)
+		{
+			GameObject ben = Obj("Ben", new Vector3(0, -3, 0));
+			Add<RaisablePlatform>(ben, r => { r.DownPos = ben.transform; r.UpPos = At("BenUp", 0, 2, 0); });
+			Add<ParentObject>(ben, p => p.TheParent = a.Boss.transform);
+			Add<AnimControl>(ben, c => c.AI = ben.transform);
+			GameObject laser = Prefab("Laser", typeof(ParticleEmitter), typeof(BoxCollider));
+			laser.collider.isTrigger = true;
+			Add<EmitterControl>(laser);
+			Add<DamagePlayer>(laser);
+			return Add<Viper>(a.Boss, v =>
+			{
+				v.Boss = a.Boss.transform; v.Bosstrigger = a.Trigger.transform; v.Ben = ben.transform; v.Laser = laser;
+				v.MouthSpawn = At("MouthSpawn", 0, 1, -2, a.Boss.transform);
+				v.LPos = At("LPos", -3, 0, 0); v.RPos = At("RPos", 3, 0, 0);
+			});
+		}
+
+		static BossHealthViper ViperHealth(Arena a)
+		{
+			return Add<BossHealthViper>(a.Boss, h =>
+			{
+				h.Mainenemy = a.Boss.transform; h.Damagearea = a.Damagearea.transform;
+				h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
+			});
 		}
 
 		[Fact]
@@ -429,6 +306,7 @@ namespace Game.Tests
 			Arena a = Fight("Viper", Vector3.zero);
 			Viper viper = ViperBoss(a);
 			BossHealthViper health = ViperHealth(a);
+			Lengths(a.Boss, 6, 10);
 			Enter(a);
 			Run(8);
 			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation"));
@@ -437,6 +315,7 @@ namespace Game.Tests
 			Run(2.5f);
 			Started(a);
 			Assert.True(health.Battlestarted && Drawn("Boss") && !Drawn("BossName"));
+			Assert.True(viper.Ben.parent == a.Boss.transform && viper.Ben.GetComponent<RaisablePlatform>().Up);
 			Assert.True(Engine.RunUntil(() => Engine.Objects().Exists(o => o.name == "Laser(Clone)"), 5));
 
 			int touches = 0;
@@ -457,5 +336,150 @@ namespace Game.Tests
 			Run(14);
 			Won(a);
 		}
+		static Wizard WizardBoss(Arena a, out BossHealthWizard health)
+		{
+			Transform boss = a.Boss.transform;
+			GameObject wall = Prefab("Wall", typeof(ParticleEmitter), typeof(BoxCollider));
+			wall.collider.isTrigger = true;
+			Add<FollowPlayer>(wall, f => f.OnlyTargetAtSpawn = true);
+			Add<EmitterControl>(wall);
+			Add<DamagePlayer>(wall);
+			health = Add<BossHealthWizard>(a.Boss, h =>
+			{
+				h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; h.Block = a.Block.transform; h.Block2 = a.Block2.transform;
+			});
+			return Add<Wizard>(a.Boss, w =>
+			{
+				w.Boss = boss; w.Bosstrigger = a.Trigger.transform; w.Wall = wall; w.Center = At("Center", 0, 0, 0);
+				w.Teleport1 = At("Teleport1", -8, 0, 8); w.Teleport2 = At("Teleport2", 8, 0, 8);
+				w.Teleport3 = At("Teleport3", 8, 0, -8); w.Teleport4 = At("Teleport4", -8, 0, -8);
+			});
+		}
+
+		[Fact]
+		public void Job49_WizardIsWonByTouchesThatBreakItsShieldBetweenWallAttacks()
+		{
+			Arena a = Fight("Wizard", new Vector3(0, 0, 6));
+			Transform boss = a.Boss.transform;
+			BossHealthWizard health;
+			Wizard wizard = WizardBoss(a, out health);
+			Lengths(a.Boss, 6, 10);
+			Enter(a);
+			Run(1.5f);
+			Assert.True(Drawn("BossName") && a.Boss.animation.IsPlaying("IntroAnimation"));
+			Assert.True(Engine.RunUntil(() => health.Battlestarted, 8));
+			Frames();
+			Started(a);
+			Assert.True(Drawn("Boss") && !Drawn("BossName"));
+			Assert.True(boss.position.z < 6);
+
+			int touches = 0;
+			bool walls = false;
+			while (health.Health > 0 && touches++ < 40)
+			{
+				Assert.True(Engine.RunUntil(() => (walls |= Engine.Objects().Exists(o => o.name == "WallMove(Clone)")) && !health.Damagelock && a.Boss.collider.enabled && !wizard.Attacking && !wizard.Teleporting, 30));
+				float shield = health.Shieldhealth, was = health.Health;
+				Touch(a.Player, boss.position);
+				Assert.True(health.Damagelock && wizard.Disabled);
+				Assert.True(shield >= 1 ? health.Shieldhealth == shield - 1 : health.Health == was - 1);
+				Assert.Equal(health.Shieldhealth < 1, !health.Shield);
+				if (health.Health == 3) Assert.True(wizard.Medium);
+				if (health.Health == 1) Assert.True(wizard.Hard);
+				Assert.True(Engine.RunUntil(() => !health.Damagelock || health.Health == 0, 11));
+			}
+			Assert.Equal(0, health.Health);
+			Assert.True(walls);
+			Assert.True(wizard.Dying && health.Deathlock && !a.Boss.collider.enabled);
+			Assert.True(Engine.RunUntil(() => a.S.Got.Contains("StartMusic"), 15));
+			Assert.True(health.DeadEnemy && a.Boss.animation.IsPlaying("Deathanimation"));
+			Won(a);
+		}
+
+		static readonly Vector3 Pause = new Vector3(0, -50, 0);
+
+		static Zippergheist ZipBoss(Arena a, out BossHealthZippergheist health, out ZippergheistSmall[] clones)
+		{
+			Transform boss = a.Boss.transform;
+			Transform[] points = { At("Teleport1", -8, 0, 8), At("Teleport2", 8, 0, 8), At("Teleport3", 8, 0, -8), At("Teleport4", -8, 0, -8), At("Center", 0, 0, 0), At("PausePos", Pause.x, Pause.y, Pause.z) };
+			GameObject group = Obj("Zippergheists");
+			GameObject shot = Shot("Zippershot");
+			Add<FollowPlayer>(shot, f => f.OnlyTargetAtSpawn = true);
+			ZippergheistSmall[] c4 = new ZippergheistSmall[4];
+			for (int i = 0; i < 4; i++)
+			{
+				GameObject c = Box("Zippergheist" + new[] { "Blue", "Green", "Red", "Purple" }[i], Pause, new Vector3(2, 2, 2), true);
+				c.transform.parent = group.transform;
+				GameObject hurt = Hurts("Damagearea", c, Vector3.zero, new Vector3(3, 1, 3));
+				Add<BossHealthZippergheistSmall>(c, h => h.Damagearea = hurt.transform);
+				c4[i] = Add<ZippergheistSmall>(c, z =>
+				{
+					z.Zippergheist = boss; z.ZippergheistNum = i + 1; z.Bosstrigger = a.Trigger.transform; z.Zippershot = shot;
+					z.Teleport1 = points[0]; z.Teleport2 = points[1]; z.Teleport3 = points[2]; z.Teleport4 = points[3]; z.Center = points[4]; z.PausePos = points[5];
+				});
+			}
+			foreach (ZippergheistSmall z in c4)
+			{
+				z.ZippergheistBlue = c4[0].transform; z.ZippergheistGreen = c4[1].transform;
+				z.ZippergheistRed = c4[2].transform; z.ZippergheistPurple = c4[3].transform;
+			}
+			clones = c4;
+			health = Add<BossHealthZippergheist>(a.Boss, h => { h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform; });
+			return Add<Zippergheist>(a.Boss, z =>
+			{
+				z.Boss = boss; z.Bosstrigger = a.Trigger.transform; z.OtherZippergheists = group.transform;
+				z.Joint1 = At("Joint1", 0, 1, 0, boss); z.Eyespawn = At("Eyespawn", 0, 1, -2, boss);
+				z.Teleport1 = points[0]; z.Teleport2 = points[1]; z.Teleport3 = points[2]; z.Teleport4 = points[3]; z.Center = points[4]; z.PausePos = points[5];
+			});
+		}
+
+		[Fact]
+		public void Job50_ZippergheistIsWonByStompsAndByCatchingTheFourClonesOfEachSplit()
+		{
+			Arena a = Fight("Zippergheist", Vector3.zero);
+			Transform boss = a.Boss.transform;
+			BossHealthZippergheist health;
+			ZippergheistSmall[] clones;
+			Zippergheist zip = ZipBoss(a, out health, out clones);
+			Lengths(a.Boss, 6, 10);
+			Enter(a);
+			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation"));
+			Assert.True(Engine.RunUntil(() => health.Battlestarted, 7));
+			Frames();
+			Started(a);
+
+			int splits = 0;
+			for (int n = 0; health.Health > 0 && n < 80; n++)
+			{
+				System.Func<ZippergheistSmall> clone = () => System.Array.Find(clones, c => !c.Disabled && c.collider.enabled && c.transform.position != Pause);
+				Assert.True(Engine.RunUntil(() => clone() != null || !health.Damagelock && a.Boss.collider.enabled && boss.position != Pause, 40));
+				ZippergheistSmall out_ = clone();
+				if (out_ != null)
+				{
+					Touch(a.Player, out_.transform.position);
+					Assert.True(out_.Disabled);
+					continue;
+				}
+				float shield = health.Shieldhealth, was = health.Health;
+				bool shielded = health.Shield;
+				Touch(a.Player, boss.position + new Vector3(0, 1, 0));
+				Assert.True(health.Damagelock && zip.Disabled);
+				Assert.True(shielded ? health.Shieldhealth == shield - 1 : health.Health == was - 1);
+				if (was > health.Health && health.Health > 0)
+				{
+					Assert.True(Engine.RunUntil(() => boss.position == Pause, 8));
+					splits++;
+				}
+				if (health.Health == 3) Assert.True(zip.Medium);
+				if (health.Health == 1) Assert.True(zip.Hard);
+			}
+			Assert.Equal(0, health.Health);
+			Assert.Equal(5, splits);
+			Assert.True(zip.Dying && health.Deathlock && !a.Boss.collider.enabled);
+			Run(10.5f);
+			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
+			Run(3);
+			Won(a, false);
+		}
+
 	}
 }
