@@ -481,5 +481,120 @@ namespace Game.Tests
 			Won(a, false);
 		}
 
+		// ---- the rules the fights rest on ----
+
+		static bool Laser() { return Engine.Objects().Exists(o => o.name == "Laser(Clone)"); }
+
+		[Fact]
+		public void ViperKeepsCyclingItsActionsPastTheThird()
+		{
+			Arena a = Fight("Viper", Vector3.zero);
+			ViperBoss(a);
+			ViperHealth(a);
+			Enter(a);
+			Run(14);
+			for (int i = 0; i < 3; i++)
+			{
+				Assert.True(Engine.RunUntil(Laser, 20));
+				Assert.True(Engine.RunUntil(() => !Laser(), 5));
+			}
+		}
+
+		[Fact]
+		public void ViperTouchWhileLockedOnlyScores()
+		{
+			Arena a = Fight("Viper", Vector3.zero);
+			Viper viper = ViperBoss(a);
+			BossHealthViper health = ViperHealth(a);
+			Frames();
+			Touch(a.Player, a.Boss.transform.position);
+			Assert.True(health.Shield && health.Shieldhealth == 2 && health.Damagelock && viper.Disabled);
+			Touch(a.Player, a.Boss.transform.position);
+			Assert.Equal(2, health.Shieldhealth);
+			Assert.Equal(6, health.Health);
+			Assert.Equal(1, a.P.Got.FindAll(m => m == "Bounce").Count);
+			Assert.Equal(new[] { "EarnDatHealScore" }, a.P.Got.FindAll(m => m == "EarnDatHealScore").ToArray());
+			Run(5.1f);
+			Assert.False(health.Damagelock);
+			Assert.Equal(2, a.P.Got.FindAll(m => m == "EarnDatHealScore").Count);
+		}
+
+		[Fact]
+		public void WizardShieldedTouchesLowerOnlyItsShieldAndEachTouchRunsOneBranch()
+		{
+			Arena a = Fight("Wizard", Vector3.zero);
+			BossHealthWizard health;
+			Wizard wizard = WizardBoss(a, out health);
+			Frames();
+			for (int i = 0; i < 3; i++)
+			{
+				Assert.True(Engine.RunUntil(() => !health.Damagelock && a.Boss.collider.enabled, 20));
+				Touch(a.Player, a.Boss.transform.position);
+				Assert.True(health.Damagelock && wizard.Disabled && (i > 0 || a.Boss.animation.IsPlaying("ShieldedDamageanimation")));
+				Assert.Equal(2 - i, health.Shieldhealth);
+				Assert.Equal(6, health.Health);
+			}
+			Assert.False(health.Shield);
+			Run(6);
+			Assert.Equal(6, health.Health);
+			Assert.True(Engine.RunUntil(() => a.Boss.collider.enabled, 20));
+			Touch(a.Player, a.Boss.transform.position);
+			Assert.Equal(5, health.Health);
+			Assert.Equal(0, health.Shieldhealth);
+		}
+
+		[Fact]
+		public void TrunkensteinHitWhileDizzyDoesNothingAndATouchBringsItsShieldBack()
+		{
+			Arena a = Fight("Trunkenstein", Vector3.zero);
+			BossHealthTrunkenstein health;
+			GameObject head;
+			PlayAnimation[] plays;
+			Trunkenstein trunk = TrunkBoss(a, out health, out head, out plays);
+			Frames();
+			Assert.False(a.Boss.collider.enabled);
+			for (int i = 0; i < 4; i++)
+			{
+				Assert.True(Engine.RunUntil(() => !health.Damagelock && head.collider.enabled, 5));
+				Touch(a.Player, head.transform.position + new Vector3(0, 1, 0));
+				Assert.Equal(System.Math.Max(0, 2 - i), health.Shieldhealth);
+				Assert.Equal(i < 3, health.Damagelock);
+			}
+			Assert.True(trunk.Vulnerable && a.Boss.collider.enabled && a.Boss.animation.IsPlaying("DizzyAnimation"));
+			Touch(a.Player, a.Boss.transform.position);
+			Assert.True(health.Health == 5 && health.Shield && !trunk.Vulnerable && !a.Boss.collider.enabled);
+		}
+
+		[Fact]
+		public void TrunkensteinLeftMoveIsNotFollowedByARightMoveInTheSameCall()
+		{
+			Arena a = Fight("Trunkenstein", Vector3.zero);
+			BossHealthTrunkenstein health;
+			GameObject head;
+			PlayAnimation[] plays;
+			TrunkBoss(a, out health, out head, out plays);
+			Enter(a);
+			Assert.True(Engine.RunUntil(() => Logged("HurrdurrLEFTpls"), 120));
+			int rights = Debug.Messages.FindAll(m => m == "HurrdurrRIGHTpls").Count;
+			Run(15.3f);
+			Assert.Equal(rights, Debug.Messages.FindAll(m => m == "HurrdurrRIGHTpls").Count);
+		}
+
+		[Fact]
+		public void ZippergheistTakesOnlyJumpAttacksAndNoneWhileLocked()
+		{
+			Arena a = Fight("Zippergheist", Vector3.zero);
+			BossHealthZippergheist health;
+			ZippergheistSmall[] clones;
+			Zippergheist zip = ZipBoss(a, out health, out clones);
+			Frames();
+			Touch(a.Player, a.Boss.transform.position + new Vector3(0, -2.5f, 0));
+			Assert.True(health.Shieldhealth == 3 && !health.Damagelock);
+			Touch(a.Player, a.Boss.transform.position + new Vector3(0, 1, 0));
+			Assert.True(health.Shieldhealth == 2 && health.Damagelock && zip.Disabled);
+			Assert.Contains("Bounce", a.P.Got);
+			Touch(a.Player, a.Boss.transform.position + new Vector3(0, 1, 0));
+			Assert.Equal(2, health.Shieldhealth);
+		}
 	}
 }
