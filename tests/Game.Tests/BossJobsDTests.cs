@@ -168,6 +168,7 @@ namespace Game.Tests
 				t.FireBallprefab = Shot("FireBall"); t.IceBallprefab = Shot("IceBall"); t.LightningBallprefab = Shot("LightningBall");
 			});
 			BossHealthTrisanthemum health = Add<BossHealthTrisanthemum>(a.Boss, h => { h.Mainenemy = boss; h.Bosscam = a.Cam.transform; h.Block2 = a.Block2.transform; });
+			Lengths(a.Boss, 9, 10);
 			Enter(a);
 			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation") && a.Boss.audio.isPlaying);
 			Run(3.5f);
