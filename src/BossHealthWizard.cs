@@ -47,6 +47,8 @@ public class BossHealthWizard : MonoBehaviour
 
 	public float Health;
 
+	public float Shieldhealth;
+
 	/// <summary>
 	/// Unity runs this as a coroutine. Damagelock blocks further hits for about five seconds in
 	/// total, the two-second AI pause plus three more.
@@ -64,6 +66,23 @@ public class BossHealthWizard : MonoBehaviour
 			other.gameObject.SendMessage("EarnDatHealScore", 1, SendMessageOptions.DontRequireReceiver);
 			// The AI stays paused for two seconds, then resumes and picks a new action; hits stay
 			// locked for another three seconds.
+			SendMessage("DisableAI", 1);
+			Damagelock = true;
+			yield return new WaitForSeconds(2f);
+			SendMessage("EnableAI", 1);
+			SendMessage("Chooseaction", 1);
+			yield return new WaitForSeconds(3f);
+			Damagelock = false;
+		}
+
+		// Checked after the unshielded touch, so one touch runs one branch.
+		if (other.tag == "Player" && Shield && !Damagelock)
+		{
+			StartCoroutine(Idle_damage());
+			other.gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
+			animation.CrossFade(ShieldedDamageanimation.name, 0.5f);
+			animation[ShieldedDamageanimation.name].speed = ShieldedDamageAnimSpeed;
+			Shieldhealth = Shieldhealth - 1;
 			SendMessage("DisableAI", 1);
 			Damagelock = true;
 			yield return new WaitForSeconds(2f);
@@ -96,6 +115,11 @@ public class BossHealthWizard : MonoBehaviour
 		if (Health == 0 && !Deathlock)
 		{
 			StartCoroutine(Die());
+		}
+
+		if (Shieldhealth < 1)
+		{
+			Shield = false;
 		}
 	}
 
@@ -180,7 +204,7 @@ public class BossHealthWizard : MonoBehaviour
 	public BossHealthWizard()
 	{
 		BossName = "Boss";
-		// The boss starts shielded and cannot be hurt until Shield is cleared.
+		// The boss starts shielded and cannot be hurt until its Shieldhealth runs out.
 		Shield = true;
 		IdleAnimSpeed = 1f;
 		ShieldedDamageAnimSpeed = 1f;
@@ -189,5 +213,6 @@ public class BossHealthWizard : MonoBehaviour
 		DeathAnimSpeed = 1f;
 		Destroydelay = 1f;
 		Health = 6f;
+		Shieldhealth = 3f;
 	}
 }
