@@ -17,6 +17,7 @@ namespace Game.Tests
 		public void DisableAllGUI() { Got.Add("DisableAllGUI"); }
 		public void EnableAllGUI() { Got.Add("EnableAllGUI"); }
 		public void Bounce() { Got.Add("Bounce"); }
+		public void EarnDatHealScore() { Got.Add("EarnDatHealScore"); }
 	}
 
 	public class BossJobsATests : SceneTest

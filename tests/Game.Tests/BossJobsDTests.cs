@@ -4,23 +4,6 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Player and Playerspawn stand-in for jobs 46 to 50: records the messages the fight
-	/// sends them.</summary>
-	public class BossDReceiver : MonoBehaviour
-	{
-		public List<string> Got = new List<string>();
-		public void Disableallmovement() { Got.Add("Disableallmovement"); }
-		public void Enableallmovement() { Got.Add("Enableallmovement"); }
-		public void Turnoffcam() { Got.Add("Turnoffcam"); }
-		public void Turnoncam() { Got.Add("Turnoncam"); }
-		public void StopMusic() { Got.Add("StopMusic"); }
-		public void StartMusic() { Got.Add("StartMusic"); }
-		public void DisableAllGUI() { Got.Add("DisableAllGUI"); }
-		public void EnableAllGUI() { Got.Add("EnableAllGUI"); }
-		public void Bounce() { Got.Add("Bounce"); }
-		public void EarnDatHealScore() { Got.Add("EarnDatHealScore"); }
-	}
-
 	public class BossJobsDTests : SceneTest
 	{
 		static readonly Vector3 StartPos = new Vector3(0, 0, -30), Away = new Vector3(0, 0, -40);
@@ -29,7 +12,7 @@ namespace Game.Tests
 		{
 			public GameObject Boss, Player, Feet, Block, Block2, Damagearea, Cam, CamIntro;
 			public BossBattleTrigger Trigger;
-			public BossDReceiver P, S;
+			public FightReceiver P, S;
 		}
 
 		static Transform At(string name, float x, float y, float z, Transform parent = null)
@@ -69,10 +52,10 @@ namespace Game.Tests
 			Add<Door>(a.Block2).Open();
 			a.Cam = Cam("Bosscam");
 			a.CamIntro = Cam("Bosscamintro");
-			a.S = Add<BossDReceiver>(Obj("Playerspawn"));
+			a.S = Add<FightReceiver>(Obj("Playerspawn"));
 			a.Player = Obj("Player", Away, tag: "Player");
 			a.Player.AddComponent<CharacterController>();
-			a.P = Add<BossDReceiver>(a.Player);
+			a.P = Add<FightReceiver>(a.Player);
 			a.Feet = Box("Feet", Away + new Vector3(0, -1, 0), new Vector3(1, 0.5f, 1), true);
 			a.Feet.tag = "PlayerAttack";
 			a.Feet.transform.parent = a.Player.transform;
