@@ -574,6 +574,37 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Job15_TheHandWalksAndRunsTheSideMoverFollowsTheAxisAndFallsTheTurnerTurns()
+		{
+			GameObject hand = Obj("Hand");
+			hand.AddComponent<AudioSource>();
+			Animation a = hand.AddComponent<Animation>();
+			a.AddClip(new AnimationClip { name = "HandWalking" });
+			a.AddClip(new AnimationClip { name = "HandIdle" });
+			Add<HandMovement>(hand, h => { h.Walkspeed = 2; h.Runspeed = 3; });
+			GameObject mover = Obj("Mover");
+			Add<Movement>(mover);
+			GameObject turner = Obj("Turner");
+			Add<Turncharacter>(turner, t => t.turnSpeed = 180);
+			Frames();
+			Assert.True(a.IsPlaying("HandIdle"));
+			Input.SetButton("Vertical", true);
+			Input.SetButton("Run", true);
+			Input.SetAxis("Horizontal", 1);
+			Frames();
+			Assert.True(a.IsPlaying("HandWalking"));
+			Assert.Equal(3f, a["HandWalking"].speed);
+			Run(1);
+			Assert.True(mover.transform.position.x > 2.5f && mover.transform.position.y < -1f);
+			turner.SendMessage("Turnpos");
+			Run(1);
+			Assert.Equal(90f, turner.transform.eulerAngles.y, 1);
+			turner.SendMessage("Turnneg");
+			Frames();
+			Assert.Equal(270f, turner.transform.eulerAngles.y, 1);
+		}
+
+		[Fact]
 		public void Moving_CrouchingWhileWalkingDoesNotSlideAndAWallJumpNeedsToBeOffTheGround()
 		{
 			PlayerKit.Level(1);

@@ -480,6 +480,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Job20_TheScoreCountersCountTheirMessagesAndScoreItemsAndShowTheCount()
+		{
+			GameObject board = Obj("Board");
+			Add<Score>(board);
+			GameObject collector = Box("Collector", Vector3.zero, Vector3.one);
+			collector.AddComponent<Rigidbody>().useGravity = false;
+			Add<Score2>(collector);
+			Frames();
+			int before = Score2.Counter;
+			board.SendMessage("ScoreAdd3");
+			board.SendMessage("ScoreRemove");
+			Box("Item", new Vector3(0, 0.5f, 0), Vector3.one).tag = "Scoreitem";
+			Box("Rock", new Vector3(0, -0.5f, 0), Vector3.one);
+			Frames();
+			Assert.True(Drawn("Score: 500"));
+			Assert.Equal(before + 10, Score2.Counter);
+			Assert.True(Drawn("Score: " + (before + 10)));
+		}
+
+		[Fact]
 		public void Job20_TheArtifactStopsThePlayersTurnsTheirCamerasOffAndStartsTheCutscene()
 		{
 			Kit(1);
