@@ -21,7 +21,7 @@ namespace UnityEngine
 	{
 		public string name;
 		public AnimationClip clip;
-		public float speed = 1f, time, weight;
+		public float speed = 1f, time;
 		public int layer;
 		public bool enabled;
 		public WrapMode wrapMode;
@@ -37,7 +37,6 @@ namespace UnityEngine
 	{
 		readonly List<AnimationState> states = new List<AnimationState>();
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 
 		public AnimationState this[string name]
@@ -73,7 +72,6 @@ namespace UnityEngine
 			foreach (AnimationState o in states)
 				if (o != s && o.layer == s.layer) { o.enabled = false; o.time = 0f; }
 			s.enabled = true;
-			s.weight = 1f;
 			return true;
 		}
 		public void CrossFade(string name) { Play(name); }
@@ -107,7 +105,6 @@ namespace UnityEngine
 			base.CopyFrom(source, remap);
 			Animation a = (Animation)source;
 			clip = a.clip;
-			playAutomatically = a.playAutomatically;
 			wrapMode = a.wrapMode;
 			foreach (AnimationState s in a.states)
 				states.Add(new AnimationState { name = s.name, clip = s.clip, speed = s.speed, layer = s.layer, wrapMode = s.wrapMode });
@@ -124,7 +121,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f, time;
-		public bool loop, playOnAwake = true;
+		public bool loop;
 		bool playing;
 		/// <summary>Stand-in only: every clip started by Play or PlayOneShot, in order.</summary>
 		public readonly List<AudioClip> Played = new List<AudioClip>();
@@ -151,7 +148,7 @@ namespace UnityEngine
 		{
 			base.CopyFrom(source, remap);
 			AudioSource a = (AudioSource)source;
-			clip = a.clip; volume = a.volume; pitch = a.pitch; loop = a.loop; playOnAwake = a.playOnAwake;
+			clip = a.clip; volume = a.volume; pitch = a.pitch; loop = a.loop;
 		}
 	}
 
@@ -187,7 +184,6 @@ namespace UnityEngine
 			get { return m_Materials.Length == 0 ? null : m_Materials[0]; }
 			set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
 		}
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = (Material[])value.Clone(); } }
 
 		internal override void CopyFrom(Component source, Func<object, object> remap)
@@ -201,12 +197,10 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1f;
 		internal override void CopyFrom(Component source, Func<object, object> remap)
 		{
 			base.CopyFrom(source, remap);
 			color = ((Light)source).color;
-			intensity = ((Light)source).intensity;
 		}
 	}
 
@@ -220,8 +214,6 @@ namespace UnityEngine
 	public class ParticleEmitter : Component
 	{
 		public bool emit = true;
-		/// <summary>Stand-in only: how many particles Emit was asked for.</summary>
-		public int Emitted;
 		Particle[] m_Particles = new Particle[0];
 		public Particle[] particles { get { return (Particle[])m_Particles.Clone(); } set { m_Particles = (Particle[])value.Clone(); } }
 		public int particleCount { get { return m_Particles.Length; } }
@@ -233,7 +225,6 @@ namespace UnityEngine
 			for (int i = m_Particles.Length; i < p.Length; i++)
 				p[i] = new Particle { position = transform.position, color = Color.white, energy = 1f, size = 1f };
 			m_Particles = p;
-			Emitted += count;
 		}
 		internal override void CopyFrom(Component source, Func<object, object> remap) { emit = ((ParticleEmitter)source).emit; }
 	}
@@ -243,7 +234,6 @@ namespace UnityEngine
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public float fieldOfView = 60f, orthographicSize = 5f, depth;
 		public bool orthographic;
-		public int cullingMask = -1;
 		public float[] layerCullDistances = new float[32];
 
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
@@ -284,7 +274,7 @@ namespace UnityEngine
 			base.CopyFrom(source, remap);
 			Camera c = (Camera)source;
 			rect = c.rect; fieldOfView = c.fieldOfView; orthographicSize = c.orthographicSize; depth = c.depth;
-			orthographic = c.orthographic; cullingMask = c.cullingMask; layerCullDistances = (float[])c.layerCullDistances.Clone();
+			orthographic = c.orthographic; layerCullDistances = (float[])c.layerCullDistances.Clone();
 		}
 	}
 

@@ -77,8 +77,6 @@ namespace UnityEngine
 		public static void Type(string current, string text) { typing.Add(new KeyValuePair<string, string>(current, text)); }
 		/// <summary>Host: the n-th slider or scrollbar of the next frame returns that value, once.</summary>
 		public static void Slide(int index, float value) { slides[index] = value; }
-		/// <summary>Host: whether every click, typing and slide was taken by a control.</summary>
-		public static bool InputPending { get { return clicks.Count > 0 || typing.Count > 0 || slides.Count > 0; } }
 
 		internal static void Reset()
 		{

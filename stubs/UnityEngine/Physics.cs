@@ -78,7 +78,7 @@ namespace UnityEngine
 
 	public class CharacterController : Collider
 	{
-		public float height = 2f, radius = 0.5f, slopeLimit = 45f, stepOffset = 0.3f;
+		public float height = 2f, radius = 0.5f;
 		public Vector3 center;
 		bool grounded;
 		Vector3 m_Velocity;
@@ -123,7 +123,7 @@ namespace UnityEngine
 		{
 			base.CopyFrom(source, remap);
 			CharacterController c = (CharacterController)source;
-			height = c.height; radius = c.radius; center = c.center; slopeLimit = c.slopeLimit; stepOffset = c.stepOffset;
+			height = c.height; radius = c.radius; center = c.center;
 		}
 	}
 
@@ -131,8 +131,8 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag;
+		public Vector3 velocity;
+		public float mass = 1f;
 		public bool useGravity = true, isKinematic, freezeRotation;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
@@ -160,7 +160,6 @@ namespace UnityEngine
 		{
 			if (isKinematic) return;
 			if (useGravity) velocity += Physics.gravity * dt;
-			if (drag > 0f) velocity = velocity * Math.Max(0f, 1f - drag * dt);
 			Collider own = gameObject.GetComponent<Collider>();
 			float bottom = own != null ? own.bounds.min.y : 0f;
 			transform.position = transform.position + velocity * dt;
@@ -180,7 +179,7 @@ namespace UnityEngine
 		internal override void CopyFrom(Component source, Func<object, object> remap)
 		{
 			Rigidbody r = (Rigidbody)source;
-			velocity = r.velocity; mass = r.mass; drag = r.drag;
+			velocity = r.velocity; mass = r.mass;
 			useGravity = r.useGravity; isKinematic = r.isKinematic; freezeRotation = r.freezeRotation;
 		}
 	}
@@ -188,19 +187,13 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public static class Physics
@@ -274,10 +267,8 @@ namespace UnityEngine
 
 		static void Collide(Collider a, Collider b)
 		{
-			Vector3 va = a.attachedRigidbody != null ? a.attachedRigidbody.velocity : Vector3.zero;
-			Vector3 vb = b.attachedRigidbody != null ? b.attachedRigidbody.velocity : Vector3.zero;
-			a.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = b, relativeVelocity = vb - va }, SendMessageOptions.DontRequireReceiver);
-			if (a && b) b.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = a, relativeVelocity = va - vb }, SendMessageOptions.DontRequireReceiver);
+			a.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = b }, SendMessageOptions.DontRequireReceiver);
+			if (a && b) b.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = a }, SendMessageOptions.DontRequireReceiver);
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, float distance)
@@ -305,7 +296,7 @@ namespace UnityEngine
 				if (!Enter(b, origin, d, out t) || t > best) continue;
 				best = t;
 				found = true;
-				hitInfo = new RaycastHit { collider = c, distance = t, point = origin + d * t, normal = -d };
+				hitInfo = new RaycastHit { collider = c, distance = t };
 			}
 			return found;
 		}

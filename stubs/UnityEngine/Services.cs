@@ -26,16 +26,9 @@ namespace UnityEngine
 	{
 		/// <summary>Stand-in only: every line logged, errors prefixed "Error: ".</summary>
 		public static readonly List<string> Messages = new List<string>();
-		/// <summary>Stand-in only: also print each line to the console.</summary>
-		public static bool Echo;
-		public static void Log(object message) { Add(message == null ? "Null" : message.ToString()); }
-		public static void LogError(object message) { Add("Error: " + message); }
+		public static void Log(object message) { Messages.Add(message == null ? "Null" : message.ToString()); }
+		public static void LogError(object message) { Messages.Add("Error: " + message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		static void Add(string line)
-		{
-			Messages.Add(line);
-			if (Echo) Console.WriteLine(line);
-		}
 	}
 
 	public static class Application
