@@ -20,7 +20,25 @@ namespace Game.Tests
 		public void EarnDatHealScore() { Got.Add("EarnDatHealScore"); }
 	}
 
-	public class BossJobsATests : SceneTest
+	/// <summary>The parts the boss arenas of jobs 29-34 and 46-50 lay out alike.</summary>
+	public abstract class BossFightTest : SceneTest
+	{
+		protected static Transform At(string name, float x, float y, float z, Transform parent = null)
+		{
+			return Obj(name, new Vector3(x, y, z), parent).transform;
+		}
+
+		/// <summary>A boss camera, off until the fight turns it on, that shakes in place.</summary>
+		protected static GameObject Cam(string name)
+		{
+			GameObject c = Obj(name, new Vector3(0, 10, -20));
+			c.AddComponent<Camera>().enabled = false;
+			Add<Camcontrol>(c, k => k.Posdown = k.Originpos = k.Posup = c.transform);
+			return c;
+		}
+	}
+
+	public class BossJobsATests : BossFightTest
 	{
 		static readonly Vector3 StartPos = new Vector3(0, 0, -30), Away = new Vector3(0, -100, 0);
 
@@ -31,19 +49,6 @@ namespace Game.Tests
 			public Transform[] Bubbles;
 			public BossBattleTrigger Trigger;
 			public FightReceiver P, S;
-		}
-
-		static Transform At(string name, float x, float y, float z, Transform parent = null)
-		{
-			return Obj(name, new Vector3(x, y, z), parent).transform;
-		}
-
-		static GameObject Cam(string name)
-		{
-			GameObject c = Obj(name, new Vector3(0, 10, -20));
-			c.AddComponent<Camera>().enabled = false;
-			Add<Camcontrol>(c, k => k.Posdown = k.Originpos = k.Posup = c.transform);
-			return c;
 		}
 
 		/// <summary>The arena: the boss body (a solid box with its music source and a Damagearea

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class BossJobsDTests : SceneTest
+	public class BossJobsDTests : BossFightTest
 	{
 		static readonly Vector3 StartPos = new Vector3(0, 0, -30), Away = new Vector3(0, 0, -40);
 
@@ -13,19 +13,6 @@ namespace Game.Tests
 			public GameObject Boss, Player, Feet, Block, Block2, Damagearea, Cam, CamIntro;
 			public BossBattleTrigger Trigger;
 			public FightReceiver P, S;
-		}
-
-		static Transform At(string name, float x, float y, float z, Transform parent = null)
-		{
-			return Obj(name, new Vector3(x, y, z), parent).transform;
-		}
-
-		static GameObject Cam(string name)
-		{
-			GameObject c = Obj(name, new Vector3(0, 10, -20));
-			c.AddComponent<Camera>().enabled = false;
-			Add<Camcontrol>(c, k => k.Posdown = k.Originpos = k.Posup = c.transform);
-			return c;
 		}
 
 		/// <summary>A damage area (DamagePlayer) on the boss, or a child of it.</summary>
