@@ -100,14 +100,7 @@ namespace UnityEngine
 			if (motion.y <= 0f)
 			{
 				Bounds me = bounds;
-				float top = float.MinValue;
-				foreach (Collider c in Physics.Colliders())
-				{
-					if (c.isTrigger || c == this || c.transform.IsChildOf(transform) || Physics.Ignored(this, c)) continue;
-					Bounds b = c.bounds;
-					if (!me.Intersects(b) || bottom < b.max.y - 0.08f) continue;
-					top = Math.Max(top, b.max.y);
-				}
+				float top = Physics.Floor(this, me, bottom, 0.08f, c => c.transform.IsChildOf(transform));
 				if (top > float.MinValue)
 				{
 					transform.position = transform.position + new Vector3(0f, top - me.min.y, 0f);
@@ -165,14 +158,11 @@ namespace UnityEngine
 			transform.position = transform.position + velocity * dt;
 			if (own == null || own.isTrigger || velocity.y > 0f) return;
 			Bounds me = own.bounds;
-			foreach (Collider c in Physics.Colliders())
+			float top = Physics.Floor(own, me, bottom, 0.05f, c => c.attachedRigidbody == this);
+			if (top > float.MinValue)
 			{
-				if (c.isTrigger || c == own || c.attachedRigidbody == this || Physics.Ignored(own, c)) continue;
-				Bounds b = c.bounds;
-				if (!me.Intersects(b) || bottom < b.max.y - 0.05f) continue;
-				transform.position = transform.position + new Vector3(0f, b.max.y - me.min.y, 0f);
+				transform.position = transform.position + new Vector3(0f, top - me.min.y, 0f);
 				velocity = new Vector3(velocity.x, 0f, velocity.z);
-				me = own.bounds;
 			}
 		}
 
@@ -221,6 +211,21 @@ namespace UnityEngine
 			else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
 		}
 		internal static bool Ignored(Collider a, Collider b) { return ignored.Contains((a, b)); }
+
+		/// <summary>The highest top of a solid collider that overlaps the box and that a body whose
+		/// bottom stood at that height may land on (its top at most skin above it), the body's own
+		/// parts left out; float.MinValue when there is none.</summary>
+		internal static float Floor(Collider self, Bounds box, float bottom, float skin, Func<Collider, bool> part)
+		{
+			float top = float.MinValue;
+			foreach (Collider c in Colliders())
+			{
+				if (c.isTrigger || c == self || part(c) || Ignored(self, c)) continue;
+				Bounds b = c.bounds;
+				if (box.Intersects(b) && bottom >= b.max.y - skin) top = Math.Max(top, b.max.y);
+			}
+			return top;
+		}
 
 		/// <summary>One fixed step: rigidbodies move, then contacts are compared with the last step's.</summary>
 		internal static void Simulate(float dt)
