@@ -414,10 +414,7 @@ namespace UnityEngine
 			KeyValuePair<string, Action> level;
 			if (index >= 0 && levels.TryGetValue(index, out level) && level.Value != null) Build(level.Value);
 			foreach (MonoBehaviour b in Behaviours())
-			{
-				MethodInfo m = Messages.Find(b.GetType(), "OnLevelWasLoaded", true);
-				if (m != null && Live(b)) Messages.Invoke(b, "OnLevelWasLoaded", index, true);
-			}
+				if (Live(b)) Messages.Invoke(b, "OnLevelWasLoaded", index, true);
 		}
 	}
 
@@ -573,7 +570,7 @@ namespace UnityEngine
 		internal static void Stop(MonoBehaviour owner, string method)
 		{
 			foreach (Coroutine co in all.ToArray())
-				if (co.owner == owner || ReferenceEquals(co.owner, owner))
+				if (ReferenceEquals(co.owner, owner))
 					if (method == null || co.method == method) { co.done = true; all.Remove(co); }
 		}
 
