@@ -268,11 +268,6 @@ namespace Game.Tests
 			return Add<MultiPlayer>(go);
 		}
 
-		static bool Drawn(string text, MonoBehaviour owner)
-		{
-			return GUI.Controls.Exists(c => c.Text == text && c.Owner == owner);
-		}
-
 		[Fact]
 		public void Job09_LobbyHostsAndJoinsOnTheTypedPortShowsStatusAndDisconnects()
 		{

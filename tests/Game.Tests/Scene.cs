@@ -119,9 +119,9 @@ namespace Game.Tests
 			Frames();
 		}
 
-		protected static bool Drawn(string text)
+		protected static bool Drawn(string text, MonoBehaviour owner = null)
 		{
-			return GUI.Controls.Exists(c => c.Text == text);
+			return GUI.Controls.Exists(c => c.Text == text && (owner == null || c.Owner == owner));
 		}
 
 		protected static bool Logged(string text)
