@@ -56,6 +56,7 @@ public class DamageReceiver : MonoBehaviour
 		public virtual void MinusLife()
 		{
 				TotalLives -= 1;
+				SaveLives();
 		}       
 		
 		public virtual void RemoveDamage()
@@ -103,10 +104,8 @@ public class DamageReceiver : MonoBehaviour
 				LivesCounting = true;
 		}
 		
-		 public virtual void Update()
+		public virtual void SaveLives()
 		{
-		// Read every frame so a checkpoint saved by CheckPoint shows up here at once.
-		CheckPointReached = PlayerPrefs.GetInt("HasReachedCheckPoint");
 		if (LivesCounting) {
 		if ((PlayerNum )== (1)) {
 				PlayerPrefs.SetInt("TotalLives", TotalLives);
@@ -121,6 +120,13 @@ public class DamageReceiver : MonoBehaviour
 				PlayerPrefs.SetInt("TotalLives4", TotalLives);
 		}
 		}
+		}
+
+		 public virtual void Update()
+		{
+		// Read every frame so a checkpoint saved by CheckPoint shows up here at once.
+		CheckPointReached = PlayerPrefs.GetInt("HasReachedCheckPoint");
+		SaveLives();
 		// Heals can push hit points past the maximum; the clamp happens here, at most one frame
 		// later.
 		if (playerhitpoints > maximumhitPoints) {

@@ -143,8 +143,8 @@ public class Finishline : MonoBehaviour
 		if(!PressLock && Enabled && FinishAble2 && Input.anyKey)StartCoroutine(LoadMap());
 		if(Countdown) LoadTimer -= 1 * Time.deltaTime;
 			// Once the timer is below 1, GoToMap is started on every step. Only the first call
-			// gets past the Locked check, and the later calls repeat just the messages, the music
-			// stop and the PlayerPrefs reads.
+			// gets past the Locked check, and the later calls repeat just the music stop and the
+			// PlayerPrefs reads.
 			if(LoadTimer < 1){ StartCoroutine(GoToMap());}
 	}
 	
@@ -172,19 +172,19 @@ public class Finishline : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Whatever runs before the Locked check happens on every call. Fireworks, unlocking, saving
-	/// and the results screen run only once, because Start sets Locked to true and only a new
-	/// arrival sets it back to false.
+	/// Whatever runs before the Locked check happens on every call. The Win messages, fireworks,
+	/// unlocking, saving and the results screen run only once, because Start sets Locked to true
+	/// and only a new arrival sets it back to false.
 	/// </summary>
 	IEnumerator GoToMap()
 	{
 		if(SecretFinish) PlayerPrefs.SetString(SecretLevelName, PlayerPrefs.GetString(SecretLevelName));
-		for(int i = 0; i < Players.Length; i++){Players[i].SendMessage("Win", 1, SendMessageOptions.DontRequireReceiver);}
 		PlayerSpawn.SendMessage("Turnoffallcams");
 		PlayerSpawn.SendMessage("StopMusic");
 		int Levelsunlocked = 0;
 		Levelsunlocked = PlayerPrefs.GetInt("LevelsUnlocked");
 		if(!Locked){
+			for(int i = 0; i < Players.Length; i++){Players[i].SendMessage("Win", 1, SendMessageOptions.DontRequireReceiver);}
 			Locked = true;
 			PlayerSpawn.SendMessage("StopTimer");
 			GameObject Fireworkslooping = (GameObject)Instantiate(FireworksLoop, Fwloop.transform.position, Quaternion.identity);

@@ -93,9 +93,22 @@ namespace Game.Tests
 			Assert.True(Drawn("The heroes are dead..."));
 			Click("Restart from checkpoint");
 			Assert.Equal("Forest", Engine.LoadedLevels.Last().Value);
+			Assert.Equal(2, PlayerPrefs.GetInt("TotalLives"));
 			Frames(2);
 			Assert.Equal(9f, PlayerKit.Body().transform.position.x, 1);
 			Assert.Equal(4, Health().playerhitpoints);
+			// Each way back from the death screen costs a life.
+			foreach (string button in new[] { "Restart Level", "Back to Map" })
+			{
+				Run(1);
+				RunandCrouch again = PlayerKit.Body();
+				Assert.True(WalkUntil(() => again.Dead, 2));
+				Frames(2);
+				int lives = PlayerPrefs.GetInt("TotalLives");
+				Click(button);
+				Assert.Equal(lives - 1, PlayerPrefs.GetInt("TotalLives"));
+				Frames(2);
+			}
 			NoErrors();
 		}
 
@@ -316,6 +329,7 @@ namespace Game.Tests
 		{
 			PlayerPrefs.SetInt("LevelsUnlocked", 2);
 			PlayerPrefs.SetInt("TotalScoreCubeCount", 50);
+			PlayerPrefs.SetInt("TotalScore", 1000);
 			Kit(1);
 			Add<ScoreCube>(Area("Cube", 2, w: 0.5f));
 			Add<ScoreCube>(Area("BigCube", 3.5f, w: 0.5f), c => { c.Small = false; c.Big = true; });
@@ -367,6 +381,8 @@ namespace Game.Tests
 			Input.SetKey("space", true);
 			Assert.True(Engine.RunUntil(() => Engine.LoadedLevels.Count > 0, 1.5f));
 			Assert.Equal("Map", Engine.LoadedLevels[0].Value);
+			// The run's score is banked once.
+			Assert.Equal(4400, PlayerPrefs.GetInt("TotalScore"));
 			NoErrors();
 		}
 
