@@ -210,6 +210,64 @@ public class MapController : MonoBehaviour
 			TheCam.SendMessage("Turnoncam");
 			TheCam2.SendMessage("Turnoffcam");
 		}
+		// WorldMap is kept within 1..9. Stepping below 1 or above 9 is undone on the next frame.
+		if (WorldMap == 0)
+		{
+			WorldMap = 1;
+			StartCoroutine_Auto(Lockmovement());
+		}
+		if (WorldMap == 10)
+		{
+			WorldMap = 9;
+			StartCoroutine_Auto(Lockmovement());
+		}
+		// A world is selectable only once its first level is unlocked; otherwise the selection
+		// falls back one world. The thresholds match the first-level table below.
+		if (WorldMap == 2 && @int < 7)
+		{
+			WorldMap = 1;
+			StartCoroutine_Auto(Lockmovement());
+		}
+		if (WorldMap == 3 && @int < 14)
+		{
+			WorldMap = 2;
+			StartCoroutine_Auto(Lockmovement());
+		}
+		if (WorldMap == 4 && @int < 21)
+		{
+			WorldMap = 3;
+			StartCoroutine_Auto(Lockmovement());
+		}
+		if (WorldMap == 5 && @int < 29)
+		{
+			WorldMap = 4;
+			StartCoroutine_Auto(Lockmovement());
+		}
+		if (WorldMap == 6 && @int < 36)
+		{
+			WorldMap = 5;
+			StartCoroutine_Auto(Lockmovement());
+		}
+		if (WorldMap == 7 && @int < 43)
+		{
+			WorldMap = 6;
+			StartCoroutine_Auto(Lockmovement());
+		}
+		if (WorldMap == 8 && @int < 50)
+		{
+			WorldMap = 7;
+			StartCoroutine_Auto(Lockmovement());
+		}
+		if (WorldMap == 9 && @int < 57)
+		{
+			WorldMap = 8;
+			StartCoroutine_Auto(Lockmovement());
+		}
+		if (WorldMap == 10 && @int < 70)
+		{
+			WorldMap = 9;
+			StartCoroutine_Auto(Lockmovement());
+		}
 		// In world view, each world pins Currentlevel to its first level: 1, 7, 14, 21, 29, 36,
 		// 43, 50, 57. The range checks further down map that level straight back to the same
 		// world, which keeps the two values consistent.
@@ -269,64 +327,6 @@ public class MapController : MonoBehaviour
 			transform.position = Vector3.Lerp(transform.position, PositionW9.position, Time.deltaTime * Movespeed);
 			LEVELNAME = "Land of darkness";
 			Currentlevel = 57;
-		}
-		// WorldMap is kept within 1..9. Stepping below 1 or above 9 is undone on the next frame.
-		if (WorldMap == 0)
-		{
-			WorldMap = 1;
-			StartCoroutine_Auto(Lockmovement());
-		}
-		if (WorldMap == 10)
-		{
-			WorldMap = 9;
-			StartCoroutine_Auto(Lockmovement());
-		}
-		// A world is selectable only once its first level is unlocked; otherwise the selection
-		// falls back one world. The thresholds match the first-level table above.
-		if (WorldMap == 2 && @int < 7)
-		{
-			WorldMap = 1;
-			StartCoroutine_Auto(Lockmovement());
-		}
-		if (WorldMap == 3 && @int < 14)
-		{
-			WorldMap = 2;
-			StartCoroutine_Auto(Lockmovement());
-		}
-		if (WorldMap == 4 && @int < 21)
-		{
-			WorldMap = 3;
-			StartCoroutine_Auto(Lockmovement());
-		}
-		if (WorldMap == 5 && @int < 29)
-		{
-			WorldMap = 4;
-			StartCoroutine_Auto(Lockmovement());
-		}
-		if (WorldMap == 6 && @int < 36)
-		{
-			WorldMap = 5;
-			StartCoroutine_Auto(Lockmovement());
-		}
-		if (WorldMap == 7 && @int < 43)
-		{
-			WorldMap = 6;
-			StartCoroutine_Auto(Lockmovement());
-		}
-		if (WorldMap == 8 && @int < 50)
-		{
-			WorldMap = 7;
-			StartCoroutine_Auto(Lockmovement());
-		}
-		if (WorldMap == 9 && @int < 57)
-		{
-			WorldMap = 8;
-			StartCoroutine_Auto(Lockmovement());
-		}
-		if (WorldMap == 10 && @int < 70)
-		{
-			WorldMap = 9;
-			StartCoroutine_Auto(Lockmovement());
 		}
 		// WorldMap is rederived from Currentlevel on every frame, after the world clamps. Any
 		// change to the level ranges must keep them in step with the first-level table and the
@@ -437,6 +437,10 @@ public class MapController : MonoBehaviour
 					CurrentSideLevel--;
 					StartCoroutine_Auto(Lockmovement());
 				}
+			}
+			else
+			{
+				CurrentSideLevel = 0;
 			}
 		}
 		// In multiplayer only the server steers; clients follow whatever their own Currentlevel
@@ -1259,7 +1263,7 @@ public class MapController : MonoBehaviour
 		{
 			return;
 		}
-		if (Currentlevel != 0 && Currentlevel != 6 && Currentlevel != 13 && Currentlevel != 20 && Currentlevel != 28 && Currentlevel != 35 && Currentlevel != 42 && Currentlevel != 49 && Currentlevel != 56 && Currentlevel != 68)
+		if (Currentlevel != 0 && Currentlevel != 6 && Currentlevel != 13 && Currentlevel != 20 && Currentlevel != 28 && Currentlevel != 35 && Currentlevel != 42 && Currentlevel != 49 && Currentlevel != 56 && Currentlevel != 69)
 		{
 			GUI.DrawTexture(new Rect((float)Screen.width / 2.3f, (float)Screen.height / 3.8f, 250f, 150f), SphereFrame);
 		}

@@ -237,7 +237,37 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SingleSphereLevelsDrawOnlyTheSingleFrameAndLevel68ReadsItsOwnSpheres()
+		public void TheWorldViewStopsAtTheLastOpenWorld()
+		{
+			MapController map = Map(8, 9);
+			Click("World Map");
+			Frames();
+			Assert.True(Drawn("Coast"));
+			Key("up");                // Cave needs level 14
+			Assert.True(Drawn("Coast"));
+			Assert.Equal(7, map.Currentlevel);
+			Key("down");
+			Assert.True(Drawn("Mountains"));
+		}
+
+		[Fact]
+		public void LeavingASideLevelGoesBackToTheMainRow()
+		{
+			PlayerPrefs.SetInt("Green Hills", 1);
+			MapController map = Map(2, 5);
+			Key("right");
+			Assert.True(Drawn("Green Hills"));
+			Key("up");
+			Key("up");
+			Key("up");
+			Assert.Equal(0, map.CurrentSideLevel);
+			Assert.True(Drawn("Icecold Climb"));
+			Key("return");
+			Assert.Equal(5, Application.loadedLevel);
+		}
+
+		[Fact]
+		public void SingleSphereLevelsDrawOnlyTheSingleFrame_Level68ReadsItsOwnSpheres_Level69OnlyItsArtifactFrame()
 		{
 			PlayerPrefs.SetInt("GOLEMSPHERE", 1);
 			PlayerPrefs.SetInt("W9_11_01", 1);
@@ -249,8 +279,12 @@ namespace Game.Tests
 			PlayerPrefs.Save();
 			Engine.Reset();
 			spheres = Map(68, 100).GetComponent<MapControllerSpheres>();
-			Assert.True(Drawn("The Final Showdown") && spheres.DrawSphere2);
+			Assert.True(Drawn("The Final Showdown") && spheres.DrawSphere2 && Drawn("SphereFrame"));
 			Assert.False(spheres.DrawSphere1);
+			// Level 69 draws only its own artifact frame.
+			Key("up");
+			Assert.True(Drawn("SphereFrameARTIFACT"));
+			Assert.False(Drawn("SphereFrame"));
 		}
 
 		[Fact]
