@@ -46,9 +46,13 @@ public class CharacterMotor : MonoBehaviour
 			Vector3 local = transform.InverseTransformDirection(inputMoveDirection);
 			wanted = inputMoveDirection * (local.z < 0 ? movement.maxBackwardsSpeed : movement.maxForwardSpeed);
 		}
-		Vector3 flat = Vector3.MoveTowards(new Vector3(velocity.x, 0, velocity.z), new Vector3(wanted.x, 0, wanted.z),
-			(grounded ? groundAcceleration : airAcceleration) * Time.deltaTime);
-		velocity = new Vector3(flat.x, velocity.y, flat.z);
+		// In the air without control the character keeps the speed SetVelocity gave it.
+		if (grounded || canControl)
+		{
+			Vector3 flat = Vector3.MoveTowards(new Vector3(velocity.x, 0, velocity.z), new Vector3(wanted.x, 0, wanted.z),
+				(grounded ? groundAcceleration : airAcceleration) * Time.deltaTime);
+			velocity = new Vector3(flat.x, velocity.y, flat.z);
+		}
 
 		if (grounded && canControl && inputJump && sliding.jumpenabled && !jumpingDisabled)
 		{

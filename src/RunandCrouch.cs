@@ -538,7 +538,7 @@ public class RunandCrouch : MonoBehaviour
 			chMotor.canControl = false;
 			animation.CrossFade(HeavyThrowAnim.name, 0.2f);
 			animation[HeavyThrowAnim.name].speed = heavythrowanimspeed;
-			ItemEquipped = false;
+			bool ItemEqipped = false;
 			DropObject();
 			yield return new WaitForSeconds(0.7f);
 			landing_lock = false;
@@ -582,7 +582,7 @@ public class RunandCrouch : MonoBehaviour
 	public virtual void DropObject()
 	{
 		CarryingObject = 0;
-		ItemEquipped = false;
+		bool ItemEquipped = false;
 	}
 
 	public virtual IEnumerator DisablePickuplock()

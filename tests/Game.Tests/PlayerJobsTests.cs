@@ -168,6 +168,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Job15_ChipsDashFliesItsWholeArc()
+		{
+			PlayerKit.Level(2);
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			CharacterController ch = p.GetComponent<CharacterController>();
+			Input.SetAxis("Vertical1", 1);
+			Run(0.3f);
+			Input.SetAxis("Vertical1", 0);
+			float start = p.transform.position.x;
+			Press("Character Skill1");
+			Frames(3);
+			Assert.False(ch.isGrounded);
+			Assert.True(Engine.RunUntil(() => ch.isGrounded, 2));
+			// 25 sideways for the 0.9 s that 9 up takes to come down at a gravity of 20.
+			Assert.InRange(p.transform.position.x - start, 21.5f, 23.5f);
+			NoErrors();
+		}
+
+		[Fact]
 		public void Job16_WallsAndRoofsAreClimbedALowRoofForcesACrouchAndWallsAreJumpedOff()
 		{
 			PlayerKit.Level(1);
@@ -457,7 +477,11 @@ namespace Game.Tests
 			Assert.Same(spot.transform, crate.transform.parent);
 			Assert.True(crate.rigidbody.velocity.x > 15);
 			Assert.True(Engine.RunUntil(() => GameObject.Find("Box") == null, 1.5f));
-			// The throw let go of what was held, so the next item is taken.
+			// The gloves stay on through the throw; the next press takes them off, then the next item is taken.
+			Assert.True(gloves.Equipped);
+			Press(PickUp);
+			Assert.False(gloves.Equipped);
+			Run(0.6f);
 			WalkTo(p, 32.6f);
 			Press(PickUp);
 			Assert.True(stone.Equipped);
