@@ -40,6 +40,14 @@ public class IcewormAI : MonoBehaviour {
 		Disabled = false;
 	}
 	
+	public virtual void Disablefunction (){
+		Disabled = true;
+	}
+	
+	public virtual void Enablefunction (){
+		Disabled = false;
+	}
+	
 	public virtual System.Collections.IEnumerator OnTriggerEnter ( Collider other   ){
 		if(other.tag == "Player"){
 			if(Attacklock == false){

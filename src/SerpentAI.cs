@@ -27,6 +27,14 @@ public class SerpentAI : MonoBehaviour {
 		Disabled = false;
 	}
 	
+	public virtual void Disablefunction (){
+		Disabled = true;
+	}
+	
+	public virtual void Enablefunction (){
+		Disabled = false;
+	}
+	
 	/// <summary>
 	/// One attack cycle lasts about 5.85 s; Attacklock holds for all of it, so staying in the
 	/// trigger re-attacks only after the lock clears.

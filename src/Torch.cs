@@ -10,7 +10,7 @@ public class Torch : MonoBehaviour {
 	public Transform Puzzle;
 	// Use this for initialization
 	public void Start () {
-		// Starting unlit also sends UnLit to Puzzle, which lowers its count.
+		// Starting unlit tells Puzzle only if the torch was set burning.
 		UnLit();
 	}
 	
@@ -34,8 +34,8 @@ public class Torch : MonoBehaviour {
 	 
 	
 	public void Lit(){
-		// The guard stops repeated fire contacts from counting the same torch twice; UnLit has no
-		// such guard.
+		// The guard stops repeated fire contacts from counting the same torch twice; UnLit has the
+		// same guard.
 		if(Burning == false){
 		Burning=true;
 		Flame.BroadcastMessage("Emit");
@@ -44,9 +44,10 @@ public class Torch : MonoBehaviour {
 	}
 	
 	public void UnLit(){
+		if(Burning == true)
+		Puzzle.SendMessage("UnLit");
 		Burning=false;
 		Flame.BroadcastMessage("StopEmit");
-		Puzzle.SendMessage("UnLit");
 	}
 
 }

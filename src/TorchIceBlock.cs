@@ -47,7 +47,7 @@ public class TorchIceBlock : MonoBehaviour
 	{
 		
 		
-		// Clamps the count because torches send UnLit at start and on ice even when not lit.
+		// Keeps the count from going below zero.
 		if(LitTorches<0)
 			LitTorches=0;
 		

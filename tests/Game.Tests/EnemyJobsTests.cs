@@ -136,6 +136,32 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Job21_AStompedIceWormOrSerpentHoldsItsAttackThroughTheDamageClip()
+		{
+			GameObject[] body = new GameObject[2];
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject e = body[i] = Box(i == 0 ? "Worm" : "Serpent", new Vector3(20 * i, 0.5f, 0), new Vector3(3, 1, 3), true);
+				Add<AnimControl>(e, a => a.AI = e.transform);
+				KillEnemy head = Weakspot(e, 2, 3);
+				if (i == 0) Add<IcewormAI>(e, a => { a.Enemy = e.transform; a.NewDamagearea = head.Damagearea; a.Vulnerablearea = head.transform; });
+				else Add<SerpentAI>(e, a => { a.Enemy = e.transform; a.NewDamagearea = head.Damagearea; });
+				Player(new Vector3(20 * i, 2.1f, 0));
+			}
+			Frames(3);
+			// Stomped, each is still; a player walking in meets no attack until the clip ends.
+			Assert.True(body[0].GetComponent<IcewormAI>().Disabled && body[1].GetComponent<SerpentAI>().Disabled);
+			Player(new Vector3(0, 1, 0));
+			Player(new Vector3(20, 1, 0));
+			Run(0.5f);
+			Assert.False(Playing(body[0], body[0].GetComponent<AnimControl>().Attackanimation) || Playing(body[1], body[1].GetComponent<AnimControl>().Attackanimation));
+			Run(0.7f);
+			Assert.False(body[0].GetComponent<IcewormAI>().Disabled);
+			Assert.True(Playing(body[1], body[1].GetComponent<AnimControl>().Attackanimation));
+			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
+		}
+
+		[Fact]
 		public void Job21_WalkersPatrolAndTurnAtWallsLedgesAndOnTimers()
 		{
 			Box("Floor", new Vector3(2, -0.5f, 0), new Vector3(16, 1, 3));

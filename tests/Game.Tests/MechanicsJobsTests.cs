@@ -402,6 +402,9 @@ namespace Game.Tests
 				MoveTo(fire.transform, new Vector3(14, 0, 0));
 				MoveTo(fire.transform, Away);
 			}
+			// Ice on the unlit torch takes nothing off the count.
+			MoveTo(ice.transform, new Vector3(10, 0, 0));
+			MoveTo(ice.transform, Away);
 			Assert.False(block.animation.isPlaying);
 			MoveTo(fire.transform, new Vector3(10, 0, 0));
 			Assert.True(block.animation.IsPlaying("Animationthing") && block2.animation.IsPlaying("Animationthing"));
