@@ -21,6 +21,8 @@ public class IntroPlayer : UnityEngine.MonoBehaviour
     public float Angryanimspeed;
     public UnityEngine.AnimationClip Stalkanim;
     public float Stalkanimspeed;
+    public UnityEngine.AnimationClip GetUpanim;
+    public float GetUpanimspeed;
     public UnityEngine.Transform OldPos;
     public UnityEngine.Transform HitPos;
     public IntroPlayer()
@@ -30,6 +32,7 @@ public class IntroPlayer : UnityEngine.MonoBehaviour
         Hitanimspeed = 1;
         Angryanimspeed = 1;
         Stalkanimspeed = 1;
+        GetUpanimspeed = 1;
     }
     public virtual void NormalFace()
     {
@@ -81,6 +84,11 @@ public class IntroPlayer : UnityEngine.MonoBehaviour
     {
         animation.CrossFade(Stalkanim.name, 0.2f);
         animation[Stalkanim.name].speed = Stalkanimspeed;
+    }
+    public virtual void GetUp()
+    {
+        animation.CrossFade(GetUpanim.name, 0.2f);
+        animation[GetUpanim.name].speed = GetUpanimspeed;
     }
     public virtual System.Collections.IEnumerator Hit()
     {

@@ -113,7 +113,7 @@ public class Wizard : MonoBehaviour
 	
 	public virtual IEnumerator Introtext()
 	{
-		yield return StartCoroutine(WaitForSecondsOrTap(textdelay));
+		yield return new WaitForSeconds(textdelay);
 		Text = true;
 	}
 	

@@ -141,7 +141,7 @@ public class Zippergheist : MonoBehaviour
 	}
 	
 	public  IEnumerator  Introtext (){ 
-		yield return StartCoroutine(WaitForSecondsOrTap(textdelay));
+		yield return new WaitForSeconds(textdelay);
 		Text = true;
 	}
 	

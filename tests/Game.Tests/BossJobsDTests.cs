@@ -336,9 +336,15 @@ namespace Game.Tests
 			Wizard wizard = WizardBoss(a, out health);
 			Lengths(a.Boss, 6, 10);
 			Enter(a);
+			// The name card shows textdelay (3 s) after the intro clip starts, a second in, and
+			// stays up to the end of the intro, 8 s in all.
 			Run(1.5f);
-			Assert.True(Drawn("BossName") && a.Boss.animation.IsPlaying("IntroAnimation"));
-			Assert.True(Engine.RunUntil(() => health.Battlestarted, 8));
+			Assert.True(!Drawn("BossName") && a.Boss.animation.IsPlaying("IntroAnimation"));
+			Run(2.5f);
+			Assert.True(Drawn("BossName"));
+			Assert.False(Engine.RunUntil(() => health.Battlestarted, 3.5f));
+			Assert.True(Drawn("BossName"));
+			Assert.True(Engine.RunUntil(() => health.Battlestarted, 1));
 			Frames();
 			Started(a);
 			Assert.True(Drawn("Boss") && !Drawn("BossName"));
@@ -413,10 +419,15 @@ namespace Game.Tests
 			Zippergheist zip = ZipBoss(a, out health, out clones);
 			Lengths(a.Boss, 6, 10);
 			Enter(a);
-			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation"));
-			Assert.True(Engine.RunUntil(() => health.Battlestarted, 7));
+			// The name card shows 3 s into the intro and goes at its end, 6 s in.
+			Assert.True(!Drawn("BossName") && a.Boss.animation.IsPlaying("IntroAnimation"));
+			Run(3);
+			Assert.True(Drawn("BossName"));
+			Assert.False(Engine.RunUntil(() => health.Battlestarted, 2.5f));
+			Assert.True(Engine.RunUntil(() => health.Battlestarted, 1));
 			Frames();
 			Started(a);
+			Assert.False(Drawn("BossName"));
 
 			int splits = 0;
 			for (int n = 0; health.Health > 0 && n < 80; n++)

@@ -206,7 +206,10 @@ namespace Game.Tests
 					s.IntroCam = Cam("IntroCam"); s.IntroCam2 = cam2; s.IntroCam3 = Cam("IntroCam3"); s.IntroCam4 = cam4;
 					s.IntroCam5 = Cam("IntroCam5"); s.IntroCam6 = Cam("IntroCam6");
 				});
-				Play(intro, 52);
+				// Put in place asleep, the master gets up, then stalks.
+				Play(intro, 45);
+				Assert.Equal("GetUpanim", Pose(dojoMaster));
+				Play(intro, 7);
 				Assert.Equal(new[] { "IntroCam", "IntroCam2", "IntroCam3", "IntroCam4", "IntroCam5", "IntroCam4", "IntroCam6" }, shots);
 				Assert.Null(GameObject.Find("Citizens"));
 				Assert.DoesNotContain(GUI.Controls, c => c.Text.StartsWith("Time:"));
@@ -220,8 +223,6 @@ namespace Game.Tests
 				Assert.Equal("Animationthing2", Pose(door));
 				Assert.Equal("Stalkanim", Pose(dojoMaster));
 				Assert.True(Near(dojoMaster.transform.position, intro.DMPos.position));
-				// DojoMaster has no GetUp: the engine logs it and the scene goes on.
-				Assert.True(Logged("SendMessage GetUp has no receiver"));
 				Play(intro, 5);
 				Assert.Equal(new[] { "Quick, inside.", "You'll catch up to him later." }, said);
 				Assert.Equal(1, PlayerPrefs.GetInt("FirstTime"));
