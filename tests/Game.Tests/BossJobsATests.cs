@@ -23,6 +23,83 @@ namespace Game.Tests
 	/// <summary>The parts the boss arenas of jobs 29-34 and 46-50 lay out alike.</summary>
 	public abstract class BossFightTest : SceneTest
 	{
+		protected static readonly Vector3 StartPos = new Vector3(0, 0, -30);
+
+		protected class Arena
+		{
+			public GameObject Boss, Player, Feet, Block, Block2, Damagearea, Cam, CamIntro;
+			public GameObject Spot, Attack, Meat, Nose, Dissolve, Thrown, Extra;
+			public Transform[] Bubbles;
+			public BossBattleTrigger Trigger;
+			public FightReceiver P, S;
+		}
+
+		/// <summary>The arena: the boss body (a box, solid or a trigger, with its music source and a
+		/// Damagearea child), Block and Block2 (the door the trigger locks, open until then), the boss
+		/// cameras, Playerspawn and a player standing in the BossBattleTrigger.</summary>
+		protected static Arena LayArena(string name, Vector3 at, bool trigger)
+		{
+			Arena a = new Arena();
+			a.Boss = Box(name, at, new Vector3(4, 4, 4), trigger);
+			a.Boss.AddComponent<AudioSource>();
+			a.Damagearea = Box("Damagearea", at + new Vector3(0, -1.5f, 0), new Vector3(5, 1, 5), true);
+			a.Damagearea.transform.parent = a.Boss.transform;
+			Add<DamagePlayer>(a.Damagearea, d => d.Enemy = a.Boss.transform);
+			a.Block = Box("Block", new Vector3(0, 0, -50), new Vector3(10, 10, 1));
+			Add<Triggercontrol>(a.Block);
+			a.Block2 = Box("Block2", new Vector3(0, 0, -46), new Vector3(10, 10, 1));
+			Add<Door>(a.Block2).Open();
+			a.Cam = Cam("Bosscam");
+			a.CamIntro = Cam("Bosscamintro");
+			a.S = Add<FightReceiver>(Obj("Playerspawn"));
+			a.Player = Obj("Player", new Vector3(0, 0, -40), tag: "Player");
+			a.Player.AddComponent<CharacterController>();
+			a.P = Add<FightReceiver>(a.Player);
+			a.Trigger = Add<BossBattleTrigger>(Box("Bosstrigger", a.Player.transform.position, new Vector3(6, 6, 6), true), t =>
+			{
+				t.Boss = a.Boss.transform;
+				t.Bosscamintro = a.CamIntro.transform;
+				t.Bosscam = a.Cam.transform;
+				t.Door = a.Block2.transform;
+				t.PlayerStartPos = At("PlayerStartPos", StartPos.x, StartPos.y, StartPos.z);
+			});
+			return a;
+		}
+
+		/// <summary>The player has walked into the trigger: once it is enabled the intro starts,
+		/// the door locks and the player is put at the start position.</summary>
+		protected static void Enter(Arena a)
+		{
+			Run(2.5f);
+			Assert.True(a.Trigger.Triggerused);
+			Assert.True(a.Block2.collider.enabled);
+			Assert.Equal(StartPos, a.Player.transform.position);
+			Assert.Equal(new[] { "Disableallmovement", "Turnoffcam" }, a.P.Got.GetRange(0, 2).ToArray());
+			Assert.True(a.CamIntro.camera.enabled);
+			Assert.Equal(new[] { "Turnoffcam", "StopMusic", "DisableAllGUI" }, a.S.Got.ToArray());
+		}
+
+		/// <summary>Moves an object onto a point for a few frames (a touch), then back.</summary>
+		protected static void Touch(GameObject o, Vector3 at)
+		{
+			Vector3 back = o.transform.position;
+			o.transform.position = at;
+			Frames(3);
+			o.transform.position = back;
+			Frames();
+		}
+
+		/// <summary>The fight is over: the door is open (when the health script has one) and
+		/// Battleover handed the cameras and music back.</summary>
+		protected static void Won(Arena a, bool door = true)
+		{
+			Assert.NotEqual(door, a.Block2.collider.enabled);
+			Assert.Contains("StartMusic", a.S.Got);
+			Assert.Contains("Turnoncam", a.P.Got);
+			Assert.False(a.Cam.camera.enabled);
+			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
+		}
+
 		protected static Transform At(string name, float x, float y, float z, Transform parent = null)
 		{
 			return Obj(name, new Vector3(x, y, z), parent).transform;
@@ -40,91 +117,32 @@ namespace Game.Tests
 
 	public class BossJobsATests : BossFightTest
 	{
-		static readonly Vector3 StartPos = new Vector3(0, 0, -30), Away = new Vector3(0, -100, 0);
+		static readonly Vector3 Away = new Vector3(0, -100, 0);
 
-		class Arena
-		{
-			public GameObject Boss, Player, Spawn, Block, Block2, Damagearea, Cam, CamIntro;
-			public GameObject Spot, Attack, Meat, Nose, Dissolve, Thrown, Extra;
-			public Transform[] Bubbles;
-			public BossBattleTrigger Trigger;
-			public FightReceiver P, S;
-		}
-
-		/// <summary>The arena: the boss body (a solid box with its music source and a Damagearea
-		/// child), Block and Block2 (the door the trigger locks), the boss cameras, Playerspawn and a
-		/// player standing in the BossBattleTrigger.</summary>
+		/// <summary>The arena with a solid boss, its intro camera looking at it.</summary>
 		static Arena Fight(string name, Vector3 at)
 		{
-			Arena a = new Arena();
-			a.Boss = Box(name, at, new Vector3(4, 4, 4));
-			a.Boss.AddComponent<AudioSource>();
-			a.Damagearea = Box("Damagearea", at + new Vector3(0, -1.5f, 0), new Vector3(5, 1, 5), true);
-			a.Damagearea.transform.parent = a.Boss.transform;
-			Add<DamagePlayer>(a.Damagearea, d => d.Enemy = a.Boss.transform);
-			a.Block = Box("Block", new Vector3(0, 0, -50), new Vector3(10, 10, 1));
-			Add<Triggercontrol>(a.Block);
-			a.Block2 = Box("Block2", new Vector3(0, 0, -46), new Vector3(10, 10, 1));
-			Add<Door>(a.Block2);
-			a.Block2.collider.enabled = false; // open until the trigger locks it
-			a.Cam = Cam("Bosscam");
-			a.CamIntro = Cam("Bosscamintro");
+			Arena a = LayArena(name, at, false);
 			Add<CameraLookAt>(a.CamIntro, l => l.Target = a.Boss.transform);
-			a.Spawn = Obj("Playerspawn");
-			a.S = Add<FightReceiver>(a.Spawn);
-			a.Player = Obj("Player", new Vector3(0, 0, -40), tag: "Player");
-			a.Player.AddComponent<CharacterController>();
-			a.P = Add<FightReceiver>(a.Player);
-			a.Trigger = Add<BossBattleTrigger>(Box("Bosstrigger", new Vector3(0, 0, -40), new Vector3(6, 6, 6), true), t =>
-			{
-				t.Boss = a.Boss.transform;
-				t.Bosscamintro = a.CamIntro.transform;
-				t.Bosscam = a.Cam.transform;
-				t.Door = a.Block2.transform;
-				t.PlayerStartPos = At("PlayerStartPos", 0, 0, -30);
-			});
 			return a;
 		}
 
-		/// <summary>The player has walked into the trigger: once it is enabled the intro starts,
-		/// the door locks and the player is put at the start position.</summary>
-		static void Enter(Arena a)
+		/// <summary>Entered with the boss's clips as imported: idle clips loop, the others last 2 s.</summary>
+		static void EnterWithClips(Arena a)
 		{
-			// The boss's clips as imported: idle clips loop, the others last 2 s.
 			foreach (AnimationState s in a.Boss.animation)
 			{
 				s.clip.length = 2;
 				if (s.name.StartsWith("Idle")) s.wrapMode = WrapMode.Loop;
 			}
-			Run(2.5f);
-			Assert.True(a.Trigger.Triggerused);
-			Assert.True(a.Block2.collider.enabled);
-			Assert.Equal(StartPos, a.Player.transform.position);
-			Assert.Equal(new[] { "Disableallmovement", "Turnoffcam" }, a.P.Got.GetRange(0, 2).ToArray());
-			Assert.True(a.CamIntro.camera.enabled);
-			Assert.Equal(new[] { "Turnoffcam", "StopMusic", "DisableAllGUI" }, a.S.Got.ToArray());
+			Enter(a);
 		}
 
-		/// <summary>Moves an object onto a point for a few frames (a touch), then away.</summary>
-		static void Touch(GameObject o, Vector3 at)
+		/// <summary>Won, and the boss object is gone.</summary>
+		static void Gone(Arena a)
 		{
-			Vector3 back = o.transform.position;
-			o.transform.position = at;
-			Frames(3);
-			o.transform.position = back;
-			Frames();
-		}
-
-		/// <summary>The fight is over: the door is open, Battleover handed the cameras and music
-		/// back, and the boss object is gone.</summary>
-		static void Won(Arena a)
-		{
-			Assert.False(a.Block2.collider.enabled);
-			Assert.Contains("StartMusic", a.S.Got);
-			Assert.Contains("Turnoncam", a.P.Got);
-			Assert.False(a.Cam.camera.enabled);
+			Won(a);
 			Assert.True(a.Boss == null);
-			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
 		}
 
 		/// <summary>A weak spot on the boss (BossVulnArea) that takes PlayerAttack hits, and the
@@ -314,7 +332,7 @@ namespace Game.Tests
 			Arena a = AnglerFight();
 			Angler angler = a.Boss.GetComponent<Angler>();
 			BossHealthAngler health = a.Boss.GetComponent<BossHealthAngler>();
-			Enter(a);
+			EnterWithClips(a);
 			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation"));
 			Run(3);
 			Assert.True(Exists("Waterblast(Clone)"));
@@ -344,7 +362,7 @@ namespace Game.Tests
 			Assert.False(a.Extra.GetComponent<RaisablePlatform>().Up);
 			Run(1);
 			Assert.True(a.Extra.GetComponent<RaisablePlatform>().Up);
-			Won(a);
+			Gone(a);
 		}
 
 		[Fact]
@@ -354,7 +372,7 @@ namespace Game.Tests
 			Transform boss = a.Boss.transform;
 			Angler1 angler = a.Boss.GetComponent<Angler1>();
 			BossHealthAngler1 health = a.Boss.GetComponent<BossHealthAngler1>();
-			Enter(a);
+			EnterWithClips(a);
 			Assert.True(a.Boss.audio.isPlaying);
 			// On LeftPos the boss stops turning and keeps facing the way it came (-x).
 			Assert.True(Engine.RunUntil(() => boss.position == angler.LeftPos.position, 10));
@@ -397,7 +415,7 @@ namespace Game.Tests
 			Arena a = AKFight();
 			BossAI ai = a.Boss.GetComponent<BossAI>();
 			BossHealthAtomicKnuckle health = a.Boss.GetComponent<BossHealthAtomicKnuckle>();
-			Enter(a);
+			EnterWithClips(a);
 			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation") && a.Boss.audio.isPlaying);
 			Run(4);
 			Assert.True(Drawn("BossName"));
@@ -424,7 +442,7 @@ namespace Game.Tests
 			Run(5.6f);
 			Assert.True(Exists("Explosion(Clone)"));
 			Run(0.5f);
-			Won(a);
+			Gone(a);
 		}
 
 		[Fact]
@@ -433,7 +451,7 @@ namespace Game.Tests
 			Arena a = BenPodFight();
 			BenPod pod = a.Boss.GetComponent<BenPod>();
 			BenPodHealth health = a.Boss.GetComponent<BenPodHealth>();
-			Enter(a);
+			EnterWithClips(a);
 			Assert.True(GameObject.Find("BossEntranceblock").collider.enabled && a.Extra.GetComponent<BenPodWizard>().MovetoPos1);
 			Run(9.3f);
 			Assert.True(pod.Text && a.Boss.audio.isPlaying);
@@ -460,7 +478,7 @@ namespace Game.Tests
 			Run(5.1f);
 			Assert.Contains("StartMusic", a.S.Got);
 			Run(1);
-			Won(a);
+			Gone(a);
 		}
 
 		[Fact]
@@ -469,7 +487,7 @@ namespace Game.Tests
 			Arena a = BlusterFight();
 			Bluster bluster = a.Boss.GetComponent<Bluster>();
 			BossHealthBluster health = a.Boss.GetComponent<BossHealthBluster>();
-			Enter(a);
+			EnterWithClips(a);
 			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation") && a.Boss.audio.isPlaying);
 			Run(4);
 			Assert.True(bluster.Text && Drawn("BossName"));
@@ -499,7 +517,7 @@ namespace Game.Tests
 			Run(5.6f);
 			Assert.Contains("StartMusic", a.S.Got);
 			Run(0.5f);
-			Won(a);
+			Gone(a);
 		}
 
 		[Fact]
@@ -508,7 +526,7 @@ namespace Game.Tests
 			Arena a = CragtoiseFight();
 			Cragtoise crag = a.Boss.GetComponent<Cragtoise>();
 			MiniBossHealthCragtoise health = a.Boss.GetComponent<MiniBossHealthCragtoise>();
-			Enter(a);
+			EnterWithClips(a);
 			Assert.True(a.Boss.animation.IsPlaying("IntroAnimation") && a.Boss.audio.isPlaying);
 			Run(7);
 			Assert.True(health.Battlestarted && Drawn("Boss") && crag.Spinning && a.Spot.collider.enabled);
@@ -529,7 +547,7 @@ namespace Game.Tests
 			Run(3.1f);
 			Assert.Contains("StartMusic", a.S.Got);
 			Run(1);
-			Won(a);
+			Gone(a);
 		}
 
 		[Fact]
@@ -538,7 +556,7 @@ namespace Game.Tests
 			// Bluster: the weak spot is back after 3 s, but the lock holds 5 s.
 			Arena a = BlusterFight();
 			BossHealthBluster bluster = a.Boss.GetComponent<BossHealthBluster>();
-			Enter(a);
+			EnterWithClips(a);
 			Assert.True(Engine.RunUntil(() => bluster.Battlestarted, 10));
 			Touch(a.Attack, a.Spot.transform.position);
 			Run(3.5f);
@@ -554,7 +572,7 @@ namespace Game.Tests
 			Engine.Reset();
 			a = CragtoiseFight();
 			MiniBossHealthCragtoise crag = a.Boss.GetComponent<MiniBossHealthCragtoise>();
-			Enter(a);
+			EnterWithClips(a);
 			Assert.True(Engine.RunUntil(() => crag.Battlestarted, 10));
 			Touch(a.Thrown, a.Damagearea.transform.position);
 			Assert.Equal(2, crag.Health);
@@ -569,7 +587,7 @@ namespace Game.Tests
 			Engine.Reset();
 			a = Angler1Fight();
 			BossHealthAngler1 angler = a.Boss.GetComponent<BossHealthAngler1>();
-			Enter(a);
+			EnterWithClips(a);
 			Assert.True(Engine.RunUntil(() => angler.Battlestarted, 10));
 			Touch(a.Thrown, a.Boss.transform.position + new Vector3(0, 1.5f, 0));
 			Touch(a.Thrown, a.Boss.transform.position + new Vector3(0, 1.5f, 0));
@@ -582,7 +600,7 @@ namespace Game.Tests
 		{
 			Arena a = BenPodFight();
 			BenPodHealth pod = a.Boss.GetComponent<BenPodHealth>();
-			Enter(a);
+			EnterWithClips(a);
 			Assert.True(Engine.RunUntil(() => pod.Battlestarted, 15));
 			Touch(a.Player, a.Boss.transform.position);
 			// The volley the hit set off ends with the pod invincible for 6 s: a touch bounces off.
@@ -601,7 +619,7 @@ namespace Game.Tests
 			Engine.Reset();
 			a = CragtoiseFight();
 			Cragtoise crag = a.Boss.GetComponent<Cragtoise>();
-			Enter(a);
+			EnterWithClips(a);
 			Run(2);
 			Assert.False(crag.Spinning || a.Spot.collider.enabled);
 			Touch(a.Attack, a.Spot.transform.position);

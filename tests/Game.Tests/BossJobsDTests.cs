@@ -6,14 +6,7 @@ namespace Game.Tests
 {
 	public class BossJobsDTests : BossFightTest
 	{
-		static readonly Vector3 StartPos = new Vector3(0, 0, -30), Away = new Vector3(0, 0, -40);
-
-		class Arena
-		{
-			public GameObject Boss, Player, Feet, Block, Block2, Damagearea, Cam, CamIntro;
-			public BossBattleTrigger Trigger;
-			public FightReceiver P, S;
-		}
+		static readonly Vector3 Away = new Vector3(0, 0, -40);
 
 		/// <summary>A damage area (DamagePlayer) on the boss, or a child of it.</summary>
 		static GameObject Hurts(string name, GameObject boss, Vector3 offset, Vector3 size)
@@ -24,51 +17,15 @@ namespace Game.Tests
 			return d;
 		}
 
-		/// <summary>The arena: the boss body (a trigger box with its music source and a Damagearea
-		/// child), Block and Block2 (the door the trigger locks), the boss cameras, Playerspawn and a
-		/// player with jump-attack feet standing in the BossBattleTrigger.</summary>
+		/// <summary>The arena with a trigger boss, and a player with jump-attack feet.</summary>
 		static Arena Fight(string name, Vector3 at)
 		{
-			Arena a = new Arena();
-			a.Boss = Box(name, at, new Vector3(4, 4, 4), true);
-			a.Boss.AddComponent<AudioSource>();
-			a.Damagearea = Hurts("Damagearea", a.Boss, new Vector3(0, -1.5f, 0), new Vector3(5, 1, 5));
-			a.Block = Box("Block", new Vector3(0, 0, -50), new Vector3(10, 10, 1));
-			Add<Triggercontrol>(a.Block);
-			a.Block2 = Box("Block2", new Vector3(0, 0, -46), new Vector3(10, 10, 1));
-			Add<Door>(a.Block2).Open();
-			a.Cam = Cam("Bosscam");
-			a.CamIntro = Cam("Bosscamintro");
-			a.S = Add<FightReceiver>(Obj("Playerspawn"));
-			a.Player = Obj("Player", Away, tag: "Player");
-			a.Player.AddComponent<CharacterController>();
-			a.P = Add<FightReceiver>(a.Player);
+			Arena a = LayArena(name, at, true);
 			a.Feet = Box("Feet", Away + new Vector3(0, -1, 0), new Vector3(1, 0.5f, 1), true);
 			a.Feet.tag = "PlayerAttack";
 			a.Feet.transform.parent = a.Player.transform;
 			Add<PlayerJumpAttack>(a.Feet, j => j.Player = a.Player.transform);
-			a.Trigger = Add<BossBattleTrigger>(Box("Bosstrigger", Away, new Vector3(6, 6, 6), true), t =>
-			{
-				t.Boss = a.Boss.transform;
-				t.Bosscamintro = a.CamIntro.transform;
-				t.Bosscam = a.Cam.transform;
-				t.Door = a.Block2.transform;
-				t.PlayerStartPos = At("PlayerStartPos", StartPos.x, StartPos.y, StartPos.z);
-			});
 			return a;
-		}
-
-		/// <summary>The player has walked into the trigger: once it is enabled the intro starts,
-		/// the door locks and the player is put at the start position.</summary>
-		static void Enter(Arena a)
-		{
-			Run(2.5f);
-			Assert.True(a.Trigger.Triggerused);
-			Assert.True(a.Block2.collider.enabled);
-			Assert.Equal(StartPos, a.Player.transform.position);
-			Assert.Equal(new[] { "Disableallmovement", "Turnoffcam" }, a.P.Got.GetRange(0, 2).ToArray());
-			Assert.True(a.CamIntro.camera.enabled);
-			Assert.Equal(new[] { "Turnoffcam", "StopMusic", "DisableAllGUI" }, a.S.Got.ToArray());
 		}
 
 		/// <summary>The intro is over: the boss camera is on and the players move again.</summary>
@@ -77,27 +34,6 @@ namespace Game.Tests
 			Assert.True(a.Cam.camera.enabled && !a.CamIntro.camera.enabled);
 			Assert.Contains("Enableallmovement", a.P.Got);
 			Assert.Contains("EnableAllGUI", a.S.Got);
-		}
-
-		/// <summary>Moves an object onto a point for a few frames (a touch), then back.</summary>
-		static void Touch(GameObject o, Vector3 at)
-		{
-			Vector3 back = o.transform.position;
-			o.transform.position = at;
-			Frames(3);
-			o.transform.position = back;
-			Frames();
-		}
-
-		/// <summary>The fight is over: the door is open (when the health script has one) and
-		/// Battleover handed the cameras and music back.</summary>
-		static void Won(Arena a, bool door = true)
-		{
-			Assert.NotEqual(door, a.Block2.collider.enabled);
-			Assert.Contains("StartMusic", a.S.Got);
-			Assert.Contains("Turnoncam", a.P.Got);
-			Assert.False(a.Cam.camera.enabled);
-			Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Error: "));
 		}
 
 		/// <summary>Gives the boss's clips their lengths, as the imported model has them.</summary>
