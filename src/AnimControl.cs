@@ -30,6 +30,7 @@ DizzyAnimSpeed = 1;
 }
 
 public void Deathanim () { // When AI Dies is does the following
+		StopAllCoroutines(); // Stops a pending return to idle so it cannot replace the death animation.
 		// Every clip must be in this object's Animation component, or indexing by name fails.
 		animation.CrossFade (Deathanimation.name, 0.5f); // This creates an animation crossfade(A smooth transition) and then plays death animation.
 		animation[Deathanimation.name].speed = DeathAnimSpeed; // This plays the speed.
