@@ -19,8 +19,8 @@ public class ArtifactPickup : MonoBehaviour {
 
 	public void OnTriggerEnter (Collider other) {
 
-		// Both tags start the scene, but Players only finds "Player"-tagged objects. A player
-		// tagged InvisiblePlayer is neither halted nor loses its camera.
+		// Both tags start the scene, and Players holds objects with either tag, so every
+		// player is halted and loses its camera.
 		if (other.tag == "Player" || other.tag == "InvisiblePlayer") {
             PlayersDisableMovement();
             PlayersDisableCams();
@@ -33,7 +33,11 @@ public class ArtifactPickup : MonoBehaviour {
 	public void Update () {
 		// These references are looked up again every frame. If RevealCutsceneShade is absent,
 		// Shade is null and the next line throws.
-		Players = GameObject.FindGameObjectsWithTag ("Player");
+		GameObject[] visiblePlayers = GameObject.FindGameObjectsWithTag ("Player");
+		GameObject[] invisiblePlayers = GameObject.FindGameObjectsWithTag ("InvisiblePlayer");
+		Players = new GameObject[visiblePlayers.Length + invisiblePlayers.Length];
+		visiblePlayers.CopyTo (Players, 0);
+		invisiblePlayers.CopyTo (Players, visiblePlayers.Length);
 		Cutscene = GameObject.Find ("WizardDefeatedCutscene");
         Shade = GameObject.Find("RevealCutsceneShade");
         ShadePos = Shade.transform;
