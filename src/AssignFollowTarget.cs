@@ -46,11 +46,12 @@ collider.enabled = true;
 
 public void FixedUpdate() { // Fixedupdate is used for objects with a rigidbody attached.
 	if(Following){ // It's set to follow
-	// Searched by name every physics step while following; if no object has the name, the next
-	// line throws.
+	// Searched by name every physics step while following; if no object has the name, following
+	// stops.
 	TargetObj = GameObject.Find(TargetName); // Find the object with the set name.
 
-	Target = TargetObj.transform; // finds the transform of this.
+	if(TargetObj == null){ Following = false; } // Nothing with that name to follow.
+	else Target = TargetObj.transform; // finds the transform of this.
 	}
 	
 	if(HasRigidBody){ // Detects if it has a rigidbody.
