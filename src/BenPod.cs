@@ -246,9 +246,7 @@ public class BenPod : MonoBehaviour {
 				Smokeeffect33.transform.rotation = FirePos.transform.rotation;
 			}
 			yield return new WaitForSeconds (0.6f);
-			if(!Disabled) {				
-				Down = false;	
-			}
+			Down = false;
 			yield return new WaitForSeconds (2);
 			if(!Disabled) {
 				animation.CrossFade(IdleAnimation.name, 0.3f);
@@ -304,9 +302,7 @@ public class BenPod : MonoBehaviour {
 				Smokeeffect33.transform.rotation = FirePos.transform.rotation;
 			}
 			yield return new WaitForSeconds (0.6f);
-			if(!Disabled) {			
-				Down = false;	
-			}
+			Down = false;
 			yield return new WaitForSeconds (2);
 			if(!Disabled) {
 				animation.CrossFade(IdleAnimation.name, 0.3f);
