@@ -36,6 +36,7 @@ public class BossAI : MonoBehaviour {
 	public float attackanimspeed2 = 1.5f;
 	public GameObject Attackeffectprefab ;
 	private int ActionNumber  ;
+	private int AIGeneration ;
 	public GameObject Explosion  ;
 	public Transform Joint1;
 	
@@ -75,10 +76,12 @@ public class BossAI : MonoBehaviour {
 	/// Disabled nor Dying is set.
 	/// </summary>
 	public virtual IEnumerator Chooseaction (  ){
+		int gen = AIGeneration;
 		if ( Dying == false && Disabled == false ){
 			animation.CrossFade( IdleAnimation.name, 0.5f );
 			animation[IdleAnimation.name].speed = idleanimspeed ;
 			yield return new WaitForSeconds(2);
+			if ( gen != AIGeneration ) yield break;
 			// ActionNumber is wrapped from 2 back to 0 in FixedUpdate, alternating Punch and
 			// Punch2; a value above 1 that is read before the wrap starts no attack.
 			if ( Disabled == false && ActionNumber == 0 ){
@@ -91,10 +94,12 @@ public class BossAI : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator Punch (  ){
+		int gen = AIGeneration;
 		if ( Disabled == false && Dying == false ){
 			animation.CrossFade( AttackAnimation.name, 0.5f );
 			animation[AttackAnimation.name].speed = attackanimspeed ;
 			yield return new WaitForSeconds(3.5f);
+			if ( gen != AIGeneration ) yield break;
 			if ( Disabled == false && Dying == false ){
 				animation.CrossFade( IdleAnimation.name, 0.5f );
 				animation[IdleAnimation.name].speed = idleanimspeed ;
@@ -105,10 +110,12 @@ public class BossAI : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator Punch2 (  ){
+		int gen = AIGeneration;
 		if ( Disabled == false && Dying == false ){
 			animation.CrossFade( AttackAnimation2.name, 0.5f );
 			animation[AttackAnimation2.name].speed = attackanimspeed2 ;
 			yield return new WaitForSeconds(7f);
+			if ( gen != AIGeneration ) yield break;
 			if ( Disabled == false && Dying == false ){
 				animation.CrossFade( IdleAnimation.name, 0.5f );
 				animation[IdleAnimation.name].speed = idleanimspeed ;
@@ -135,6 +142,7 @@ tappedWaitForSecondsOrTap ();
 		// Each recovery widens both speeds by 1.5, e.g. 3/-3 becomes 4.5/-4.5 after one hit.
 		MoveSpeed += 1.5f;
 		MoveSpeed2 -= 1.5f;
+		AIGeneration ++;
 		StartCoroutine(Chooseaction ());
 	}
 	
