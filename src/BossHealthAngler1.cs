@@ -74,9 +74,8 @@ public class BossHealthAngler1 : MonoBehaviour
 		{
 			this.gameObject.SendMessage("Harddiff", 1);
 		}
-		// Exact comparison with zero: health only drops by whole steps of one from a whole
-		// starting value for this to be reached.
-		if (Health == 0)
+		// Health at or below zero: overlapping hits can take it past zero within one frame.
+		if (Health <= 0)
 		{
 			StartCoroutine(Die());
 		}
