@@ -58,9 +58,15 @@ public class BossHealthIceGolem : MonoBehaviour
 			this.gameObject.SendMessage("DisableAI", 1);
 			Damagelock = true;
 			yield return new WaitForSeconds(4);
-			// Legs is null-checked before the wait but not here, so a boss without Legs will fail
-			// at this line.
-			Legs.SendMessage("Enable", 1);
+			// The hit that broke the legs ends here; a boss without Legs still recovers.
+			if (Legless)
+			{
+				yield break;
+			}
+			if (Legs != null)
+			{
+				Legs.SendMessage("Enable", 1);
+			}
 			this.gameObject.SendMessage("EnableAI", 1);
 			this.gameObject.SendMessage("Chooseaction", 1);
 			Damagelock = false;
@@ -144,7 +150,10 @@ public class BossHealthIceGolem : MonoBehaviour
 			// Clears Damagelock so the first unshielded hit is not blocked by a lock left from a
 			// shield hit.
 			Damagelock = false;
-			Legs.SendMessage("Break", 1);
+			if (Legs != null)
+			{
+				Legs.SendMessage("Break", 1);
+			}
 			Legless = true;
 			this.gameObject.SendMessage("Legless", 1);
 			NoLegsLock = true;
