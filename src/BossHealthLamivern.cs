@@ -71,9 +71,12 @@ public class BossHealthLamivern : MonoBehaviour
 		animation[Damageanimation.name].speed = DamageAnimSpeed;
 		gameObject.SendMessage("DisableAI", 1);
 		yield return new WaitForSeconds(3f);
-		Damagearea.SendMessage("Activate", 1);
-		gameObject.SendMessage("EnableAI", 1);
-		gameObject.SendMessage("Chooseaction", 1);
+		if (!Deathlock)
+		{
+			Damagearea.SendMessage("Activate", 1);
+			gameObject.SendMessage("EnableAI", 1);
+			gameObject.SendMessage("Chooseaction", 1);
+		}
 		Damagelock = false;
 	}
 
@@ -89,9 +92,12 @@ public class BossHealthLamivern : MonoBehaviour
 		// Back to idle after Damagedelay, while the AI stays off for the full 5 seconds.
 		StartCoroutine_Auto(Idle_damage());
 		yield return new WaitForSeconds(5f);
-		Damagearea.SendMessage("Activate", 1);
-		gameObject.SendMessage("EnableAI", 1);
-		gameObject.SendMessage("Chooseaction", 1);
+		if (!Deathlock)
+		{
+			Damagearea.SendMessage("Activate", 1);
+			gameObject.SendMessage("EnableAI", 1);
+			gameObject.SendMessage("Chooseaction", 1);
+		}
 		Damagelock = false;
 	}
 
