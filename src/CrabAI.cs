@@ -15,6 +15,7 @@ public class CrabAI : MonoBehaviour
     public bool Dying;
     public bool Turning;
     public bool Spikeout;
+    private bool spikestopStarted;
 
     public Transform Newdamagearea;
     public Transform Enemytrigger;
@@ -113,6 +114,7 @@ public class CrabAI : MonoBehaviour
         if(!Disabled)
         {
             yield return new WaitForSeconds(spikeduration);
+            spikestopStarted = false;
             Spikeout = false;
             StartCoroutine(Spikeanim2());
             StartCoroutine(Spikestart());
@@ -177,8 +179,8 @@ public class CrabAI : MonoBehaviour
     public virtual void Update ()
     {
 
-        // While Spikeout stays true this block runs every frame, so a new Spikestop coroutine
-        // starts each frame; each one later clears Spikeout and starts another Spikestart.
+        // While Spikeout stays true this block runs every frame, but only one Spikestop coroutine
+        // is started per stab; it later clears Spikeout and starts another Spikestart.
         if(Spikeout && !Disabled)
         {
 
@@ -186,7 +188,11 @@ public class CrabAI : MonoBehaviour
            animation[StabAnimation.name].speed = stabanimspeed;
           
 
-            StartCoroutine(Spikestop());
+            if(!spikestopStarted)
+            {
+                spikestopStarted = true;
+                StartCoroutine(Spikestop());
+            }
 
             // Only the spike area hurts while stabbing, and the enemy trigger is switched off for
             // that time; the next block reverses both whenever Spikeout is false.
