@@ -252,6 +252,7 @@ public class Cragtoise : MonoBehaviour
 		// then drops to 0 after 3 seconds.
 		Movespeed = Movespeed + MovespeedReduceNum;
 		yield return new WaitForSeconds(3);
+		MoveCoolDown = false;
 		SpinDurNumber = 5;
 		yield return StartCoroutine(WaitForSecondsOrTap(SpinDurNumber));
 		SpinNum = 0;
@@ -267,6 +268,7 @@ public class Cragtoise : MonoBehaviour
 		MoveCoolDown = true;
 		Movespeed = Movespeed + MovespeedReduceNum;
 		yield return new WaitForSeconds(3);
+		MoveCoolDown = false;
 		SpinDurNumber = 5;
 		yield return StartCoroutine(WaitForSecondsOrTap(SpinDurNumber));
 		SpinNum = 0;
