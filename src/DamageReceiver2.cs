@@ -35,6 +35,7 @@ public class DamageReceiver2 : MonoBehaviour
 	 	GUI.backgroundColor = Color.blue;
 		// Bar range is 0 to 3, so a playerhitpoints of 100 overfills it until set to 3.
 		GUI.HorizontalScrollbar (new Rect (300, 600, 200, 300), 0.0f, playerhitpoints, 0.0f, 3.0f);
+		Main();
 	}
 	
 	
@@ -47,6 +48,7 @@ public class DamageReceiver2 : MonoBehaviour
 	
 public virtual void Kill (){
 	playerhitpoints = 0;
+	Die();
 }
 	
 public virtual void DestroyP2 (){
@@ -58,6 +60,7 @@ public virtual void DestroyP2 (){
 			GUI.Box(new Rect(500,300,450,300), "You're dead!");
 			GUI.backgroundColor = Color.green;
 			if (GUI.Button(new Rect(625,375,100,100), "Try Again?")) {
+				RemoveDamage();
 				isDead = false;
 			}
 			GUI.backgroundColor = Color.red;
