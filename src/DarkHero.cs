@@ -161,7 +161,9 @@ public class DarkHero : MonoBehaviour
                     ActionNumber = Random.Range(1, 4);
                 }
             }
+            int rolledAction = ActionNumber;
             yield return new WaitForSeconds(1);
+            ActionNumber = rolledAction;
             if ((!Disabled && (ActionNumber == 1)))
             {
                 Run();
