@@ -227,10 +227,9 @@ public class Evil : MonoBehaviour
 		BossCamIntro.SendMessage("Shake", 1);
 		yield return new WaitForSeconds(0.2f);
 		BossMesh.SendMessage("ChangeMat", 1);
-		// The title card only appears after textdelay seconds, but NoIntrotext runs 2 seconds
-		// later. With textdelay at 2 or more the card may be turned on after that call and then
-		// stay on.
-		StartCoroutine_Auto(Introtext());
+		// The title card appears textdelay seconds after this point, unless NoIntrotext, 2
+		// seconds later, clears it first.
+		StartCoroutine("Introtext");
 		yield return new WaitForSeconds(2);
 		gameObject.SendMessage("Battlestart", 1);
 		NoIntrotext();
@@ -642,6 +641,7 @@ public class Evil : MonoBehaviour
 
 	public virtual void NoIntrotext()
 	{
+		StopCoroutine("Introtext");
 		Text = false;
 	}
 
