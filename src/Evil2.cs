@@ -147,12 +147,13 @@ public class Evil2 : UnityEngine.MonoBehaviour {
         yield return new UnityEngine.WaitForSeconds(0.2F);
         BossMesh.SendMessage("ChangeMat", 1);
         // The title card appears textdelay seconds after this point. It is hidden again by
-        // NoIntrotext when the battle starts 2 seconds later.
-        StartCoroutine_Auto(Introtext());
+        // NoIntrotext when the battle starts 2 seconds later, and is not shown after that.
+        StartCoroutine("Introtext");
         yield return new UnityEngine.WaitForSeconds(2F);
         // This message goes to this object's own components, so any Battlestart handler on the
         // boss runs before the intro trigger hears Introover.
         this.gameObject.SendMessage("Battlestart", 1);
+        StopCoroutine("Introtext");
         NoIntrotext();
         Bosstrigger.SendMessage("Introover", 1);
         yield return new UnityEngine.WaitForSeconds(2F);
