@@ -178,9 +178,9 @@ public class Evil3 : MonoBehaviour {
 		Instantiate(Shockwaveeffectprefab,this.gameObject.transform.position,Quaternion.identity);
 		BossCamIntro.SendMessage("Shake", 1);
 		yield return new WaitForSeconds(0.2f);
-		// The title card appears textdelay seconds after this point. NoIntrotext clears it 2
-		// seconds later.
-		StartCoroutine(Introtext());
+		// The title card appears textdelay seconds after this point, unless NoIntrotext, 2
+		// seconds later, clears it first.
+		StartCoroutine("Introtext");
 		yield return new WaitForSeconds(2);
 		// Battlestart goes to this same object, so any component on it that has the method
 		// receives the call.
@@ -990,6 +990,7 @@ public class Evil3 : MonoBehaviour {
 	}
 	
 	public void NoIntrotext () {
+		StopCoroutine("Introtext");
 		Text = false;
 	}
 	
