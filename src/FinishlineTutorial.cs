@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 [Serializable]
 public class FinishlineTutorial : MonoBehaviour
@@ -26,6 +27,7 @@ public class FinishlineTutorial : MonoBehaviour
 	public bool Locked = false;
 	public bool LoadLock = false;
 	public int LoadNum = 0;
+	private HashSet<GameObject> EnteredPlayers = new HashSet<GameObject>();
 	
 	public void Start ()
 	{
@@ -69,9 +71,9 @@ public class FinishlineTutorial : MonoBehaviour
 	{
 		if (other.tag == "Player" || other.tag == "InvisiblePlayer")
 		{
-			// Every trigger entry adds one to the count, so the same player entering twice is
-			// counted twice.
-			Playersentered = Playersentered + 1;
+			// Each player adds one to the count only on its first entry.
+			GameObject entrant = other.attachedRigidbody != null ? other.attachedRigidbody.gameObject : other.gameObject;
+			if (EnteredPlayers.Add(entrant)) Playersentered = Playersentered + 1;
 			other.SendMessage("Disableallmovement", 1, SendMessageOptions.DontRequireReceiver);
 			other.SendMessage("Win", 1, SendMessageOptions.DontRequireReceiver);
 			other.SendMessage("Turnoffcam", 1, SendMessageOptions.DontRequireReceiver);
