@@ -128,7 +128,7 @@ public class GoldenSphere : MonoBehaviour
                 // Players holds every object tagged "Player", and only even indices are read. So
                 // each player is expected to bring two tagged objects. Example: Length 4 gives
                 // Player1 = [0] and Player2 = [2].
-                Player1 = Players[0];
+                Player1 = Players.Length > 0 ? Players[0] : other.gameObject;
                 if (Players.Length > 2)
                 {
                     Player2 = Players[2];
