@@ -23,8 +23,11 @@ public class GroundTrigger : MonoBehaviour {
 		if(other.tag== "Untagged"){
 			if(Used == false){
 				
-				// Used is set only after the delay, so several entries during the wait can each
-				// send the message.
+				// Used is set before the delay for a one-shot trigger, so later entries during
+				// the wait do not send the message again.
+				if(ReUseable == false){
+					Used = true;
+				}
 				yield return new WaitForSeconds(TriggerDelay);
 				TheFunction.SendMessage(FunctionName, 1);
 				if(ReUseable == false){
