@@ -45,15 +45,16 @@ public class HandMovement : MonoBehaviour
         }
         if (isWalking) {
             // The clip restarts only once walkAudioTimer exceeds walkAudioSpeed, which resets the
-            // timer to zero. Otherwise the audio is stopped each frame.
+            // timer to zero. When not walking the audio is stopped.
             if (walkAudioTimer > walkAudioSpeed) {
                 audio.Stop ();
                 audio.Play ();
                 walkAudioTimer = 0;
-            } else {
-                audio.Stop ();
             }
+        } else {
+            audio.Stop ();
         }
+        walkAudioTimer += Time.deltaTime;
     }
 
     public void Main ()
