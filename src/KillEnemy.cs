@@ -24,6 +24,8 @@ public class KillEnemy : MonoBehaviour {
 	
 	public bool DeadEnemy;
 	
+	private bool partDeathHandled;
+	
 	//Enemy part
 	
 	
@@ -131,7 +133,7 @@ public class KillEnemy : MonoBehaviour {
 					
 					if(HasToDisableAScript == true && AI != null){
 						
-						if(Health < 1){
+						if(Health > 0){
 							AI.SendMessage("Enablefunction",1,SendMessageOptions.DontRequireReceiver);
 						}
 					}
@@ -188,15 +190,16 @@ public class KillEnemy : MonoBehaviour {
 			}
 			Destroy(gameObject);
 		}
-		// A part is not destroyed itself, so this sends Youaredead and spawns the effect every
-		// frame while DeadEnemy stays true.
+		// A part is not destroyed itself, so this sends Youaredead and spawns the effect once
+		// after DeadEnemy becomes true.
 		if(DeadEnemy == true && PartofEnemy == true){	
-			if(Mainenemybone != null){
+			if(Mainenemybone != null && !partDeathHandled){
 			GameObject instanceDeath2 = Instantiate(PSDeath, Mainenemybone.transform.position, Quaternion.identity) as GameObject;
 			}	
-			if( Mainenemy != null){
+			if( Mainenemy != null && !partDeathHandled){
 				Mainenemy.SendMessage("Youaredead", 1,SendMessageOptions.DontRequireReceiver);
 			}
+			partDeathHandled = true;
 		}
 		
 		// Runs every frame while Health is below 1, starting a new Die coroutine each frame;
@@ -249,7 +252,7 @@ public class KillEnemy : MonoBehaviour {
 				
 				if(HasToDisableAScript == true && AI != null){
 					
-					if(Health < 1){
+					if(Health > 0){
 						AI.SendMessage("Enablefunction",1,SendMessageOptions.DontRequireReceiver);
 					}
 				}
