@@ -95,8 +95,8 @@ public class LegendCutscene : MonoBehaviour {
 	// Use this for initialization
 	IEnumerator Start () {
 
-		// Read only to be overwritten before saving, so whatever was stored before, the scene
-		// always leaves LevelsUnlocked at 1.
+		// Read so that a higher stored count is kept; the scene leaves LevelsUnlocked at
+		// least at 1.
 		int LevelsUnlocked = PlayerPrefs.GetInt("LevelsUnlocked");
 
 		RCam.SendMessage ("Turnoncam", 1);
@@ -201,7 +201,7 @@ public class LegendCutscene : MonoBehaviour {
 		Ben.SendMessage ("Stalk", 1);
 		// Holds on BenCam with no bubble while Ben's cue plays.
 		yield return new WaitForSeconds(8);
-		LevelsUnlocked = 1;
+		LevelsUnlocked = Mathf.Max(LevelsUnlocked, 1);
 		PlayerPrefs.SetInt ("LevelsUnlocked", LevelsUnlocked);
 		// Saved before the fade and level load so the unlock is on disk when the map reads it.
 		PlayerPrefs.Save ();

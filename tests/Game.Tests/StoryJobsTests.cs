@@ -125,7 +125,7 @@ namespace Game.Tests
 				Play(legend, 10);
 				Assert.Equal(speech, said);
 				Assert.Equal("OriginalfadeOutTexture", fade.fadeOutTexture.name);
-				Assert.Equal(1, PlayerPrefs.GetInt("LevelsUnlocked"));
+				Assert.Equal(5, PlayerPrefs.GetInt("LevelsUnlocked"));
 				Assert.Equal("Map", Engine.LoadedLevels.Single().Value);
 			}
 			if (scene == "WizardDefeated")
