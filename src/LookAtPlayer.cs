@@ -34,6 +34,7 @@ public class LookAtPlayer : MonoBehaviour
     {
         if (other.tag == "Player" && Enabled)
         {
+            Target = other.transform;
             Following = true;
         }
 
