@@ -81,13 +81,13 @@ public class Menu : MonoBehaviour
 
             if (GUI.Button(new Rect(1070f, 555f, 80f, 35f), "Great"))
             {
-                // This level is resolved by name at runtime.
-                QualitySettings.currentLevel = (QualityLevel)UnityRuntimeServices.GetProperty(typeof(QualityLevel), "Great");
+                // This level is the one step above Good.
+                QualitySettings.currentLevel = QualityLevel.Beautiful;
             }
 
             if (GUI.Button(new Rect(1150f, 555f, 80f, 35f), "Best"))
             {
-                QualitySettings.currentLevel = (QualityLevel)UnityRuntimeServices.GetProperty(typeof(QualityLevel), "Best");
+                QualitySettings.currentLevel = QualityLevel.Fantastic;
             }
         }
         // Reset so the Singleplayer choices are not drawn yellow.

@@ -57,7 +57,7 @@ namespace UnityEngine
 		public static bool showCursor = true, lockCursor;
 	}
 
-	public enum QualityLevel { Fastest, Good, Great, Best }
+	public enum QualityLevel { Fastest, Fast, Simple, Good, Beautiful, Fantastic }
 
 	public static class QualitySettings
 	{

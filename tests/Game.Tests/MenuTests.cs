@@ -26,7 +26,7 @@ namespace Game.Tests
 			Click("Fastest");
 			Assert.Equal(QualityLevel.Fastest, QualitySettings.currentLevel);
 			Click("Best");
-			Assert.Equal(QualityLevel.Best, QualitySettings.currentLevel);
+			Assert.Equal(QualityLevel.Fantastic, QualitySettings.currentLevel);
 			Click("Quality");
 			Frames();
 			Assert.False(Drawn("Great"));
