@@ -13,9 +13,9 @@ public class PauseMenu : MonoBehaviour
 
     public virtual void Start()
     {
-        // Restores the volume saved by the options slider; with no saved key this reads 0, which
-        // overrides the 0.5 set in the constructor.
-        hSliderValue = PlayerPrefs.GetFloat("CurrentVolume");
+        // Restores the volume saved by the options slider; with no saved key the 0.5 set in the
+        // constructor is kept.
+        hSliderValue = PlayerPrefs.GetFloat("CurrentVolume", hSliderValue);
         AudioListener.volume = 1 * hSliderValue;
 
         pauseEnabled = false;
@@ -135,9 +135,6 @@ public class PauseMenu : MonoBehaviour
                 }
                 if (GUI.Button(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 2 + 0), (float)250, (float)50), "Main Menu"))
                 {
-                    // This loads the menu right away on every peer, before the server branch below
-                    // runs.
-                    Application.LoadLevel("Menu");
                     if (Network.isServer)
                     {
                         Time.timeScale = 1f;
