@@ -15,6 +15,7 @@ public class PhysicsSideways : MonoBehaviour
     public float distToWall;
     public bool movingforwards = false;
     public bool movingbackwards = false;
+    private int moveGeneration;
 
     public virtual void Start()
     {
@@ -26,12 +27,14 @@ public class PhysicsSideways : MonoBehaviour
     {
         movingforwards = false;
         movingbackwards = false;
+        moveGeneration++;
         Disabled = true;
     }
 
     public virtual void EnablePhysMovement()
     {
         movingforwards = true;
+        moveGeneration++;
         Disabled = false;
     }
 
@@ -89,9 +92,13 @@ public class PhysicsSideways : MonoBehaviour
     {
         if (!OnlyOneDirection)
         {
+            int generation = moveGeneration;
             yield return new WaitForSeconds(turnSpeeddirection);
-            movingforwards = false;
-            movingbackwards = true;
+            if (generation == moveGeneration)
+            {
+                movingforwards = false;
+                movingbackwards = true;
+            }
         }
     }
 
@@ -99,9 +106,13 @@ public class PhysicsSideways : MonoBehaviour
     {
         if (!OnlyOneDirection)
         {
+            int generation = moveGeneration;
             yield return new WaitForSeconds(turnSpeeddirection);
-            movingforwards = true;
-            movingbackwards = false;
+            if (generation == moveGeneration)
+            {
+                movingforwards = true;
+                movingbackwards = false;
+            }
         }
     }
 
@@ -147,6 +158,7 @@ public class PhysicsSideways : MonoBehaviour
         // Checked after the velocity is set, so a wall hit flips direction for the next step.
         if (!Disabled && TurningAtWalls && IsHittingWall())
         {
+            moveGeneration++;
             if (movingforwards)
             {
                 movingforwards = false;
