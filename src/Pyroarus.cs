@@ -232,7 +232,7 @@ public class Pyroarus : MonoBehaviour {
 			// straight away and also calls Chooseaction.
 			tappedWaitForSecondsOrTap();
 			BossCam.SendMessage("Shake");
-			yield return StartCoroutine(WaitForSecondsOrTap(3.5f));
+			yield return new WaitForSeconds(3.5f);
 			GameObject lavasplashwide = (GameObject)Instantiate(LavaFallEffect, WideSplashPos.transform.position, Quaternion.identity);
 			yield return StartCoroutine(WaitForSecondsOrTap(0.5f));
 			if (AtRPos && !AtLPos) {
