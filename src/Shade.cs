@@ -550,6 +550,7 @@ public class Shade : UnityEngine.MonoBehaviour
 	}
 	if (Dying)
 	{
+	    MusicVolRise = false;
 	    // The fade runs at 0.3 per second, so from the default ceiling of 0.5 the fall to silence
 	    // takes about 1.7 seconds.
 	    MusicVolume -= (0.3f * UnityEngine.Time.deltaTime);
