@@ -79,9 +79,7 @@ public class SharedCamera : MonoBehaviour {
 		
 		if(HasStarted == true){
 			
-			// The listener is placed at the previous frame's sum, not the average, before sum is
-			// recomputed.
-			Listener.transform.position = sum;
+			// The listener is placed at the players' average once it is recomputed below.
 			
 
 			// With no "Player" tagged object the camera keeps its last position.
@@ -96,6 +94,7 @@ public class SharedCamera : MonoBehaviour {
 
 				// For example players at x=0 and x=10 give an average x of 5.
 				Vector3 avgDistance = sum/targets.Length;
+				Listener.transform.position = avgDistance;
 
 				float endLargestDist = returnLargestDifference();
 
