@@ -99,6 +99,7 @@ public class Shop : MonoBehaviour {
 	  }
 	  
 	  if(ChocolateBarSure == true){
+		  Cost = ChosenNumber * 70;
 	    	GUI.Label( new Rect(1100, 200, Screen.width/1, Screen.height/1), 
 	      "O'rly? You want a chooocolate bar, hmmm? You 'rly sure about that? Areeeee ya?", myStyle2);
 		
@@ -181,6 +182,7 @@ public class Shop : MonoBehaviour {
 		    // ChosenNumber is reparsed from the shared text field, which the chocolate-bar input
 		    // also edits.
 		    int.TryParse(stringToEdit, out ChosenNumber);
+		    Cost = ChosenNumber * 1000;
 		
 		  if (GUI.Button(new Rect(250, 130, Screen.width/15, Screen.height/15), "Yes!") && Cubecounter >= Cost) {
 		  		EggSure = false;
