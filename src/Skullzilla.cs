@@ -118,6 +118,9 @@ public class Skullzilla : MonoBehaviour
 			animation.CrossFade(IdleAnimation.name, 1f);
 			animation[IdleAnimation.name].speed = idleanimspeed;
 			yield return new WaitForSeconds(2f);
+			if (Dying || Disabled){
+				yield break;
+			}
 			// Integer Random.Range excludes the upper bound, so AttNumber is 0 or 1.
 			AttNumber = Random.Range(0, 2);
 			if (ActionNumber == 0){
