@@ -557,9 +557,9 @@ public class SpawnPlayer : MonoBehaviour
 		{
 			if ((string)Player2.tag == "DeadPlayer")
 			{
-				if ((string)Player3.tag == "DeadPlayer")
+				if (PlayerCount < 3 || (string)Player3.tag == "DeadPlayer")
 				{
-					if ((string)Player4.tag != "DeadPlayer")
+					if (PlayerCount > 3 && (string)Player4.tag != "DeadPlayer")
 					{
 						Player1.BroadcastMessage("Revived", Player4, SendMessageOptions.DontRequireReceiver);
 					}
