@@ -131,7 +131,7 @@ public class TastyPhantom : MonoBehaviour
 				StartCoroutine (Chooseaction ());
 				// The counter goes up after the spawn coroutine has read it. With counts 0, 1 and
 				// 2, normal projectiles are thrown, and the fourth throw (count 3) is pink and
-				// resets the count to 0.
+				// resets the count, which this increment then brings back to 0.
 				SnowballNum = SnowballNum + 1;
 			}
 			if (!Disabled && AttNumber == 2) {
@@ -171,7 +171,7 @@ public class TastyPhantom : MonoBehaviour
 			Snowballpink.transform.rotation = SpawnPos.transform.rotation;
 			yield return new WaitForSeconds (0.01f);
 			Snowballpink.SendMessage ("UseItem", 1);
-			SnowballNum = 0;
+			SnowballNum = -1;
 		}
 	}
 
@@ -188,7 +188,7 @@ public class TastyPhantom : MonoBehaviour
 			Snowballpink2.transform.rotation = SpawnPos.transform.rotation;
 			yield return new WaitForSeconds (0.01f);
 			Snowballpink2.SendMessage ("UseItemAlt", 1);
-			SnowballNum = 0;
+			SnowballNum = -1;
 		}
 	}
 
