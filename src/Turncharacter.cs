@@ -18,12 +18,14 @@ public class Turncharacter : MonoBehaviour
 	
 	public IEnumerator Turn (float angle)
 	{
-    // Advances while the current yaw is below the target; e.g. turnSpeed 180 at 60 fps adds 3
-    // degrees a frame.
-    while (transform.eulerAngles.y < angle)
+    // Advances along the shorter way round until the yaw reaches the target; e.g. turnSpeed 180
+    // at 60 fps moves 3 degrees a frame.
+    float yaw = transform.eulerAngles.y;
+    while (Mathf.DeltaAngle(yaw, angle) != 0f)
     {
+        yaw = Mathf.MoveTowardsAngle(yaw, angle, turnSpeed * Time.deltaTime);
         Vector3 angles = transform.eulerAngles;
-        angles.y = transform.eulerAngles.y + turnSpeed * Time.deltaTime;
+        angles.y = yaw;
         transform.eulerAngles = angles;
         yield return null;
     }

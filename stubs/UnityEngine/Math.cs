@@ -302,6 +302,16 @@ namespace UnityEngine
 			if (d > 180f) d -= 360f;
 			return a + d * Clamp01(t);
 		}
+		public static float DeltaAngle(float current, float target)
+		{
+			float d = Repeat(target - current, 360f);
+			return d > 180f ? d - 360f : d;
+		}
+		public static float MoveTowardsAngle(float current, float target, float maxDelta)
+		{
+			float d = DeltaAngle(current, target);
+			return Math.Abs(d) <= maxDelta ? target : current + Math.Sign(d) * maxDelta;
+		}
 	}
 
 	public static class Random

@@ -625,6 +625,8 @@ namespace Game.Tests
 			Assert.Equal(90f, turner.transform.eulerAngles.y, 1);
 			turner.SendMessage("Turnneg");
 			Frames();
+			Assert.InRange(turner.transform.eulerAngles.y, 91f, 100f);
+			Run(1);
 			Assert.Equal(270f, turner.transform.eulerAngles.y, 1);
 		}
 
