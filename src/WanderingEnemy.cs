@@ -78,6 +78,7 @@ public class WanderingEnemy : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         StartCoroutine(IdleWait());
+        ResetTurnDelay();
         // Half the collider height, so ground rays reach just past the feet.
         distToGround = this.collider.bounds.extents.y;
 

@@ -205,28 +205,28 @@ namespace Game.Tests
 			Assert.Equal(-0.9f, left.transform.position.x, 1);
 			Assert.True(circ.transform.position.z > -9.3f);
 			Assert.True(phys.rigidbody.velocity.x < 0 && phys.transform.position.x < -3.5f);
-			Assert.True(turn.MovingLeft && r.transform.forward.x < -0.9f);
+			Assert.True(turn.MovingRight && r.transform.forward.x > 0.9f);
 			float bz = circ.transform.position.z;
 			Run(0.5f);
 			Assert.True(circ.transform.position.z < bz);
 			Assert.True(phys.rigidbody.velocity.x > 0);
 			Assert.True(hop.transform.position.y > 1 && hop.transform.position.x < 0);
 			Assert.True(climber.FacingUp && climb.rigidbody.isKinematic);
-			// The walker turns at the ledge (x -6), then at the wall (x 4.5); the turner on its timer.
+			// The walker turns at the wall (x 4.5), then at the ledge (x -6); the turner on its timer.
 			Assert.True(Playing(slime, drop.dropanim));
 			Assert.Equal(4, slime.transform.position.y);
 			pl.transform.position = new Vector3(0, 1, -25);
-			Assert.True(Engine.RunUntil(() => walk.MovingRight, 4));
-			Assert.InRange(w.transform.position.x, -5.4f, -4.9f);
+			Assert.True(Engine.RunUntil(() => walk.MovingLeft, 4));
+			Assert.InRange(w.transform.position.x, 2.8f, 3.2f);
 			Run(0.8f);
 			Assert.True(climb.transform.position.y > 3);
 			Assert.False(hopper.FacingForwards);
 			Assert.True(Engine.RunUntil(() => hop.transform.forward.x > 0.9f, 1.2f));
-			Assert.True(Engine.RunUntil(() => walk.MovingLeft, 6));
-			Assert.InRange(w.transform.position.x, 2.8f, 3.2f);
+			Assert.True(Engine.RunUntil(() => walk.MovingRight, 6));
+			Assert.InRange(w.transform.position.x, -5.4f, -4.9f);
 			Assert.Equal(0.5f, slime.transform.position.y, 2);
 			Assert.True(Playing(slime, drop.groundedanim));
-			Assert.True(turn.MovingRight && r.transform.forward.x > 0.9f);
+			Assert.True(turn.MovingLeft && r.transform.forward.x < -0.9f);
 			Assert.Empty(Debug.Messages.FindAll(m => m.StartsWith("Error")));
 		}
 
