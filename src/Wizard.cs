@@ -388,26 +388,26 @@ public class Wizard : MonoBehaviour
 		if (Text)
 		GUI.DrawTexture(new Rect(600, 600, Screen.width/3, Screen.height/2.5f) , BossName);
 	}
-	private float __gWaitSystem = 0f;
+	private int __gWaitTaps = 0;
 	/// <summary>
-	/// Ends the current WaitForSecondsOrTap on its next frame by zeroing the shared countdown.
+	/// Ends every running WaitForSecondsOrTap on its next frame.
 	/// </summary>
 	public virtual void tappedWaitForSecondsOrTap()
 	{
-		__gWaitSystem = 0.0f;
+		__gWaitTaps++;
 	}
 	
 	/// <summary>
-	/// All waits share one countdown field, so starting a new wait resets the time left for any
-	/// wait already running, and a tap cuts short whichever wait is current. The count drops by
-	/// frame time, so it pauses while time scale is zero.
+	/// Each wait keeps its own countdown, and a tap cuts short every wait that is running. The
+	/// count drops by frame time, so it pauses while time scale is zero.
 	/// </summary>
 	public virtual IEnumerator WaitForSecondsOrTap(float seconds)
 	{
-		__gWaitSystem = seconds;
-		while (__gWaitSystem > 0.0f)
+		float remaining = seconds;
+		int taps = __gWaitTaps;
+		while (remaining > 0.0f && taps == __gWaitTaps)
 		{
-			__gWaitSystem -= Time.deltaTime;
+			remaining -= Time.deltaTime;
 			yield return null;
 		}
 	}
