@@ -485,6 +485,7 @@ public class Zippergheist : MonoBehaviour
 			yield return StartCoroutine(WaitForSecondsOrTap(2));
 			animation.CrossFade(EyerevealAnimation.name, 0.5f);
 			animation[EyerevealAnimation.name].speed = eyerevealanimspeed;
+			Movingtopos3 = false;
 			yield return StartCoroutine(WaitForSecondsOrTap(2));
 			GameObject Beam = (GameObject) Instantiate(Beamprefab, Eyespawn.transform.position, Quaternion.identity);
 			Beam.transform.parent = Eyespawn;
@@ -502,7 +503,7 @@ public class Zippergheist : MonoBehaviour
 			StartCoroutine(Chooseaction());
 			// Chooseaction has already started, so the beam stays out for 8 more seconds while the
 			// next action runs.
-			yield return StartCoroutine(WaitForSecondsOrTap(8));
+			yield return new WaitForSeconds(8);
 			Destroy(Beam);
 
 		}
@@ -623,7 +624,7 @@ public class Zippergheist : MonoBehaviour
 			animation.CrossFade(Deathanimation.name, 0.5f);
 			animation[Deathanimation.name].speed = DeathAnimSpeed;
 		}
-		if(Easy == true){
+		if(Easy == true || Medium == true){
 			if(Movingtopos1 == true){
 				if(Disabled == false){
 					if(Dying == false){
