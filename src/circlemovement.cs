@@ -20,6 +20,7 @@ public class Circlemovement : MonoBehaviour {
 	public bool Enabled = true;
 	public bool DisableAtStart;
 	public float distToWall;
+	private bool switchPending;
 	// Use this for initialization
 	public virtual void Start () {
 		// The wall ray starts at the centre, so it has to be at least half the collider's depth to
@@ -57,10 +58,10 @@ public class Circlemovement : MonoBehaviour {
 		if (TurningAtWalls)
 		{
 			if (!movingforwards)
-			return Physics.Raycast(transform.position, Vector3.right, distToWall + 0.1f);
+			return Physics.Raycast(transform.position, Turning ? transform.forward : -transform.forward, distToWall + 0.1f);
 
 			if (movingforwards)
-			return Physics.Raycast(transform.position, Vector3.left, distToWall + 0.1f);
+			return Physics.Raycast(transform.position, transform.forward, distToWall + 0.1f);
 		}
 
 		return false;
@@ -77,13 +78,18 @@ public class Circlemovement : MonoBehaviour {
 		Enabled = true;
 	}
 
+	private void OnDisable()
+	{
+		switchPending = false;
+	}
+
 	/// <summary>
 	/// Adds turnSpeed degrees per second to the yaw until it reaches angle, then snaps to angle
 	/// exactly. For example, turnSpeed 30 at 0.02 s per step adds 0.6 degrees.
 	/// </summary>
 	public virtual IEnumerator Turn(float angle)
 	{
-		while (transform.eulerAngles.y < angle) {
+		while (Mathf.Abs(Mathf.DeltaAngle(transform.eulerAngles.y, angle)) > turnSpeed * Time.deltaTime) {
 			float turnspeed = turnSpeed;
 
 			transform.eulerAngles = transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y + turnspeed * Time.deltaTime, transform.eulerAngles.z);
@@ -96,14 +102,16 @@ public class Circlemovement : MonoBehaviour {
 
 
 	/// <summary>
-	/// Waits turnSpeeddirection seconds, then switches to moving backwards. FixedUpdate starts a
-	/// new one of these every step while moving forwards, so several may be waiting at once.
+	/// Waits turnSpeeddirection seconds, then switches to moving backwards. FixedUpdate starts
+	/// these while moving forwards, but only one waits at a time.
 	/// </summary>
 	public virtual IEnumerator Move()
 	{
-		if (!OnlyOneDirection && Enabled)
+		if (!OnlyOneDirection && Enabled && !switchPending)
 		{
+			switchPending = true;
 			yield return new WaitForSeconds(turnSpeeddirection);
+			switchPending = false;
 			movingforwards = false;
 			movingbackwards = true;
 
@@ -115,9 +123,11 @@ public class Circlemovement : MonoBehaviour {
 
 	public virtual IEnumerator Move2 ()
 	{
-		if (!OnlyOneDirection && Enabled)
+		if (!OnlyOneDirection && Enabled && !switchPending)
 		{
+			switchPending = true;
 			yield return new WaitForSeconds(turnSpeeddirection);
+			switchPending = false;
 			movingforwards = true;
 			movingbackwards = false;
 
