@@ -121,7 +121,7 @@ public class BossHealthIceGolem : MonoBehaviour
 		{
 			this.gameObject.SendMessage("Harddiff", 1);
 		}
-		if (Health == 0)
+		if (Health <= 0)
 		{
 			StartCoroutine(Die());
 		}

@@ -125,8 +125,8 @@ public class BossHealthLamivern : MonoBehaviour
 		{
 			gameObject.SendMessage("Harddiff", 1);
 		}
-		// Exact equality: if Health skips past 0, Die never starts.
-		if (Health == 0f && !Deathlock)
+		// Health at or below zero: overlapping hits can take it past zero within one frame.
+		if (Health <= 0f && !Deathlock)
 		{
 			// Deathlock is only set inside Die, which runs on the same frame, so Die starts just
 			// once.
