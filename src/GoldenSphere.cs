@@ -151,6 +151,13 @@ public class GoldenSphere : MonoBehaviour
                     Players[i].SendMessage("Win2", 1, SendMessageOptions.DontRequireReceiver);
                     i++;
                 }
+                // Players only holds "Player"-tagged objects, so invisible players are halted here.
+                foreach (GameObject invisible in GameObject.FindGameObjectsWithTag("InvisiblePlayer"))
+                {
+                    invisible.SendMessage("Turnoffcam", 1, SendMessageOptions.DontRequireReceiver);
+                    invisible.SendMessage("Disableallmovement", 1, SendMessageOptions.DontRequireReceiver);
+                    invisible.SendMessage("Win2", 1, SendMessageOptions.DontRequireReceiver);
+                }
                 audio.clip = BossVictory;
                 audio.Play();
                 // This one is sent without DontRequireReceiver, so BossSphereCam must have a
