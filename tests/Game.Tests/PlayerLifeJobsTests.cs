@@ -436,6 +436,35 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Job20_ABossSphereTakenByAnInvisiblePlayerHaltsHimAndLoadsTheMap()
+		{
+			Kit(4);
+			GameObject cam = Obj("BossSphereCam");
+			cam.AddComponent<Camera>();
+			Add<Camcontrol>(cam, k => k.Posdown = k.Originpos = k.Posup = cam.transform);
+			Obj("BossSpherePos", new Vector3(3, 1, 0));
+			GameObject sphere = Area("Sphere", 3);
+			sphere.AddComponent<AudioSource>();
+			Add<GoldenSphere>(sphere, g =>
+			{
+				g.SphereName = "BossSphere1"; g.BossSphere = true; g.BossSpherePosName = "BossSpherePos"; g.BossSphereCam = cam.transform;
+				g.Player1Pos = g.CamPosOrigin = g.CamPosBack = g.CamPosR = g.CamPosL = Obj("Stage", new Vector3(0, 1, 5)).transform;
+			});
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			Input.SetButton("Character Skill1", true);
+			Frames(2);
+			Input.SetButton("Character Skill1", false);
+			Assert.Equal("InvisiblePlayer", p.tag);
+			Assert.True(WalkUntil(() => sphere.GetComponent<GoldenSphere>().PickedUp, 2));
+			Frames();
+			Assert.False(p.GetComponent<CharacterMotor>().canControl || p.ThisPlayersCamera.camera.enabled);
+			Run(14.5f);
+			Assert.Equal("Map", Engine.LoadedLevels.Last().Value);
+			NoErrors();
+		}
+
+		[Fact]
 		public void Job20_TheBonusTimerEndsTheRound_TheCubesAreBankedOnceThePlayersWinAndTheMapLoads()
 		{
 			PlayerPrefs.SetInt("TotalScoreCubeCount", 20);
