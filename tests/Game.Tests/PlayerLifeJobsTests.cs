@@ -514,7 +514,12 @@ namespace Game.Tests
 				Frames(2);
 				RunandCrouch p = PlayerKit.Body();
 				Assert.True(WalkUntil(() => ft.Playersentered == 1, 2));
+				// Stepping out and back in counts the player once.
+				p.transform.position += Vector3.left * 3;
+				Frames(2);
+				p.transform.position += Vector3.right * 3;
 				Frames();
+				Assert.Equal(1, ft.Playersentered);
 				Assert.True(cam.camera.enabled);
 				Assert.False(p.ThisPlayersCamera.camera.enabled);
 				Assert.True(Engine.RunUntil(() => Engine.LoadedLevels.Count > 0, 15));
