@@ -593,6 +593,13 @@ namespace Game.Tests
 			Touch(a.Thrown, a.Boss.transform.position + new Vector3(0, 1.5f, 0));
 			Assert.True(angler.Damagelock);
 			Assert.Equal(4, angler.Health);
+			// Two projectiles landing together on the last point still end the fight.
+			for (int hit = 0; hit < 3; hit++) Touch(a.Thrown, a.Boss.transform.position + new Vector3(0, 1.5f, 0));
+			GameObject second = Box("Snowball2", a.Boss.transform.position + new Vector3(0, 1.5f, 0), Vector3.one, true);
+			second.tag = "Projectile";
+			a.Thrown.transform.position = second.transform.position;
+			Frames(3);
+			Assert.True(angler.Health < 0 && a.Boss.GetComponent<Angler1>().Dying);
 		}
 
 		[Fact]
