@@ -306,7 +306,7 @@ namespace Game.Tests
 			block.AddComponent<DamagePlayer>();
 			KillEnemy k = Add<KillEnemy>(w, e =>
 			{
-				e.Health = 2; e.AI = w.transform; e.HasToDisableAScript = true; e.UsesPhysics = true;
+				e.Health = 3; e.AI = w.transform; e.HasToDisableAScript = true; e.UsesPhysics = true;
 				e.Damagearea = front.transform; e.Block = block.transform; e.Mainenemybone = w.transform;
 			});
 			// A projectile into the hurt area: DamagePlayer passes Hit on.
@@ -316,6 +316,14 @@ namespace Game.Tests
 				shot.tag = "Projectile";
 				Object.Destroy(shot, 0.1f);
 			};
+			// A stomp holds the AI through the damage delay, then it walks on.
+			GameObject feet = Box("Feet", new Vector3(0, 1, 0), new Vector3(0.5f, 0.3f, 0.5f), true);
+			feet.tag = "PlayerAttack";
+			Object.Destroy(feet, 0.1f);
+			Run(0.2f);
+			Assert.True(k.Health == 2 && !walk.Enabled);
+			Run(1);
+			Assert.True(walk.Enabled);
 			shoot();
 			Run(0.2f);
 			Assert.Equal(1, k.Health);
