@@ -64,7 +64,8 @@ public class BenPodHealth : MonoBehaviour
             ((Component)this).gameObject.SendMessage("DisableAI", 1);
             StartCoroutine(Idle_damage());
             yield return new WaitForSeconds(2);
-            Damagearea.SendMessage("Activate", 1);
+            if (!Deathlock)
+                Damagearea.SendMessage("Activate", 1);
             ((Component)this).gameObject.SendMessage("Chooseaction", 1);
             // This also clears any lock that Invincible or SemiHit set while the hit was running.
             Damagelock = false;

@@ -48,7 +48,10 @@ public class BossHealthAngler1 : MonoBehaviour
 		this.animation[Damageanimation.name].speed = DamageAnimSpeed;
 		this.gameObject.SendMessage("DisableAI", 1);
 		yield return new WaitForSeconds(3);
-		Damagearea.SendMessage("Activate", 1);
+		if (!Deathlock)
+		{
+			Damagearea.SendMessage("Activate", 1);
+		}
 		this.gameObject.SendMessage("EnableAI", 1);
 		this.gameObject.SendMessage("Chooseaction", 1);
 		Damagelock = false;
