@@ -172,6 +172,7 @@ tappedWaitForSecondsOrTap ();
 			ActionNumber = 0;
 		}
 		if ( Dying ){
+			MusicVolRise = false;
 			// MusicVolume is clamped only from above, so it keeps falling below zero while the
 			// source volume stays at its floor.
 			MusicVolume -= ( 0.3f * Time.deltaTime );
