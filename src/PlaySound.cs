@@ -20,11 +20,10 @@ public class PlaySound : MonoBehaviour
         // && binds before ||, so an InvisiblePlayer tag plays the sound even after Used is set.
         if (!Used && other.tag == "Player" || other.tag == "InvisiblePlayer")
         {
+            if (!ReUseable) Used = true; 
             yield return new WaitForSeconds(TriggerDelay);
 
             Play();
-
-            if (!ReUseable) Used = true; 
         }
     }
 }

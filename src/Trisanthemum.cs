@@ -74,6 +74,10 @@ using System;
 			animation.CrossFade(IdleAnimation.name, 1);
 			animation[IdleAnimation.name].speed = idleanimspeed;
 			yield return new UnityEngine.WaitForSeconds(2);
+			if (Dying || Disabled)
+			{
+				yield break;
+			}
 			// The int overload of Random.Range excludes the maximum, so AttNumber is always 0, 1
 			// or 2.
 			AttNumber = UnityEngine.Random.Range(0,3);
