@@ -582,9 +582,9 @@ public class SpawnPlayer : MonoBehaviour
 		{
 			if ((string)Player1.tag == "DeadPlayer")
 			{
-				if ((string)Player3.tag == "DeadPlayer")
+				if (PlayerCount < 3 || (string)Player3.tag == "DeadPlayer")
 				{
-					if ((string)Player4.tag != "DeadPlayer")
+					if (PlayerCount > 3 && (string)Player4.tag != "DeadPlayer")
 					{
 						Player2.BroadcastMessage("Revived", Player4, SendMessageOptions.DontRequireReceiver);
 					}
@@ -609,7 +609,7 @@ public class SpawnPlayer : MonoBehaviour
 			{
 				if ((string)Player2.tag == "DeadPlayer")
 				{
-					if ((string)Player4.tag != "DeadPlayer")
+					if (PlayerCount > 3 && (string)Player4.tag != "DeadPlayer")
 					{
 						Player3.BroadcastMessage("Revived", Player4, SendMessageOptions.DontRequireReceiver);
 					}
