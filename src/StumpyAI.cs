@@ -13,6 +13,7 @@ public class StumpyAI : MonoBehaviour
 	public bool Dying;
 	public bool Turning;
 	public bool Spikeout;
+	private bool spikestopStarted;
 	public Transform Newdamagearea;
 	public Transform Enemytrigger;
 	public AnimationClip IdleAnimation;
@@ -77,6 +78,7 @@ public class StumpyAI : MonoBehaviour
 	public virtual IEnumerator Spikestop()
 	{
 		 yield return new WaitForSeconds(this.spikeduration);
+		this.spikestopStarted = false;
 		this.Spikeout = false;
 		this.StartCoroutine(this.Spikeanim2());
 		this.StartCoroutine(this.Spikestart());
@@ -143,10 +145,13 @@ public class StumpyAI : MonoBehaviour
 		if (this.Spikeout && !this.Disabled)
 		{
 			this.StartCoroutine(this.Spikeanim());
-			// Update starts these every frame while Spikeout holds, so many Spikestop timers run;
-			// the first to finish clears Spikeout and each then restarts the walk blend and the
-			// next Spikestart.
-			this.StartCoroutine(this.Spikestop());
+			// Only one Spikestop timer runs per stab; it clears Spikeout and restarts the walk blend
+			// and the next Spikestart.
+			if (!this.spikestopStarted)
+			{
+				this.spikestopStarted = true;
+				this.StartCoroutine(this.Spikestop());
+			}
 			// Damage zone on and contact trigger off while spiking; the branch below reverses
 			// both, so exactly one is active whenever not Disabled.
 			this.Newdamagearea.SendMessage("Activate", 1);
