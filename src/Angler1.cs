@@ -57,6 +57,7 @@ public class Angler1 : MonoBehaviour
     private bool AttackingLock;
 
     private bool SpawningLock;
+    private int AIGeneration;
 
     public bool Dying;
 
@@ -217,6 +218,7 @@ public class Angler1 : MonoBehaviour
     }
     public virtual IEnumerator Chooseaction()
     {
+        int gen = AIGeneration;
         // When Dying or Disabled, nothing is started and the chain stops; EnableAI only clears the
         // flag and does not restart it.
         if (!Dying && !Disabled)
@@ -238,6 +240,7 @@ public class Angler1 : MonoBehaviour
             {
                 yield return new WaitForSeconds(WaitingTimeHard);
             }
+            if (gen != AIGeneration) yield break;
             if (AttNumber == 0)
             {
                 StartCoroutine(MoveToLeftPos());
@@ -287,6 +290,7 @@ public class Angler1 : MonoBehaviour
     }
     public virtual IEnumerator Attack()
     {
+        int gen = AIGeneration;
         if (!Dying && !Disabled)
         {
             animation.CrossFade(AttackAnimation.name, 0.2f);
@@ -296,11 +300,13 @@ public class Angler1 : MonoBehaviour
             P.transform.rotation = SpawnPos.transform.rotation;
             yield return new WaitForSeconds(1.5f);
             ++AttNumber;
+            if (gen != AIGeneration) yield break;
             StartCoroutine(Chooseaction());
         }
     }
     public virtual IEnumerator AttackHard()
     {
+        int gen = AIGeneration;
         if (!Dying && !Disabled)
         {
             animation.CrossFade(AttackAnimation2.name, 0.2f);
@@ -316,11 +322,13 @@ public class Angler1 : MonoBehaviour
             P4.transform.rotation = SpawnPos.transform.rotation;
             yield return new WaitForSeconds(1);
             ++AttNumber;
+            if (gen != AIGeneration) yield break;
             StartCoroutine(Chooseaction());
         }
     }
     public virtual IEnumerator TargetPlayerAttack()
     {
+        int gen = AIGeneration;
         if (!Dying && !Disabled)
         {
             animation.CrossFade(MoveAnimation.name, 0.3f);
@@ -367,11 +375,13 @@ public class Angler1 : MonoBehaviour
             yield return new WaitForSeconds(1.5f);
             Moveforward = false;
             ++AttNumber;
+            if (gen != AIGeneration) yield break;
             StartCoroutine(Chooseaction());
         }
     }
     public virtual IEnumerator MoveToLeftPos()
     {
+        int gen = AIGeneration;
         if (!Dying && !Disabled)
         {
             // Range(0, 5) gives 0..4, so the extra MoveAnimation2 clip plays about one time in
@@ -392,11 +402,13 @@ public class Angler1 : MonoBehaviour
             AtLeftPos = false;
             LeftSide = true;
             ++AttNumber;
+            if (gen != AIGeneration) yield break;
             StartCoroutine(Chooseaction());
         }
     }
     public virtual IEnumerator MoveToRightPos()
     {
+        int gen = AIGeneration;
         if (!Dying && !Disabled)
         {
             // Same one-in-five extra clip as MoveToLeftPos.
@@ -416,6 +428,7 @@ public class Angler1 : MonoBehaviour
             AtRightPos = false;
             RightSide = true;
             ++AttNumber;
+            if (gen != AIGeneration) yield break;
             StartCoroutine(Chooseaction());
         }
     }
@@ -454,6 +467,7 @@ public class Angler1 : MonoBehaviour
     public virtual void EnableAI()
     {
         Disabled = false;
+        AIGeneration++;
     }
     /// <summary>
     /// Sets Dying first so every move coroutine and Chooseaction stop at their next check;
