@@ -734,24 +734,24 @@ public class Zippergheist : MonoBehaviour
 		if(Text == true){GUI.DrawTexture(new Rect(600,600,Screen.width/3,Screen.height/2.5f),BossName);}
 	}
 	
-	float __gWaitSystem;
+	int __gWaitTaps;
 	/// <summary>
 	/// DisableAI calls this so that whatever the boss is waiting on finishes at once.
 	/// </summary>
-	public void tappedWaitForSecondsOrTap() { __gWaitSystem = 0; }
+	public void tappedWaitForSecondsOrTap() { __gWaitTaps++; }
 	
 	/// <summary>
-	/// Every wait in this class shares the one countdown in __gWaitSystem. Starting any wait resets
-	/// the count for all waits still running, and tappedWaitForSecondsOrTap zeroes it, which ends
-	/// every pending wait on the next frame.
+	/// Each wait keeps its own countdown, and tappedWaitForSecondsOrTap ends every pending wait on
+	/// the next frame.
 	/// </summary>
 	public IEnumerator WaitForSecondsOrTap(float seconds)
 	{
-		__gWaitSystem = seconds;
+		float remaining = seconds;
+		int taps = __gWaitTaps;
 		// This counts down frame time, so a wait of 2 at 50 fps takes about 100 frames. A wait of
 		// zero or less returns without yielding.
-		while (__gWaitSystem > 0) {
-			__gWaitSystem -= Time.deltaTime;
+		while (remaining > 0 && taps == __gWaitTaps) {
+			remaining -= Time.deltaTime;
 			yield return null;
 		}
 	}

@@ -667,13 +667,12 @@ public class ZippergheistSmall : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// One shared countdown backs every WaitForSecondsOrTap in this object, so starting a new wait
-	/// resets any wait already running, and tappedWaitForSecondsOrTap zeroes it, ending all pending
-	/// waits on the next frame.
+	/// Each WaitForSecondsOrTap in this object keeps its own countdown, and
+	/// tappedWaitForSecondsOrTap ends all pending waits on the next frame.
 	/// </summary>
-	private float __gWaitSystem;
+	private int __gWaitTaps;
 	public virtual void tappedWaitForSecondsOrTap() {
-		__gWaitSystem = 0;
+		__gWaitTaps++;
 	}
 	
 	/// <summary>
@@ -681,9 +680,10 @@ public class ZippergheistSmall : MonoBehaviour
 	/// physics step; a zero or negative duration returns at once.
 	/// </summary>
 	public virtual IEnumerator WaitForSecondsOrTap (float seconds) {
-		__gWaitSystem = seconds;
-		while (__gWaitSystem > 0) {
-			__gWaitSystem -= Time.deltaTime;
+		float remaining = seconds;
+		int taps = __gWaitTaps;
+		while (remaining > 0 && taps == __gWaitTaps) {
+			remaining -= Time.deltaTime;
 			yield return null;
 		}
 	}
