@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Globalization;
-using System.Reflection;
 
 namespace Boo.Lang
 {
@@ -69,20 +68,5 @@ namespace UnityScript.Lang
 	public static class UnityRuntimeServices
 	{
 		public static readonly IEnumerator EmptyEnumerator = new object[0].GetEnumerator();
-
-		/// <summary>A property or field by name; on a Type, its static member or enum value.</summary>
-		public static object GetProperty(object target, string name)
-		{
-			Type t = target as Type;
-			if (t != null && t.IsEnum) return Enum.Parse(t, name);
-			BindingFlags f = BindingFlags.Public | (t != null ? BindingFlags.Static : BindingFlags.Instance);
-			Type type = t ?? target.GetType();
-			object o = t != null ? null : target;
-			PropertyInfo p = type.GetProperty(name, f);
-			if (p != null) return p.GetValue(o, null);
-			FieldInfo fi = type.GetField(name, f);
-			if (fi != null) return fi.GetValue(o);
-			throw new MissingMemberException(type.Name, name);
-		}
 	}
 }
