@@ -358,16 +358,16 @@ using UnityScript.Lang;
 			}
 		}
 		
-		private float __gWaitSystem = 0;
+		private float WaitCountdown = 0;
 
 		public void tappedWaitForSecondsOrTap(){
-			__gWaitSystem = 0;
+			WaitCountdown = 0;
 		}
 
 		public IEnumerator WaitForSecondsOrTap(float seconds){
-			__gWaitSystem = seconds;
-			while(__gWaitSystem > 0){
-				__gWaitSystem -= Time.deltaTime;
+			WaitCountdown = seconds;
+			while(WaitCountdown > 0){
+				WaitCountdown -= Time.deltaTime;
 				yield return null;
 			}
 		}

@@ -201,16 +201,16 @@ tappedWaitForSecondsOrTap ();
 		}
 	}
 	
-	private float __gWaitSystem = 0;
+	private float WaitCountdown = 0;
 	public virtual void tappedWaitForSecondsOrTap (  ){
-		__gWaitSystem = 0;
+		WaitCountdown = 0;
 		return;
 	}
 	
 	public virtual IEnumerator WaitForSecondsOrTap ( float seconds  ){
-		__gWaitSystem = seconds;
-		while (__gWaitSystem > 0 ){
-			__gWaitSystem -= Time.deltaTime;
+		WaitCountdown = seconds;
+		while (WaitCountdown > 0 ){
+			WaitCountdown -= Time.deltaTime;
 			yield return null;
 		}
 	}

@@ -386,11 +386,11 @@ public class Cragtoise : MonoBehaviour
 			MusicVolume = MusicVolumeOrigin;
 	}
 
-	private float __gWaitSystem = 0;
+	private float WaitCountdown = 0;
 
 	public virtual void tappedWaitForSecondsOrTap()
 	{
-		__gWaitSystem = 0;
+		WaitCountdown = 0;
 	}
 
 	/// <summary>
@@ -400,10 +400,10 @@ public class Cragtoise : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator WaitForSecondsOrTap(float seconds)
 	{
-		__gWaitSystem = seconds;
-		while (__gWaitSystem > 0)
+		WaitCountdown = seconds;
+		while (WaitCountdown > 0)
 		{
-			__gWaitSystem -= Time.deltaTime;
+			WaitCountdown -= Time.deltaTime;
 			yield return null;
 		}
 	}

@@ -60,7 +60,7 @@ public class DarkHero : MonoBehaviour
     public RaycastHit hit2;
     private float distanceToPlayer;
     private bool Deathlock;
-    private float __gWaitSystem;
+    private float WaitCountdown;
     /// <summary>
     /// Each of the four instances finds only the other three by name, so which fields stay null
     /// depends on Character (1 leaves Matt null, 2 leaves Chip null, and so on). Only Character 1
@@ -718,7 +718,7 @@ public class DarkHero : MonoBehaviour
     }
     public virtual void tappedWaitForSecondsOrTap()
     {
-        __gWaitSystem = 0f;
+        WaitCountdown = 0f;
     }
     /// <summary>
     /// This counts down by frame time and ends early once tappedWaitForSecondsOrTap zeroes the
@@ -726,10 +726,10 @@ public class DarkHero : MonoBehaviour
     /// </summary>
     public virtual IEnumerator WaitForSecondsOrTap(float seconds)
     {
-        __gWaitSystem = seconds;
-        while ((__gWaitSystem > 0f))
+        WaitCountdown = seconds;
+        while ((WaitCountdown > 0f))
         {
-            __gWaitSystem -= Time.deltaTime;
+            WaitCountdown -= Time.deltaTime;
             yield return null;
         }
         yield break;

@@ -60,7 +60,7 @@ public class Pyroarus : MonoBehaviour {
 	public GameObject LavaFallEffect;
 	public GameObject FireBall;
 	float WaitTimer;
-	float __gWaitSystem;
+	float WaitCountdown;
 	
 	public IEnumerator Start () {
 		// Waits briefly before stopping so that any animation that plays automatically is already
@@ -353,17 +353,17 @@ public class Pyroarus : MonoBehaviour {
 	/// how a tap or an interrupt skips ahead.
 	/// </summary>
 	public void tappedWaitForSecondsOrTap(){
-		__gWaitSystem = 0;
+		WaitCountdown = 0;
 	}
 	/// <summary>
-	/// Every wait shares the one __gWaitSystem countdown. Starting a wait overwrites the time left
+	/// Every wait shares the one WaitCountdown countdown. Starting a wait overwrites the time left
 	/// on any other wait that is running, and each running loop subtracts deltaTime, so two
 	/// concurrent waits drain it faster.
 	/// </summary>
 	public IEnumerator WaitForSecondsOrTap(float seconds) {
-	   __gWaitSystem = seconds;
-	   while (__gWaitSystem > 0) {
-	       __gWaitSystem -= Time.deltaTime;
+	   WaitCountdown = seconds;
+	   while (WaitCountdown > 0) {
+	       WaitCountdown -= Time.deltaTime;
 	       yield return null;
 	   }
 	}

@@ -587,11 +587,11 @@ public class Shade : UnityEngine.MonoBehaviour
     /// Remaining seconds of the current WaitForSecondsOrTap. It is shared by every running wait, so
     /// setting it to zero releases them all together.
     /// </summary>
-    private float __gWaitSystem;
+    private float WaitCountdown;
     
     public virtual void tappedWaitForSecondsOrTap()
     {
-	__gWaitSystem = 0;
+	WaitCountdown = 0;
     }
     
     /// <summary>
@@ -601,10 +601,10 @@ public class Shade : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual IEnumerator WaitForSecondsOrTap(float seconds)
     {
-	__gWaitSystem = seconds;
-	while ((__gWaitSystem > 0))
+	WaitCountdown = seconds;
+	while ((WaitCountdown > 0))
 	{
-	    __gWaitSystem -= UnityEngine.Time.deltaTime;
+	    WaitCountdown -= UnityEngine.Time.deltaTime;
 	    yield return null;
 	}
     }

@@ -388,13 +388,13 @@ public class Wizard : MonoBehaviour
 		if (Text)
 		GUI.DrawTexture(new Rect(600, 600, Screen.width/3, Screen.height/2.5f) , BossName);
 	}
-	private int __gWaitTaps = 0;
+	private int WaitTaps = 0;
 	/// <summary>
 	/// Ends every running WaitForSecondsOrTap on its next frame.
 	/// </summary>
 	public virtual void tappedWaitForSecondsOrTap()
 	{
-		__gWaitTaps++;
+		WaitTaps++;
 	}
 	
 	/// <summary>
@@ -404,8 +404,8 @@ public class Wizard : MonoBehaviour
 	public virtual IEnumerator WaitForSecondsOrTap(float seconds)
 	{
 		float remaining = seconds;
-		int taps = __gWaitTaps;
-		while (remaining > 0.0f && taps == __gWaitTaps)
+		int taps = WaitTaps;
+		while (remaining > 0.0f && taps == WaitTaps)
 		{
 			remaining -= Time.deltaTime;
 			yield return null;

@@ -734,11 +734,11 @@ public class Zippergheist : MonoBehaviour
 		if(Text == true){GUI.DrawTexture(new Rect(600,600,Screen.width/3,Screen.height/2.5f),BossName);}
 	}
 	
-	int __gWaitTaps;
+	int WaitTaps;
 	/// <summary>
 	/// DisableAI calls this so that whatever the boss is waiting on finishes at once.
 	/// </summary>
-	public void tappedWaitForSecondsOrTap() { __gWaitTaps++; }
+	public void tappedWaitForSecondsOrTap() { WaitTaps++; }
 	
 	/// <summary>
 	/// Each wait keeps its own countdown, and tappedWaitForSecondsOrTap ends every pending wait on
@@ -747,10 +747,10 @@ public class Zippergheist : MonoBehaviour
 	public IEnumerator WaitForSecondsOrTap(float seconds)
 	{
 		float remaining = seconds;
-		int taps = __gWaitTaps;
+		int taps = WaitTaps;
 		// This counts down frame time, so a wait of 2 at 50 fps takes about 100 frames. A wait of
 		// zero or less returns without yielding.
-		while (remaining > 0 && taps == __gWaitTaps) {
+		while (remaining > 0 && taps == WaitTaps) {
 			remaining -= Time.deltaTime;
 			yield return null;
 		}

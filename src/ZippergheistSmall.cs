@@ -670,9 +670,9 @@ public class ZippergheistSmall : MonoBehaviour
 	/// Each WaitForSecondsOrTap in this object keeps its own countdown, and
 	/// tappedWaitForSecondsOrTap ends all pending waits on the next frame.
 	/// </summary>
-	private int __gWaitTaps;
+	private int WaitTaps;
 	public virtual void tappedWaitForSecondsOrTap() {
-		__gWaitTaps++;
+		WaitTaps++;
 	}
 	
 	/// <summary>
@@ -681,8 +681,8 @@ public class ZippergheistSmall : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator WaitForSecondsOrTap (float seconds) {
 		float remaining = seconds;
-		int taps = __gWaitTaps;
-		while (remaining > 0 && taps == __gWaitTaps) {
+		int taps = WaitTaps;
+		while (remaining > 0 && taps == WaitTaps) {
 			remaining -= Time.deltaTime;
 			yield return null;
 		}
