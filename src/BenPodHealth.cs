@@ -59,14 +59,14 @@ public class BenPodHealth : MonoBehaviour
             Damagelock = true;
             Damagearea.SendMessage("Disable", 1);
             Health -= 1f;
-            ((Component)this).animation.CrossFade(Damageanimation.name, 0.2f);
-            ((Component)this).animation[Damageanimation.name].speed = DamageAnimSpeed;
-            ((Component)this).gameObject.SendMessage("DisableAI", 1);
+            animation.CrossFade(Damageanimation.name, 0.2f);
+            animation[Damageanimation.name].speed = DamageAnimSpeed;
+            gameObject.SendMessage("DisableAI", 1);
             StartCoroutine(Idle_damage());
             yield return new WaitForSeconds(2);
             if (!Deathlock)
                 Damagearea.SendMessage("Activate", 1);
-            ((Component)this).gameObject.SendMessage("Chooseaction", 1);
+            gameObject.SendMessage("Chooseaction", 1);
             // This also clears any lock that Invincible or SemiHit set while the hit was running.
             Damagelock = false;
         }
@@ -78,7 +78,7 @@ public class BenPodHealth : MonoBehaviour
     public virtual IEnumerator SemiHit()
     {
         Damagearea.SendMessage("Disable", 1);
-        ((Component)this).gameObject.SendMessage("DisableAI", 1);
+        gameObject.SendMessage("DisableAI", 1);
         Damagelock = true;
         yield return new WaitForSeconds(5);
         Damagelock = false;
@@ -94,13 +94,13 @@ public class BenPodHealth : MonoBehaviour
         // DeadEnemy is set at the end of Die, so the object is destroyed on the first frame after
         // Destroydelay.
         if (DeadEnemy)
-            UnityEngine.Object.Destroy(((Component)this).gameObject);
+            UnityEngine.Object.Destroy(gameObject);
         if (Health == 3)
-            ((Component)this).gameObject.SendMessage("Easydiff", 1);
+            gameObject.SendMessage("Easydiff", 1);
         if (Health == 2)
-            ((Component)this).gameObject.SendMessage("Mediumdiff", 1);
+            gameObject.SendMessage("Mediumdiff", 1);
         if (Health == 1)
-            ((Component)this).gameObject.SendMessage("Harddiff", 1);
+            gameObject.SendMessage("Harddiff", 1);
         if (Health == 0)
             StartCoroutine(Die());
     }
@@ -118,13 +118,13 @@ public class BenPodHealth : MonoBehaviour
     public virtual void Unstuck()
     {
         STUCK = false;
-        ((Component)this).gameObject.SendMessage("HurtReady", 1);
+        gameObject.SendMessage("HurtReady", 1);
     }
 
     public virtual void Unstuck2()
     {
         STUCK = false;
-        ((Component)this).gameObject.SendMessage("UnHurtReady", 1);
+        gameObject.SendMessage("UnHurtReady", 1);
     }
 
     public virtual IEnumerator Idle_damage()
@@ -132,9 +132,9 @@ public class BenPodHealth : MonoBehaviour
         if (!Deathlock)
         {
             yield return new WaitForSeconds(Damagedelay);
-            ((Component)this).animation.CrossFade(IdleAnimation.name, 0.3f);
-            ((Component)this).animation[IdleAnimation.name].speed = idleanimspeed;
-            ((Component)this).gameObject.SendMessage("CannonFire", 1);
+            animation.CrossFade(IdleAnimation.name, 0.3f);
+            animation[IdleAnimation.name].speed = idleanimspeed;
+            gameObject.SendMessage("CannonFire", 1);
         }
     }
 
@@ -145,14 +145,14 @@ public class BenPodHealth : MonoBehaviour
             // Set before the yield so the Die coroutines that Update starts on later frames return
             // at once.
             Deathlock = true;
-            ((Component)this).collider.enabled = false;
+            collider.enabled = false;
             Block.SendMessage("Disable", 1);
             Block2.SendMessage("Open", 1);
             Damagearea.SendMessage("Disable", 1);
-            ((Component)this).gameObject.SendMessage("DisableAI", 1);
-            ((Component)this).gameObject.SendMessage("Dyinghere", 1);
-            ((Component)this).animation.CrossFade(Deathanimation.name, 0.5f);
-            ((Component)this).animation[Deathanimation.name].speed = DeathAnimSpeed;
+            gameObject.SendMessage("DisableAI", 1);
+            gameObject.SendMessage("Dyinghere", 1);
+            animation.CrossFade(Deathanimation.name, 0.5f);
+            animation[Deathanimation.name].speed = DeathAnimSpeed;
             yield return new WaitForSeconds(Destroydelay);
             DeadEnemy = true;
         }
@@ -161,11 +161,11 @@ public class BenPodHealth : MonoBehaviour
     public virtual void OnTriggerEnter(Collider other)
     {
         // Bounce and the score message are sent even when Damagelock makes Hit do nothing.
-        if (((Component)other).tag == "Player" || ((Component)other).tag == "InvisiblePlayer")
+        if (other.tag == "Player" || other.tag == "InvisiblePlayer")
         {
             StartCoroutine(Hit());
-            ((Component)other).gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
-            ((Component)other).gameObject.SendMessage("EarnDatHealScore", 1, SendMessageOptions.DontRequireReceiver);
+            other.gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
+            other.gameObject.SendMessage("EarnDatHealScore", 1, SendMessageOptions.DontRequireReceiver);
         }
     }
 
@@ -184,26 +184,26 @@ public class BenPodHealth : MonoBehaviour
 
     public virtual void Disableallcolliders()
     {
-        ((Component)this).collider.enabled = false;
+        collider.enabled = false;
         Damagearea.SendMessage("Disable", 1);
         Block.SendMessage("Disable", 1);
     }
 
     public virtual void Enableallcolliders()
     {
-        ((Component)this).collider.enabled = true;
+        collider.enabled = true;
         Damagearea.SendMessage("Activate", 1);
         Block.SendMessage("Activate", 1);
     }
 
     public virtual void Disable()
     {
-        ((Component)this).collider.enabled = false;
+        collider.enabled = false;
     }
 
     public virtual void Activate()
     {
-        ((Component)this).collider.enabled = true;
+        collider.enabled = true;
     }
 
     public virtual void OnGUI()

@@ -73,23 +73,23 @@ public class BossHealthViper : MonoBehaviour
     public virtual IEnumerator OnTriggerEnter(Collider other)
     {
         // Only the "Player" tag counts here. "InvisiblePlayer" contacts are ignored.
-        if (((Component)other).tag == "Player")
+        if (other.tag == "Player")
         {
             // Each shielded touch lowers Shieldhealth; Update drops the shield once it is below 1.
             if (Shield && !Damagelock)
             {
                 StartCoroutine(Idle_damage());
-                ((Component)other).gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
-                ((Component)this).animation.CrossFade(ShieldedDamageanimation.name, 0.5f);
-                ((Component)this).animation[ShieldedDamageanimation.name].speed = ShieldedDamageAnimSpeed;
+                other.gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
+                animation.CrossFade(ShieldedDamageanimation.name, 0.5f);
+                animation[ShieldedDamageanimation.name].speed = ShieldedDamageAnimSpeed;
                 Shieldhealth -= 1f;
-                ((Component)this).gameObject.SendMessage("DisableAI", 1);
+                gameObject.SendMessage("DisableAI", 1);
                 Damagelock = true;
                 // The AI resumes after 2 seconds, but hits stay blocked for 3 more, 5 seconds in
                 // all.
                 yield return new WaitForSeconds(2);
-                ((Component)this).gameObject.SendMessage("EnableAI", 1);
-                ((Component)this).gameObject.SendMessage("Chooseaction", 1);
+                gameObject.SendMessage("EnableAI", 1);
+                gameObject.SendMessage("Chooseaction", 1);
                 yield return new WaitForSeconds(3);
                 Damagelock = false;
             }
@@ -97,11 +97,11 @@ public class BossHealthViper : MonoBehaviour
             if (!Shield && !Damagelock)
             {
                 StartCoroutine(Idle_damage());
-                ((Component)other).gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
-                ((Component)this).animation.CrossFade(Damageanimation.name, 0.5f);
-                ((Component)this).animation[Damageanimation.name].speed = DamageAnimSpeed;
+                other.gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
+                animation.CrossFade(Damageanimation.name, 0.5f);
+                animation[Damageanimation.name].speed = DamageAnimSpeed;
                 Health -= 1f;
-                ((Component)this).gameObject.SendMessage("DisableAI", 1);
+                gameObject.SendMessage("DisableAI", 1);
                 Damagelock = true;
                 // Shieldhealth refills to 3 when Health drops to 4, 2 or 1, but not at 5 or 3.
                 if (Health == 4f)
@@ -111,8 +111,8 @@ public class BossHealthViper : MonoBehaviour
                 if (Health == 1f)
                     Shieldhealth = 3f;
                 yield return new WaitForSeconds(2);
-                ((Component)this).gameObject.SendMessage("EnableAI", 1);
-                ((Component)this).gameObject.SendMessage("Chooseaction", 1);
+                gameObject.SendMessage("EnableAI", 1);
+                gameObject.SendMessage("Chooseaction", 1);
                 yield return new WaitForSeconds(3);
                 Damagelock = false;
             }
@@ -120,7 +120,7 @@ public class BossHealthViper : MonoBehaviour
             // Reached on every player contact, including locked ones, and only after any waits
             // above.
             Debug.Log("Not the face! Agh!");
-            ((Component)other).gameObject.SendMessage("EarnDatHealScore", 1, SendMessageOptions.DontRequireReceiver);
+            other.gameObject.SendMessage("EarnDatHealScore", 1, SendMessageOptions.DontRequireReceiver);
         }
     }
 
@@ -131,11 +131,11 @@ public class BossHealthViper : MonoBehaviour
     public virtual void Update()
     {
         if (!(Health <= 4f))
-            ((Component)this).gameObject.SendMessage("Easydiff", 1);
+            gameObject.SendMessage("Easydiff", 1);
         if (!(Health <= 2f) && !(Health >= 4f))
-            ((Component)this).gameObject.SendMessage("Mediumdiff", 1);
+            gameObject.SendMessage("Mediumdiff", 1);
         if (!(Health >= 2f))
-            ((Component)this).gameObject.SendMessage("Harddiff", 1);
+            gameObject.SendMessage("Harddiff", 1);
         // Die sets Deathlock before its first yield, so only one Die runs its body.
         if (Health == 0f && !Deathlock)
             StartCoroutine(Die());
@@ -159,8 +159,8 @@ public class BossHealthViper : MonoBehaviour
         if (!Deathlock)
         {
             yield return new WaitForSeconds(Damagedelay);
-            ((Component)this).animation.CrossFade(Idleanimation.name, 0.5f);
-            ((Component)this).animation[Idleanimation.name].speed = IdleAnimSpeed;
+            animation.CrossFade(Idleanimation.name, 0.5f);
+            animation[Idleanimation.name].speed = IdleAnimSpeed;
         }
     }
 
@@ -168,15 +168,15 @@ public class BossHealthViper : MonoBehaviour
     {
         if (!Deathlock)
         {
-            ((Component)this).collider.enabled = false;
+            collider.enabled = false;
             Block.SendMessage("Disable", 1);
             Block2.SendMessage("Open", 1);
             Deathlock = true;
             Damagearea.SendMessage("Disable", 1);
-            ((Component)this).gameObject.SendMessage("DisableAI", 1);
-            ((Component)this).gameObject.SendMessage("Dyinghere", 1);
-            ((Component)this).animation.CrossFade(Deathanimation.name, 0.5f);
-            ((Component)this).animation[Deathanimation.name].speed = DeathAnimSpeed;
+            gameObject.SendMessage("DisableAI", 1);
+            gameObject.SendMessage("Dyinghere", 1);
+            animation.CrossFade(Deathanimation.name, 0.5f);
+            animation[Deathanimation.name].speed = DeathAnimSpeed;
             yield return new WaitForSeconds(Destroydelay);
             // This only hides the GUI. Nothing in this class destroys the object.
             DeadEnemy = true;
@@ -186,26 +186,26 @@ public class BossHealthViper : MonoBehaviour
 
     public virtual void Disableallcolliders()
     {
-        ((Component)this).collider.enabled = false;
+        collider.enabled = false;
         Damagearea.SendMessage("Disable", 1);
         Block.SendMessage("Disable", 1);
     }
 
     public virtual void Enableallcolliders()
     {
-        ((Component)this).collider.enabled = true;
+        collider.enabled = true;
         Damagearea.SendMessage("Activate", 1);
         Block.SendMessage("Activate", 1);
     }
 
     public virtual void Disable()
     {
-        ((Component)this).collider.enabled = false;
+        collider.enabled = false;
     }
 
     public virtual void Activate()
     {
-        ((Component)this).collider.enabled = true;
+        collider.enabled = true;
     }
 
     public virtual void OnGUI()

@@ -41,15 +41,15 @@ public class MiniBossHealthPyroarus : MonoBehaviour {
         if (!Damagelock) {
             if (Health > 1) {
                 Damagelock = true;
-                ((Component)this).animation.CrossFade(((UnityEngine.Object)Damageanimation).name, 0.5f);
-                ((Component)this).animation[((UnityEngine.Object)Damageanimation).name].speed = DamageAnimSpeed;
+                animation.CrossFade(((UnityEngine.Object)Damageanimation).name, 0.5f);
+                animation[((UnityEngine.Object)Damageanimation).name].speed = DamageAnimSpeed;
                 Health--;
-                ((Component)this).gameObject.SendMessage("DisableAI", 1);
-                ((Component)this).gameObject.SendMessage("SideSwitchHurt", 1);
+                gameObject.SendMessage("DisableAI", 1);
+                gameObject.SendMessage("SideSwitchHurt", 1);
                 // In this branch the lock lasts eight seconds, six with AI off and two more after
                 // it resumes, so later hits are ignored until then.
                 yield return new WaitForSeconds(6f);
-                ((Component)this).gameObject.SendMessage("EnableAI", 1);
+                gameObject.SendMessage("EnableAI", 1);
                 yield return new WaitForSeconds(2f);
                 Damagelock = false;
             } else {
@@ -67,12 +67,12 @@ public class MiniBossHealthPyroarus : MonoBehaviour {
             // clears three seconds later.
             Damagelock = true;
             StartCoroutine(Idle_damage());
-            ((Component)this).animation.CrossFade(((UnityEngine.Object)Damageanimation2).name, 0.5f);
-            ((Component)this).animation[((UnityEngine.Object)Damageanimation2).name].speed = DamageAnimSpeed2;
+            animation.CrossFade(((UnityEngine.Object)Damageanimation2).name, 0.5f);
+            animation[((UnityEngine.Object)Damageanimation2).name].speed = DamageAnimSpeed2;
             Health--;
-            ((Component)this).gameObject.SendMessage("DisableAI", 1);
+            gameObject.SendMessage("DisableAI", 1);
             yield return new WaitForSeconds(1f);
-            ((Component)this).gameObject.SendMessage("EnableAI", 1);
+            gameObject.SendMessage("EnableAI", 1);
             yield return new WaitForSeconds(2f);
             Damagelock = false;
         }
@@ -84,7 +84,7 @@ public class MiniBossHealthPyroarus : MonoBehaviour {
 
     public virtual void Update() {
         if (DeadEnemy) {
-            UnityEngine.Object.Destroy(((Component)this).gameObject);
+            UnityEngine.Object.Destroy(gameObject);
         }
         // Exact comparison works because health only ever drops in whole steps from MaxHealth; a
         // non-integer MaxHealth would skip zero.
@@ -95,14 +95,14 @@ public class MiniBossHealthPyroarus : MonoBehaviour {
         // receivers must tolerate repeats.
         if (Health < 5) {
             if (!Hard) {
-                ((Component)this).gameObject.SendMessage("HardDif", 1);
+                gameObject.SendMessage("HardDif", 1);
             } else {
-                ((Component)this).gameObject.SendMessage("VeryHardDif", 1);
+                gameObject.SendMessage("VeryHardDif", 1);
             }
         }
         // Below 3 a normal-mode boss gets both HardDif and VeryHardDif each frame, HardDif first.
         if (Health < 3 && !Hard) {
-            ((Component)this).gameObject.SendMessage("VeryHardDif", 1);
+            gameObject.SendMessage("VeryHardDif", 1);
         }
         if (Shieldhealth < 1) {
             Shield = false;
@@ -116,7 +116,7 @@ public class MiniBossHealthPyroarus : MonoBehaviour {
 
     public virtual void Battlestart() {
         Battlestarted = true;
-        ((Component)Block2).SendMessage("Lock", 1);
+        Block2.SendMessage("Lock", 1);
     }
 
     public virtual IEnumerator Idle_damage() {
@@ -124,46 +124,46 @@ public class MiniBossHealthPyroarus : MonoBehaviour {
         // death animation.
         if (!Deathlock) {
             yield return new WaitForSeconds(Damagedelay);
-            ((Component)this).animation.CrossFade(((UnityEngine.Object)Idleanimation).name, 0.5f);
-            ((Component)this).animation[((UnityEngine.Object)Idleanimation).name].speed = IdleAnimSpeed;
+            animation.CrossFade(((UnityEngine.Object)Idleanimation).name, 0.5f);
+            animation[((UnityEngine.Object)Idleanimation).name].speed = IdleAnimSpeed;
         }
     }
 
     public virtual IEnumerator Die() {
         if (!Deathlock) {
-            ((Component)Block2).SendMessage("Open", 1);
+            Block2.SendMessage("Open", 1);
             Deathlock = true;
-            ((Component)Damagearea).SendMessage("Disable", 1);
-            ((Component)this).gameObject.SendMessage("DisableAI", 1);
-            ((Component)this).gameObject.SendMessage("Dyinghere", 1);
-            ((Component)this).animation.CrossFade(((UnityEngine.Object)Deathanimation).name, 0.5f);
-            ((Component)this).animation[((UnityEngine.Object)Deathanimation).name].speed = DeathAnimSpeed;
+            Damagearea.SendMessage("Disable", 1);
+            gameObject.SendMessage("DisableAI", 1);
+            gameObject.SendMessage("Dyinghere", 1);
+            animation.CrossFade(((UnityEngine.Object)Deathanimation).name, 0.5f);
+            animation[((UnityEngine.Object)Deathanimation).name].speed = DeathAnimSpeed;
             // DeadEnemy is set only after Destroydelay, giving the death animation that long to
             // play before Update destroys the object.
             yield return new WaitForSeconds(Destroydelay);
             DeadEnemy = true;
-            ((Component)Block2).SendMessage("Open", 1);
+            Block2.SendMessage("Open", 1);
         }
     }
 
     public virtual void Disableallcolliders() {
-        ((Component)this).collider.enabled = false;
-        ((Component)Damagearea).SendMessage("Disable", 1);
-        ((Component)Block).SendMessage("Disable", 1);
+        collider.enabled = false;
+        Damagearea.SendMessage("Disable", 1);
+        Block.SendMessage("Disable", 1);
     }
 
     public virtual void Enableallcolliders() {
-        ((Component)this).collider.enabled = true;
-        ((Component)Damagearea).SendMessage("Activate", 1);
-        ((Component)Block).SendMessage("Activate", 1);
+        collider.enabled = true;
+        Damagearea.SendMessage("Activate", 1);
+        Block.SendMessage("Activate", 1);
     }
 
     public virtual void Disable() {
-        ((Component)this).collider.enabled = false;
+        collider.enabled = false;
     }
 
     public virtual void Activate() {
-        ((Component)this).collider.enabled = true;
+        collider.enabled = true;
     }
 
     public virtual void OnGUI() {

@@ -15,18 +15,18 @@ public class OctoopolusBall : MonoBehaviour {
             // The collider is switched off before the messages go out, so the player staying
             // inside cannot fire this trigger again during the three-second lockout.
             StartCoroutine(Disable());
-            ((Component)Octoopolus).SendMessage("Hit", 1);
+            Octoopolus.SendMessage("Hit", 1);
             other.gameObject.SendMessage("Bounce", 1, SendMessageOptions.DontRequireReceiver);
             other.gameObject.SendMessage("EarnDatHealScore", 1, SendMessageOptions.DontRequireReceiver);
         }
     }
 
     public virtual void Enable() {
-        ((Component)this).collider.enabled = true;
+        collider.enabled = true;
     }
 
     public virtual IEnumerator Disable() {
-        ((Component)this).collider.enabled = false;
+        collider.enabled = false;
         // After three seconds the collider is re-enabled and the ball can be hit again.
         yield return new WaitForSeconds(3f);
         Enable();

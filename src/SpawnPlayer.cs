@@ -555,11 +555,11 @@ public class SpawnPlayer : MonoBehaviour
 	{
 		if (!(AllDead == true))
 		{
-			if ((string)Player2.tag == "DeadPlayer")
+			if (Player2.tag == "DeadPlayer")
 			{
-				if (PlayerCount < 3 || (string)Player3.tag == "DeadPlayer")
+				if (PlayerCount < 3 || Player3.tag == "DeadPlayer")
 				{
-					if (PlayerCount > 3 && (string)Player4.tag != "DeadPlayer")
+					if (PlayerCount > 3 && Player4.tag != "DeadPlayer")
 					{
 						Player1.BroadcastMessage("Revived", Player4, SendMessageOptions.DontRequireReceiver);
 					}
@@ -580,11 +580,11 @@ public class SpawnPlayer : MonoBehaviour
 	{
 		if (!(AllDead == true))
 		{
-			if ((string)Player1.tag == "DeadPlayer")
+			if (Player1.tag == "DeadPlayer")
 			{
-				if (PlayerCount < 3 || (string)Player3.tag == "DeadPlayer")
+				if (PlayerCount < 3 || Player3.tag == "DeadPlayer")
 				{
-					if (PlayerCount > 3 && (string)Player4.tag != "DeadPlayer")
+					if (PlayerCount > 3 && Player4.tag != "DeadPlayer")
 					{
 						Player2.BroadcastMessage("Revived", Player4, SendMessageOptions.DontRequireReceiver);
 					}
@@ -605,11 +605,11 @@ public class SpawnPlayer : MonoBehaviour
 	{
 		if (!(AllDead == true))
 		{
-			if ((string)Player1.tag == "DeadPlayer")
+			if (Player1.tag == "DeadPlayer")
 			{
-				if ((string)Player2.tag == "DeadPlayer")
+				if (Player2.tag == "DeadPlayer")
 				{
-					if (PlayerCount > 3 && (string)Player4.tag != "DeadPlayer")
+					if (PlayerCount > 3 && Player4.tag != "DeadPlayer")
 					{
 						Player3.BroadcastMessage("Revived", Player4, SendMessageOptions.DontRequireReceiver);
 					}
@@ -630,11 +630,11 @@ public class SpawnPlayer : MonoBehaviour
 	{
 		if (!(AllDead == true))
 		{
-			if ((string)Player1.tag == "DeadPlayer")
+			if (Player1.tag == "DeadPlayer")
 			{
-				if ((string)Player2.tag == "DeadPlayer")
+				if (Player2.tag == "DeadPlayer")
 				{
-					if ((string)Player3.tag != "DeadPlayer")
+					if (Player3.tag != "DeadPlayer")
 					{
 						Player4.BroadcastMessage("Revived", Player3, SendMessageOptions.DontRequireReceiver);
 					}
