@@ -192,11 +192,11 @@ public class KillEnemy : MonoBehaviour {
 		}
 		// A part is not destroyed itself, so this sends Youaredead and spawns the effect once
 		// after DeadEnemy becomes true.
-		if(DeadEnemy == true && PartofEnemy == true){	
-			if(Mainenemybone != null && !partDeathHandled){
+		if(DeadEnemy == true && PartofEnemy == true && !partDeathHandled){	
+			if(Mainenemybone != null){
 			GameObject instanceDeath2 = Instantiate(PSDeath, Mainenemybone.transform.position, Quaternion.identity) as GameObject;
 			}	
-			if( Mainenemy != null && !partDeathHandled){
+			if( Mainenemy != null){
 				Mainenemy.SendMessage("Youaredead", 1,SendMessageOptions.DontRequireReceiver);
 			}
 			partDeathHandled = true;
