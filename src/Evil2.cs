@@ -153,7 +153,6 @@ public class Evil2 : UnityEngine.MonoBehaviour {
         // This message goes to this object's own components, so any Battlestart handler on the
         // boss runs before the intro trigger hears Introover.
         this.gameObject.SendMessage("Battlestart", 1);
-        StopCoroutine("Introtext");
         NoIntrotext();
         Bosstrigger.SendMessage("Introover", 1);
         yield return new UnityEngine.WaitForSeconds(2F);
@@ -698,6 +697,7 @@ public class Evil2 : UnityEngine.MonoBehaviour {
     }
     
     public virtual void NoIntrotext() {
+        StopCoroutine("Introtext");
         Text = false;
     }
     
