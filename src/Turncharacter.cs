@@ -29,7 +29,7 @@ public class Turncharacter : MonoBehaviour
         transform.eulerAngles = angles;
         yield return null;
     }
-    // Snaps to the exact target so the last step's overshoot is removed.
+    // Snaps to the exact target angle.
     Vector3 finalAngles = transform.eulerAngles;
     finalAngles.y = angle;
     transform.eulerAngles = finalAngles;
