@@ -53,9 +53,12 @@ public class BossHealthAngler : MonoBehaviour
 		this.animation[DamageLeglessanimation2.name].speed = DamageAnimSpeed3;
 		this.gameObject.SendMessage("DisableAI", 1);
 		yield return new WaitForSeconds(5);
-		Damagearea.SendMessage("Activate", 1);
-		this.gameObject.SendMessage("EnableAI", 1);
-		this.gameObject.SendMessage("Chooseaction", 1);
+		if (!Deathlock)
+		{
+			Damagearea.SendMessage("Activate", 1);
+			this.gameObject.SendMessage("EnableAI", 1);
+			this.gameObject.SendMessage("Chooseaction", 1);
+		}
 		Damagelock = false;
 	}
 

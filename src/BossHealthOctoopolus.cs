@@ -124,9 +124,9 @@ public class BossHealthOctoopolus : MonoBehaviour
 		if (!Deathlock)
 		{
 			Deathlock = true;
-			// Unlike the mini boss, Damagearea is left enabled on death.
 			Block.SendMessage("Disable", 1);
 			Block2.SendMessage("Open", 1);
+			Damagearea.SendMessage("Disable", 1);
 			this.gameObject.SendMessage("DisableAI", 1);
 			this.gameObject.SendMessage("Dyinghere", 1);
 			this.animation.CrossFade(Deathanimation.name, 0.5f);

@@ -46,7 +46,9 @@ public class BossHealthShade : MonoBehaviour {
 				// Damagelock stays set for three seconds in all (1 + 2), so further touches or
 				// semi-hits in that window cost no health.
 				Damagelock = false;
-				Damagearea.SendMessage("Activate",1);
+				if(!Deathlock){
+					Damagearea.SendMessage("Activate",1);
+				}
 			}
 			// This runs on every player touch, even while Damagelock ignores the hit.
 			other.gameObject.SendMessage("EarnDatHealScore",1,SendMessageOptions.DontRequireReceiver);
@@ -66,7 +68,9 @@ public class BossHealthShade : MonoBehaviour {
 			gameObject.SendMessage("Teleport",1);
 			yield return new WaitForSeconds(2);
 			Damagelock = false;
-			Damagearea.SendMessage("Activate",1);
+			if(!Deathlock){
+				Damagearea.SendMessage("Activate",1);
+			}
 		}
 	}
 

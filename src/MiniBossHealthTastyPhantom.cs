@@ -64,8 +64,10 @@ public class MiniBossHealthTastyPhantom : MonoBehaviour
 			yield return new WaitForSeconds (1.5f);
 			// The shield is refilled before the AI resumes, so the boss comes back guarded.
 			Shieldhealth = 1;
-			Damagearea.SendMessage ("Activate", 1);
-			Damagearea2.SendMessage ("Activate", 1);
+			if (!Deathlock) {
+				Damagearea.SendMessage ("Activate", 1);
+				Damagearea2.SendMessage ("Activate", 1);
+			}
 			gameObject.SendMessage ("EnableAI", 1);
 			// Chooseaction is sent here because DisableAI stopped the attack loop, and EnableAI
 			// only restarts movement.

@@ -197,7 +197,7 @@ namespace Game.Tests
 			{
 				h.Bosscam = a.Cam.transform; h.Mainenemy = boss; h.Damagearea = a.Damagearea.transform;
 				h.Block = a.Block.transform; h.Block2 = a.Block2.transform; h.PlatformToRaiseOnDeath = a.Extra.transform;
-				h.Meat = a.Meat.transform; h.Destroydelay = 4;
+				h.Meat = a.Meat.transform; h.Destroydelay = 6;
 			});
 			return a;
 		}
@@ -359,6 +359,9 @@ namespace Game.Tests
 			Assert.True(angler.Dying && health.Deathlock);
 			Run(3.5f);
 			Assert.Contains("StartMusic", a.S.Got);
+			Run(2);
+			// Past the killing hit's 5 s lock the dying Angler stays harmless.
+			Assert.False(a.Damagearea.collider.enabled);
 			Assert.False(a.Extra.GetComponent<RaisablePlatform>().Up);
 			Run(1);
 			Assert.True(a.Extra.GetComponent<RaisablePlatform>().Up);

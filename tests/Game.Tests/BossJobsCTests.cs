@@ -238,7 +238,7 @@ namespace Game.Tests
 				Assert.Equal(h.Health <= 1, ai.Hard);
 				Assert.Equal(h.Health == 2, ai.Medium);
 			}, 120);
-			Assert.True(ai.Dying && a.Boss.animation.IsPlaying("Deathanimation"));
+			Assert.True(ai.Dying && a.Boss.animation.IsPlaying("Deathanimation") && !a.Damagearea.collider.enabled);
 			Assert.True(Engine.RunUntil(() => h.DeadEnemy, 2));
 			Assert.False(a.Block.collider.enabled);
 			Over(a, 14);
@@ -302,6 +302,8 @@ namespace Game.Tests
 				Assert.True(ai.Disabled && a.Bt.Drawn("FrameHurt"));
 			}, 150);
 			Assert.True(ai.Dying && !a.Boss.collider.enabled);
+			Run(3.1f);
+			Assert.False(a.Damagearea.collider.enabled);
 			Over(a, 5);
 			Assert.True(Engine.RunUntil(() => a.Boss == null, 2));
 
@@ -495,6 +497,8 @@ namespace Game.Tests
 				}
 			}, 150);
 			Assert.True(ai.Dying && !a.Block.collider.enabled && !a.Damagearea.collider.enabled);
+			Run(1.6f);
+			Assert.False(a.Damagearea.collider.enabled || h.Damagearea2.collider.enabled);
 			Over(a, 3);
 			Assert.True(Engine.RunUntil(() => a.Boss == null, 2));
 		}
