@@ -275,9 +275,9 @@ public class Shade : UnityEngine.MonoBehaviour
 	    UnityEngine.Object.Instantiate(SpawnPreparePrefab, Spawn3.transform.position, UnityEngine.Quaternion.identity);
 	    animation.CrossFade(AttackAnimation.name, 0.5f);
 	    animation[AttackAnimation.name].speed = attackanimspeed;
+	    yield return StartCoroutine(WaitForSecondsOrTap(1));
 	    if (!Disabled && !Dying)
 	    {
-		yield return StartCoroutine(WaitForSecondsOrTap(1));
 		UnityEngine.Object.Instantiate(Attackeffectprefab, Spawn.transform.position, UnityEngine.Quaternion.identity);
 		UnityEngine.Object.Instantiate(Attackeffectprefab, Spawn2.transform.position, UnityEngine.Quaternion.identity);
 		UnityEngine.Object.Instantiate(Attackeffectprefab, Spawn3.transform.position, UnityEngine.Quaternion.identity);
@@ -318,9 +318,9 @@ public class Shade : UnityEngine.MonoBehaviour
 	    UnityEngine.Object.Instantiate(SpawnPreparePrefab, Spawn3.transform.position, UnityEngine.Quaternion.identity);
 	    animation.CrossFade(AttackAnimation.name, 0.5f);
 	    animation[AttackAnimation.name].speed = attackanimspeed;
+	    yield return StartCoroutine(WaitForSecondsOrTap(1));
 	    if (!Disabled && !Dying)
 	    {
-		yield return StartCoroutine(WaitForSecondsOrTap(1));
 		UnityEngine.Object.Instantiate(Attackeffectprefab, Spawn.transform.position, UnityEngine.Quaternion.identity);
 		UnityEngine.Object.Instantiate(Attackeffectprefab, Spawn2.transform.position, UnityEngine.Quaternion.identity);
 		UnityEngine.Object.Instantiate(Attackeffectprefab, Spawn3.transform.position, UnityEngine.Quaternion.identity);

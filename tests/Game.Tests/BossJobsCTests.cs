@@ -322,6 +322,29 @@ namespace Game.Tests
 			Assert.True(shade.animation.IsPlaying("Idleanim2"));
 			Assert.Same(m.NewMat, body.renderer.material);
 		}
+
+		[Fact]
+		public void ShadeHitDuringABlueWaveFiresNoOrbsAndAKillingSemiHitLeavesItHarmless()
+		{
+			Arena a = Lay(Obj("Shade", new Vector3(0, 0, 10)));
+			Shade ai = Boss<Shade>(a);
+			BossHealthShade h = Boss<BossHealthShade>(a, s => { s.MaxHealth = 2; s.Destroydelay = 5; });
+			Transform spot = Area<BossVulnArea>(a, "Weakspot", Vector3.up * 2, v => v.TAG = "PlayerAttack").transform;
+			GameObject kick = PlayerAttack(a);
+			Enter(a);
+			Begun(a, () => h.Battlestarted);
+			Assert.True(Engine.RunUntil(() => Clones("SpawnPreparePrefab") == 3, 10));
+			Touch(a.Player, a.Boss.transform);
+			Assert.True(h.Health == 1 && Clones("BlueOrbprefab") == 0);
+			// After the yellow wave comes the hard blue wave; a SemiHit in its first second kills.
+			Assert.True(Engine.RunUntil(() => Clones("YellowOrbprefab") == 1, 15));
+			ai.Hard = true;
+			Assert.True(Engine.RunUntil(() => Clones("SpawnPreparePrefab") == 7, 15));
+			Touch(kick, spot);
+			Assert.True(h.Deathlock);
+			Run(3.1f);
+			Assert.True(Clones("BlueOrbprefab") == 0 && !a.Damagearea.collider.enabled);
+		}
 		// ---- Skullzilla ----
 
 		static Arena Skullzilla(out Skullzilla ai, out BossHealthSkullzilla h)
