@@ -163,7 +163,10 @@ public class BossHealthIceGolem : MonoBehaviour
 	public virtual void Stuck()
 	{
 		STUCK = true;
-		Head.SendMessage("Activate", 1);
+		if (Head != null)
+		{
+			Head.SendMessage("Activate", 1);
+		}
 	}
 
 	public virtual void Unstuck()

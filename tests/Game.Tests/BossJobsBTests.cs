@@ -379,8 +379,7 @@ namespace Game.Tests
 			}
 			Frames();
 			Assert.True(legs == null && hp.Legless && golem.LegLess && !hp.Shield);
-			// The broken legs are not messaged again; the code messages the head after it broke,
-			// the engine throws at that message and the fight goes on.
+			// The broken legs and head are not messaged again.
 			int gone = 0;
 			while (hp.Health > 0)
 			{
@@ -400,7 +399,7 @@ namespace Game.Tests
 			Engine.Run(13);
 			Assert.True(hp.Crystal.parent == null && head == null);
 			Engine.Run(9);
-			Assert.True(Gone() > 0 && gone == 0);
+			Assert.True(Gone() == 0 && gone == 0);
 			Assert.True(hp.DeadEnemy && f.SpawnHeard.Count("StartMusic") == 1 && f.PlayerHeard.Count("RemoveDamage") == 1);
 			Assert.Contains(Engine.Objects(), o => o.name == "Sphere(Clone)");
 			NoMissingReceivers();
