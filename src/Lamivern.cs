@@ -127,12 +127,13 @@ public class Lamivern : MonoBehaviour
 		animation.CrossFade(SpinAnimation.name, 0.5f);
 		animation[SpinAnimation.name].speed = spinanimspeed;
 		MovingtoUL = true;
-		StartCoroutine(Introtext());
+		StartCoroutine("Introtext");
 		yield return new WaitForSeconds(introduration);
 		animation.CrossFade(IdleAnimationroof.name, 1);
 		animation[IdleAnimationroof.name].speed = idleanimspeedroof;
 		LookingRight = true;
 		gameObject.SendMessage("Battlestart", 1);
+		NoIntrotext();
 		Bosstrigger.SendMessage("Introover", 1);
 		yield return new WaitForSeconds(2);
 		StartCoroutine(Chooseaction());
@@ -541,6 +542,7 @@ public class Lamivern : MonoBehaviour
 
 	public void NoIntrotext()
 	{
+		StopCoroutine("Introtext");
 		Text = false;
 	}
 

@@ -153,7 +153,7 @@ namespace Game.Tests
 			hp = Add<BossHealthLamivern>(f.Boss, h => { h.Bosscam = a.Cam.transform; h.Damagearea = a.Damagearea; h.Block2 = a.Block2.transform; h.BossName = "Lamivern"; });
 			return Add<Lamivern>(f.Boss, l =>
 			{
-				l.Boss = boss; l.Bosscam = a.Cam.transform; l.Bosstrigger = a.Trigger.transform; l.Movespeed = 3; l.introduration = 3;
+				l.Boss = boss; l.Bosscam = a.Cam.transform; l.Bosstrigger = a.Trigger.transform; l.Movespeed = 3;
 				l.VulnArea = vuln.transform; l.StickArea = stick.transform; l.DMGAreaTongue = lick.transform; l.DMGArea = a.Damagearea;
 				l.UpperLeft = Mark("UL", new Vector3(0, 4, 0)); l.UpperRight = Mark("UR", new Vector3(4, 4, 0));
 				l.LowerLeft = Mark("LL", Vector3.zero); l.LowerRight = Mark("LR", new Vector3(4, 0, 0)); l.Center = Mark("C", new Vector3(2, 2, 0));
@@ -535,6 +535,7 @@ namespace Game.Tests
 			Assert.True(boss.Text && Drawn(boss.BossName.name));
 			Until(() => hp.Battlestarted, 5);
 			Assert.True(boss.Roofed && f.Block2.collider.enabled && f.Cam.camera.enabled);
+			Assert.False(boss.Text || Drawn(boss.BossName.name));
 			Transform tongue = boss.VulnArea;
 			while (hp.Health > 0)
 			{
