@@ -17,6 +17,8 @@ public class W6SecurityPerilAlarm : MonoBehaviour
 
 	private bool Triggerlock;
 
+	private int StillTriggeredCalls;
+
 	public float AlarmDuration;
 
 	private float AlarmDurationLeft;
@@ -80,10 +82,13 @@ public class W6SecurityPerilAlarm : MonoBehaviour
 
 	public virtual IEnumerator StillTriggered()
 	{
-		// Each call holds the countdown at full for 0.3 s, so callers must keep repeating it to
-		// keep the alarm up.
+		// Each call holds the countdown at full until 0.3 s after the newest call, so callers must
+		// keep repeating it to keep the alarm up.
+		StillTriggeredCalls++;
+		int call = StillTriggeredCalls;
 		Triggered = true;
 		yield return new WaitForSeconds(0.3f);
+		if (call != StillTriggeredCalls) yield break;
 		Triggered = false;
 	}
 

@@ -680,6 +680,10 @@ namespace Game.Tests
 			MoveTo(player, Away, 2);
 			MoveTo(player, Vector3.zero);
 			Assert.Equal(2, Clones("SpawnObject"));
+			// While he stays in the light, the alarm holds at full.
+			Run(8);
+			Assert.True(Drawn("Alarm: 7.00"));
+			Assert.Equal(Color.red, lamp.light.color);
 
 			// Out of sight, the alarm counts down from AlarmDuration and switches everything back.
 			MoveTo(player, Away);
