@@ -185,6 +185,8 @@ public class Finishline : MonoBehaviour
 		Levelsunlocked = PlayerPrefs.GetInt("LevelsUnlocked");
 		if(!Locked){
 			for(int i = 0; i < Players.Length; i++){Players[i].SendMessage("Win", 1, SendMessageOptions.DontRequireReceiver);}
+			// Players only holds "Player"-tagged objects, so invisible players win here.
+			foreach(GameObject invisible in GameObject.FindGameObjectsWithTag("InvisiblePlayer")){invisible.SendMessage("Win", 1, SendMessageOptions.DontRequireReceiver);}
 			Locked = true;
 			PlayerSpawn.SendMessage("StopTimer");
 			GameObject Fireworkslooping = (GameObject)Instantiate(FireworksLoop, Fwloop.transform.position, Quaternion.identity);

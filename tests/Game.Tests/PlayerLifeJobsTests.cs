@@ -465,6 +465,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Job20_AnInvisiblePlayerWhoFinishesWinsAndHisScoreIsBanked()
+		{
+			PlayerPrefs.SetInt("TotalScore", 1000);
+			Kit(4);
+			Add<ScoreCube>(Area("Cube", 2, w: 0.5f));
+			Finishline finish = Finish(6, 2);
+			Run(2);
+			RunandCrouch p = PlayerKit.Body();
+			Input.SetButton("Character Skill1", true);
+			Frames(2);
+			Input.SetButton("Character Skill1", false);
+			Assert.True(WalkUntil(() => finish.Player1 != null, 2));
+			Assert.Equal("InvisiblePlayer", p.tag);
+			Assert.True(Engine.RunUntil(() => GameObject.Find("FireworksLoop(Clone)") != null, 1));
+			Frames();
+			// Win banks his run's score and turns him to the camera.
+			Assert.Equal(1100, PlayerPrefs.GetInt("TotalScore"));
+			Assert.Equal(180f, p.transform.eulerAngles.y, 1);
+			NoErrors();
+		}
+
+		[Fact]
 		public void Job20_TheBonusTimerEndsTheRound_TheCubesAreBankedOnceThePlayersWinAndTheMapLoads()
 		{
 			PlayerPrefs.SetInt("TotalScoreCubeCount", 20);
