@@ -96,6 +96,7 @@ public class Bombpickup : MonoBehaviour
     {
         yield return new WaitForSeconds (2);
         Thrown = false;
+        Thrownalt = false;
     }
 
     public IEnumerator Readytimer ()

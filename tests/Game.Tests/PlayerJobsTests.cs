@@ -378,6 +378,30 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Job17_ABombThrownTheAlternativeWayStopsAfterTwoSecondsAndBlowsUpAtItsFuse()
+		{
+			PlayerKit.Level(1);
+			GameObject spot = Obj("BombEmpty", new Vector3(3, 0.5f, 0));
+			Add<Destroyable>(spot, d => { d.UseOtherFunction = true; d.TheFunction = "Activate"; d.EmitPS = false; });
+			Bombpickup bomb = Item<Bombpickup>("Bomb", 3, true, "Bomb", "BombThrown");
+			bomb.transform.parent = spot.transform;
+			bomb.Itemempty = spot.transform;
+			Frames(2);
+			RunandCrouch p = PlayerKit.Body();
+			WalkTo(p, 2.8f);
+			Press(PickUp);
+			Press("Use Item Alternative1");
+			Assert.True(bomb.Thrownalt);
+			// The push ends after 2 s; the fuse still blows it up at 3 s.
+			Run(2.1f);
+			Vector3 at = bomb.transform.position;
+			Run(0.7f);
+			Assert.Equal(at.x, bomb.transform.position.x, 3);
+			Assert.True(Engine.RunUntil(() => bomb == null, 0.5f));
+			NoErrors();
+		}
+
+		[Fact]
 		public void Job17_AHammerAndAStaffAreUsedInHandThenGlovesLiftACrateThatIsThrownAtABox()
 		{
 			PlayerKit.Level(1);
