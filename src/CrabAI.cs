@@ -143,12 +143,13 @@ public class CrabAI : MonoBehaviour
     {
         if(!Disabled)
         {
-            // Steps yaw up by turnSpeed degrees per second until it reaches angle, then snaps to
-            // it. eulerAngles.y reads back in 0 to 360, so for -90 the loop never runs and only
-            // the snap applies.
-            while (transform.eulerAngles.y < angle)
+            // Steps yaw by turnSpeed degrees per second along the shorter way round until it
+            // reaches angle, then snaps to it.
+            float yaw = transform.eulerAngles.y;
+            while (Mathf.DeltaAngle(yaw, angle) != 0f)
             {
-                transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y + turnSpeed * Time.deltaTime, transform.eulerAngles.z);
+                yaw = Mathf.MoveTowardsAngle(yaw, angle, turnSpeed * Time.deltaTime);
+                transform.eulerAngles = new Vector3(transform.eulerAngles.x, yaw, transform.eulerAngles.z);
                 yield return null;
             }
         // Correct our rotation in case it doesn't go where we want it to

@@ -108,12 +108,14 @@ public class StumpyAI : MonoBehaviour
 	
 	public virtual IEnumerator Turn( float angle )
 	{
-		// Only turns toward a larger y; eulerAngles.y reads back in 0..360, so a negative target
-		// such as -90 leaves the loop at once and is then snapped into place.
-		while (this.transform.eulerAngles.y < angle)
+		// Turns along the shorter way round until the yaw reaches the target, then snaps into
+		// place.
+		float yaw = this.transform.eulerAngles.y;
+		while (Mathf.DeltaAngle(yaw, angle) != 0f)
 		{
+			yaw = Mathf.MoveTowardsAngle(yaw, angle, this.turnSpeed * Time.deltaTime);
 			Vector3 angles = this.transform.eulerAngles;
-			angles.y = this.transform.eulerAngles.y + (this.turnSpeed * Time.deltaTime);
+			angles.y = yaw;
 			this.transform.eulerAngles = angles;
 			 yield return null;
 		}

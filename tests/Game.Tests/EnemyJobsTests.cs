@@ -231,6 +231,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Job21_ATurningCrabAndStumpyTurnStepByStepBothWays()
+		{
+			GameObject crab = Obj("Crab"), stump = Obj("Stump", new Vector3(10, 0, 0));
+			KillEnemy shell = Weakspot(crab, 1, 1), top = Weakspot(stump, 1, 1);
+			Add<CrabAI>(crab, c => { c.Turning = c.movingforwards = true; c.turnSpeed = 90; c.turnSpeeddirection = 3; c.Newdamagearea = shell.Damagearea; c.Enemytrigger = shell.transform; });
+			Add<StumpyAI>(stump, c => { c.Turning = true; c.turnSpeed = 90; c.turnSpeeddirection = 3; c.spikedelay = 100; c.Newdamagearea = top.Damagearea; c.Enemytrigger = top.transform; });
+			// Halfway to -90, then after the reversal at 3 s across 0 on the way to 90.
+			Run(0.5f);
+			Assert.InRange(crab.transform.eulerAngles.y, 310, 320);
+			Assert.InRange(stump.transform.eulerAngles.y, 310, 320);
+			Run(4);
+			Assert.InRange(crab.transform.eulerAngles.y, 35, 55);
+			Assert.InRange(stump.transform.eulerAngles.y, 35, 55);
+		}
+
+		[Fact]
 		public void Job21_BitersAndSpikersHurtAPlayerOnContact()
 		{
 			// A plant and an ice worm: the body senses the player, bites with its hurt area, then
