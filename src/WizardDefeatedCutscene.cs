@@ -204,6 +204,7 @@ public class WizardDefeatedCutscene : MonoBehaviour
 		Talk18 = true;
 		yield return new WaitForSeconds(6);
 		Talk18 = false;
+		Talk19 = true;
 		
 		
 		Cam5.SendMessage("Turnoncam", 1);

@@ -163,8 +163,7 @@ namespace Game.Tests
 				Assert.True(Near(GameObject.Find("Portalprefab(Clone)").transform.position, wiz.PortalPos.position));
 				Assert.Equal("sadmusic", dir.audio.Played.Single().name);
 				Play(wiz, 10);
-				// Talk19 is never raised, so its two lines are never shown.
-				Assert.Equal(speech.Where(s => !s.StartsWith("Speech19")), said);
+				Assert.Equal(speech, said);
 				Assert.Equal("Ultimate Evil", Engine.LoadedLevels.Single().Value);
 			}
 			if (scene == "SanctumIntro")
