@@ -33,6 +33,7 @@ public class Octoopolus : MonoBehaviour
 	public bool Attacking;
 	private bool AttackingLock;
 	private bool SpawningLock;
+	private int AIGeneration;
 	public bool Dying;
 	public bool Disabled;
 	
@@ -131,10 +132,11 @@ public class Octoopolus : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each move coroutine restarts this one when it ends, so only one chain of moves runs at a
-	/// time; starting it twice would run two chains side by side.
+	/// Each move coroutine restarts this one when it ends, unless EnableAI has come since the move
+	/// began, so only one chain of moves runs at a time.
 	/// </summary>
 	public virtual IEnumerator Chooseaction() {
+		int gen = AIGeneration;
 		// When Dying or Disabled, the chain simply stops and nothing restarts it from here;
 		// EnableAI alone does not resume moves.
 		if(!Dying && !Disabled)
@@ -143,6 +145,7 @@ public class Octoopolus : MonoBehaviour
 			animation.CrossFade(IdleAnimation.name, 0.1f);
 			animation[IdleAnimation.name].speed = idleanimspeed;
 			yield return new WaitForSeconds(2);
+			if(gen != AIGeneration) yield break;
 			// Random.Range with ints excludes the upper bound, so AttNumber is only 1 or 2 here;
 			// this picks one of two moves for the current ActionNumber slot.
 			AttNumber = UnityEngine.Random.Range(1, 3);
@@ -182,6 +185,7 @@ public class Octoopolus : MonoBehaviour
 	}
 
 	public virtual IEnumerator Attack() {
+		int gen = AIGeneration;
 		// With the lock set, this hands control back to the chooser, and the guarded block below
 		// is skipped.
 		if(AttackingLock) StartCoroutine(Chooseaction());
@@ -198,6 +202,7 @@ public class Octoopolus : MonoBehaviour
 				Bosscam.SendMessage("Shake", 1);
 				yield return new WaitForSeconds(2);
 				ActionNumber++;
+				if(gen != AIGeneration) yield break;
 				StartCoroutine(Chooseaction());
 			}
 			if(!Disabled && AttNumber == 2)
@@ -209,6 +214,7 @@ public class Octoopolus : MonoBehaviour
 				Bosscam.SendMessage("Shake", 1);
 				yield return new WaitForSeconds(2);
 				ActionNumber++;
+				if(gen != AIGeneration) yield break;
 				StartCoroutine(Chooseaction());
 			}
 			if(!Disabled && AttNumber == 3)
@@ -222,6 +228,7 @@ public class Octoopolus : MonoBehaviour
 				// move.
 				yield return new WaitForSeconds(4);
 				ActionNumber++;
+				if(gen != AIGeneration) yield break;
 				StartCoroutine(Chooseaction());
 			}
 		}
@@ -265,6 +272,7 @@ public class Octoopolus : MonoBehaviour
 	}
 
 	public virtual IEnumerator Spin() {
+		int gen = AIGeneration;
 		if(AttackingLock) StartCoroutine(Chooseaction());
 		if(!Disabled && !Dying && !AttackingLock && !Disabled)
 		{
@@ -273,11 +281,13 @@ public class Octoopolus : MonoBehaviour
 			// The wait covers the whole spin; nothing spawns or shakes during it.
 			yield return new WaitForSeconds(12.5f);
 			ActionNumber++;
+			if(gen != AIGeneration) yield break;
 			StartCoroutine(Chooseaction());
 		}
 	}
 
 	public virtual IEnumerator Spawn() {
+		int gen = AIGeneration;
 		if(AttackingLock) StartCoroutine(Chooseaction());
 		if(!Disabled && !Dying && !AttackingLock && !Disabled)
 		{
@@ -289,6 +299,7 @@ public class Octoopolus : MonoBehaviour
 			GameObject Drop3 = (GameObject)Instantiate(WaterDropPrefab2, SpawnPosM.transform.position, Quaternion.identity);
 			yield return new WaitForSeconds(2);
 			ActionNumber++;
+			if(gen != AIGeneration) yield break;
 			StartCoroutine(Chooseaction());
 		}
 	}
@@ -305,6 +316,7 @@ public class Octoopolus : MonoBehaviour
 
 	public virtual void EnableAI() {
 		Disabled = false;
+		AIGeneration++;
 		return;
 	}
 
