@@ -55,6 +55,7 @@ public class Pyroarus : MonoBehaviour {
 	bool AttackingLock;
 	int AttNumber = 0;
 	int ActionNumber;
+	int AIGeneration;
 
 	public GameObject SideSwitchEffect;
 	public GameObject LavaFallEffect;
@@ -94,10 +95,12 @@ public class Pyroarus : MonoBehaviour {
 	}
 	
 	public IEnumerator Chooseaction() {
+		int gen = AIGeneration;
 		if (!Dying && !Disabled) {
 			animation.CrossFade(IdleAnimation.name,0.5f);
 			animation[IdleAnimation.name].speed = idleanimspeed;
 			yield return StartCoroutine(WaitForSecondsOrTap(WaitTimer));
+			if (gen != AIGeneration) yield break;
 			// Disabled is checked again because DisableAI can run during the idle wait.
 			if (!Disabled && ActionNumber == 0) {
 				// VeryHard only counts together with Hard. If VeryHard is set without Hard, no
@@ -124,6 +127,7 @@ public class Pyroarus : MonoBehaviour {
 	/// and it stops once Disabled or Dying is set.
 	/// </summary>
 	public IEnumerator Attack() {
+		int gen = AIGeneration;
 		if (!Disabled && !Dying) {
 			animation.CrossFade(AttackAnimation.name,0.5f);
 			animation[AttackAnimation.name].speed = attackanimspeed;
@@ -132,10 +136,12 @@ public class Pyroarus : MonoBehaviour {
 			fball2.transform.rotation = SpawnPos.transform.rotation;
 			yield return StartCoroutine(WaitForSecondsOrTap(2));
 			ActionNumber++;
+			if (gen != AIGeneration) yield break;
 			StartCoroutine(Chooseaction());
 		}
 	}
 	public IEnumerator Attackhard() {
+		int gen = AIGeneration;
 		if (!Disabled && !Dying) {
 			animation.CrossFade(AttackAnimationhard.name,0.5f);
 			animation[AttackAnimationhard.name].speed = attackanimspeedhard;
@@ -147,6 +153,7 @@ public class Pyroarus : MonoBehaviour {
 			fball3.transform.rotation = SpawnPos.transform.rotation;
 			yield return StartCoroutine(WaitForSecondsOrTap(1));
 			ActionNumber++;
+			if (gen != AIGeneration) yield break;
 			StartCoroutine(Chooseaction());
 		}
 	}
@@ -154,6 +161,7 @@ public class Pyroarus : MonoBehaviour {
 	/// Fires three fireballs, spaced 1.4, 1.1 and 1 seconds apart, then waits 1 more second.
 	/// </summary>
 	public IEnumerator Attackveryhard() {
+		int gen = AIGeneration;
 		if (!Disabled && !Dying) {
 			animation.CrossFade(AttackAnimationvhard.name,0.5f);
 			animation[AttackAnimationvhard.name].speed = attackanimspeedvhard;
@@ -168,10 +176,12 @@ public class Pyroarus : MonoBehaviour {
 			fball32.transform.rotation = SpawnPos.transform.rotation;
 			yield return StartCoroutine(WaitForSecondsOrTap(1));
 			ActionNumber++;
+			if (gen != AIGeneration) yield break;
 			StartCoroutine(Chooseaction());
 		}
 	}
 	public IEnumerator AttackLow() {
+		int gen = AIGeneration;
 		if (!Disabled && !Dying) {
 			animation.CrossFade(AttackAnimation2.name,0.5f);
 			animation[AttackAnimation2.name].speed = attackanimspeed2;
@@ -180,10 +190,12 @@ public class Pyroarus : MonoBehaviour {
 			fball.transform.rotation = SpawnPos.transform.rotation;
 			yield return StartCoroutine(WaitForSecondsOrTap(2.4f));
 			ActionNumber++;
+			if (gen != AIGeneration) yield break;
 			StartCoroutine(Chooseaction());
 		}
 	}
 	public IEnumerator Dodge() {
+		int gen = AIGeneration;
 		if (!Disabled && !Dying) {
 			animation.CrossFade(Dodgeanim.name,0.5f);
 			animation[Dodgeanim.name].speed = dodgeanimspeed;
@@ -191,6 +203,7 @@ public class Pyroarus : MonoBehaviour {
 			GameObject lavasplash3 = (GameObject)Instantiate(SideSwitchEffect, gameObject.transform.position, Quaternion.identity);
 			yield return StartCoroutine(WaitForSecondsOrTap(2.1f));
 			ActionNumber++;
+			if (gen != AIGeneration) yield break;
 			StartCoroutine(Chooseaction());
 		}
 	}
@@ -199,6 +212,7 @@ public class Pyroarus : MonoBehaviour {
 	/// while the first clip is fading out.
 	/// </summary>
 	public IEnumerator SwitchSide() {
+		int gen = AIGeneration;
 		if (!Disabled && !Dying) {
 			animation.CrossFade(SwitchSideAnim.name,0.5f);
 			animation[SwitchSideAnim.name].speed = switchsideanimspeed;
@@ -220,6 +234,7 @@ public class Pyroarus : MonoBehaviour {
 			GameObject lavasplash2 = (GameObject)Instantiate(SideSwitchEffect, gameObject.transform.position, Quaternion.identity);
 			yield return StartCoroutine(WaitForSecondsOrTap(1.7f));
 			ActionNumber++;
+			if (gen != AIGeneration) yield break;
 			StartCoroutine(Chooseaction());
 		}
 	}
@@ -227,6 +242,7 @@ public class Pyroarus : MonoBehaviour {
 	/// Runs even while Disabled, but not while Dying. It moves the boss to the opposite side.
 	/// </summary>
 	public IEnumerator SideSwitchHurt() {
+		int gen = AIGeneration;
 		if (!Dying) {
 			// Cuts short whatever action wait is running. The interrupted action then continues
 			// straight away and also calls Chooseaction.
@@ -249,6 +265,7 @@ public class Pyroarus : MonoBehaviour {
 			GameObject lavasplash3 = (GameObject)Instantiate(SideSwitchEffect, gameObject.transform.position, Quaternion.identity);
 			yield return StartCoroutine(WaitForSecondsOrTap(2.8f));
 			ActionNumber++;
+			if (gen != AIGeneration) yield break;
 			StartCoroutine(Chooseaction());
 		}
 	}
@@ -272,10 +289,12 @@ public class Pyroarus : MonoBehaviour {
 		tappedWaitForSecondsOrTap();
 	}
 	/// <summary>
-	/// Restarts the loop. If an action coroutine is still active, two chains can run at once.
+	/// Restarts the loop. An action coroutine that is still active sees the new AIGeneration and
+	/// starts no second chain.
 	/// </summary>
 	public void EnableAI() {
 		Disabled = false;
+		AIGeneration++;
 		StartCoroutine(Chooseaction());
 	}
 	/// <summary>
