@@ -43,6 +43,7 @@ public class Skullzilla : MonoBehaviour
 	public GameObject Eruptioneffectprefab;
 	public GameObject FireBallPhysicsprefab;
 	private int ActionNumber;
+	private int AIGeneration;
 	public Transform SpawnPos;
 	public Transform EruptPosR;
 	public Transform EruptPosL;
@@ -110,6 +111,7 @@ public class Skullzilla : MonoBehaviour
 	/// </summary>
 	public System.Collections.IEnumerator Chooseaction()
 	{
+		int gen = AIGeneration;
 		// When dying or disabled no attack is started, which ends the attack loop; nothing shown
 		// restarts it.
 		if (!(Dying || Disabled)){
@@ -118,7 +120,7 @@ public class Skullzilla : MonoBehaviour
 			animation.CrossFade(IdleAnimation.name, 1f);
 			animation[IdleAnimation.name].speed = idleanimspeed;
 			yield return new WaitForSeconds(2f);
-			if (Dying || Disabled){
+			if (Dying || Disabled || gen != AIGeneration){
 				yield break;
 			}
 			// Integer Random.Range excludes the upper bound, so AttNumber is 0 or 1.
@@ -144,20 +146,25 @@ public class Skullzilla : MonoBehaviour
 	
 	public System.Collections.IEnumerator TailAttack()
 	{
+		int gen = AIGeneration;
 		Attacking = true;
 		animation.CrossFade(AttackAnimation.name, 0.5f);
 		animation[AttackAnimation.name].speed = attackanimspeed;
 		yield return new WaitForSeconds(1.5f);
 		Bosscam.SendMessage("Shake", 1);
 		yield return new WaitForSeconds(0.5f);
-		// Each attack advances ActionNumber and starts the next choice itself, so exactly one
-		// chain runs at a time.
+		// Each attack advances ActionNumber and starts the next choice itself unless EnableAI has
+		// come since it began, so exactly one chain runs at a time.
 		ActionNumber++;
+		if (gen != AIGeneration){
+			yield break;
+		}
 		StartCoroutine(Chooseaction());
 	}
 	
 	public System.Collections.IEnumerator FireBreathAttack()
 	{
+		int gen = AIGeneration;
 		Attacking = true;
 		animation.CrossFade(AttackAnimation2.name, 0.5f);
 		animation[AttackAnimation2.name].speed = attackanimspeed2;
@@ -171,7 +178,9 @@ public class Skullzilla : MonoBehaviour
 		FireBreath.SendMessage("Disable", 1);
 		yield return new WaitForSeconds(1.2f);
 		ActionNumber++;
-		StartCoroutine(Chooseaction());
+		if (gen == AIGeneration){
+			StartCoroutine(Chooseaction());
+		}
 		// Destroyed after the next choice is started; Chooseaction yields before acting, so this
 		// still runs first.
 		Destroy(FireBreath);
@@ -179,6 +188,7 @@ public class Skullzilla : MonoBehaviour
 	
 	public System.Collections.IEnumerator StompAttack()
 	{
+		int gen = AIGeneration;
 		Attacking = true;
 		animation.CrossFade(AttackAnimation3.name, 0.5f);
 		animation[AttackAnimation3.name].speed = attackanimspeed3;
@@ -205,6 +215,9 @@ public class Skullzilla : MonoBehaviour
 		// during that wait.
 		ActionNumber++;
 		yield return new WaitForSeconds(2);
+		if (gen != AIGeneration){
+			yield break;
+		}
 		StartCoroutine(Chooseaction());
 	}
 	
@@ -221,6 +234,7 @@ public class Skullzilla : MonoBehaviour
 	public void EnableAI()
 	{
 		Disabled = false;
+		AIGeneration++;
 	}
 	
 	public System.Collections.IEnumerator Dyinghere()
