@@ -61,6 +61,7 @@ public class Viper : MonoBehaviour
 	bool AttackingLock;
 	int AttNumber;
 	int ActionNumber;
+	int AIGeneration;
 	
 	//Choose Easy Mode
 	public virtual void Start ()
@@ -129,6 +130,7 @@ public class Viper : MonoBehaviour
 	
 	public virtual IEnumerator Chooseaction ()
 	{
+		int gen = AIGeneration;
 		// When dying or disabled the loop simply stops, and nothing here restarts it, so EnableAI
 		// alone does not resume actions.
 		if (!Dying && !Disabled)
@@ -137,6 +139,7 @@ public class Viper : MonoBehaviour
 			animation.CrossFade(IdleAnimation.name, 0.5f);
 			animation[IdleAnimation.name].speed = idleanimspeed;
 			yield return new WaitForSeconds (2);
+			if (gen != AIGeneration) yield break;
 			if (!Disabled)
 			if (ActionNumber == 0) StartCoroutine( Attack() );
 			if (!Disabled)
@@ -149,6 +152,7 @@ public class Viper : MonoBehaviour
 	//Actions
 	public virtual IEnumerator Attack ()
 	{
+		int gen = AIGeneration;
 		// A refused call returns without calling Chooseaction, which also ends the action loop.
 		if (!Disabled && !Moving && !Dying)
 		{
@@ -169,12 +173,14 @@ public class Viper : MonoBehaviour
 		Destroy(laser);
 		
 		ActionNumber++;
+		if (gen != AIGeneration) yield break;
 		StartCoroutine( Chooseaction() );
 		}
 	}
 	
 	public virtual IEnumerator Move ()
 	{
+		int gen = AIGeneration;
 		if (!Disabled && !Moving && !Dying)
 		{
 		animation.CrossFade(move.name, 0.5f);
@@ -182,12 +188,14 @@ public class Viper : MonoBehaviour
 		yield return new WaitForSeconds (3);
 		
 		ActionNumber++;
+		if (gen != AIGeneration) yield break;
 		StartCoroutine( Chooseaction() );
 		}
 	}
 	
 	public virtual IEnumerator Move2 ()
 	{
+		int gen = AIGeneration;
 		if (!Disabled && !Moving && !Dying)
 		{
 		animation.CrossFade(move2.name, 0.5f);
@@ -195,6 +203,7 @@ public class Viper : MonoBehaviour
 		yield return new WaitForSeconds (3);
 		
 		ActionNumber++;
+		if (gen != AIGeneration) yield break;
 		StartCoroutine( Chooseaction() );
 		}
 	}
@@ -269,6 +278,7 @@ public class Viper : MonoBehaviour
 	public virtual void EnableAI ()
 	{
 		Disabled = false;
+		AIGeneration++;
 	}
 	
 	//BOSS IS DYING
