@@ -47,6 +47,7 @@ public class IceGolem : UnityEngine.MonoBehaviour
 	public UnityEngine.AnimationClip IdleAnimationLegless;
 	public float idleanimspeed = 1f;
 	private int ActionNumber;
+	private int AIGeneration;
 	private int AttNumber;
 	public UnityEngine.AnimationClip AttackAnimation;
 	public float attackanimspeed = 1.5f;
@@ -140,6 +141,7 @@ public class IceGolem : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Chooseaction()
 	{
+		int gen = AIGeneration;
 		if(!Dying && !Disabled)
 		{
 			Attacking = false;
@@ -154,6 +156,8 @@ public class IceGolem : UnityEngine.MonoBehaviour
 				this.animation[IdleAnimationLegless.name].speed = idleanimspeed;
 			}
 			yield return new UnityEngine.WaitForSeconds(2);
+			if(gen != AIGeneration)
+				yield break;
 			// SnowballNum picks the phase: 0 to 3 means regular volleys, 4 and above means the
 			// snowball attack (legged) or the stuck-making attack (legless). Disabled is checked
 			// again because it may have been set during the 2-second wait.
@@ -173,6 +177,7 @@ public class IceGolem : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Attack()
 	{
+		int gen = AIGeneration;
 		if(AttackingLock)
 			StartCoroutine(Chooseaction());
 		if(!Disabled && !Dying && !AttackingLock)
@@ -193,6 +198,8 @@ public class IceGolem : UnityEngine.MonoBehaviour
 					UnityEngine.GameObject Iceicle2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Iceicleprefab2, Spawn3.transform.position, UnityEngine.Quaternion.identity);
 					UnityEngine.GameObject Iceicle5 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Iceicleprefab2, Spawn2.transform.position, UnityEngine.Quaternion.identity);
 					yield return new UnityEngine.WaitForSeconds(3.0f);
+					if(gen != AIGeneration)
+						yield break;
 					// The next choice is started before the counter is incremented. Chooseaction
 					// waits 2 seconds before reading SnowballNum, so it still sees the new value.
 					StartCoroutine(Chooseaction());
@@ -209,6 +216,8 @@ public class IceGolem : UnityEngine.MonoBehaviour
 					UnityEngine.GameObject Iceicle4 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Iceicleprefab2, Spawn4.transform.position, UnityEngine.Quaternion.identity);
 					UnityEngine.GameObject Iceicle6 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Iceicleprefab2, Spawn1.transform.position, UnityEngine.Quaternion.identity);
 					yield return new UnityEngine.WaitForSeconds(3.0f);
+					if(gen != AIGeneration)
+						yield break;
 					StartCoroutine(Chooseaction());
 					SnowballNum++;
 				}
@@ -235,6 +244,8 @@ public class IceGolem : UnityEngine.MonoBehaviour
 					UnityEngine.GameObject Iceicle17 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Iceicleprefab2, Spawn2.transform.position, UnityEngine.Quaternion.identity);
 					UnityEngine.GameObject Iceicle18 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Iceicleprefab2, Spawn4.transform.position, UnityEngine.Quaternion.identity);
 					yield return new UnityEngine.WaitForSeconds(2.5f);
+					if(gen != AIGeneration)
+						yield break;
 					StartCoroutine(Chooseaction());
 					SnowballNum++;
 				}
@@ -257,6 +268,8 @@ public class IceGolem : UnityEngine.MonoBehaviour
 					UnityEngine.GameObject Iceicle22 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Iceicleprefab2, Spawn2.transform.position, UnityEngine.Quaternion.identity);
 					UnityEngine.GameObject Iceicle23 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Iceicleprefab2, Spawn4.transform.position, UnityEngine.Quaternion.identity);
 					yield return new UnityEngine.WaitForSeconds(2.5f);
+					if(gen != AIGeneration)
+						yield break;
 					StartCoroutine(Chooseaction());
 					SnowballNum++;
 				}
@@ -270,6 +283,7 @@ public class IceGolem : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Attack2()
 	{
+		int gen = AIGeneration;
 		if(!Disabled && !Dying && !AttackingLock)
 		{
 			AtNewpos = true;
@@ -282,6 +296,8 @@ public class IceGolem : UnityEngine.MonoBehaviour
 			UnityEngine.GameObject Snowball = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Snowballprefab, Spawn1.transform.position, UnityEngine.Quaternion.identity);
 			UnityEngine.GameObject Snowball2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Snowballprefab, Spawn2.transform.position, UnityEngine.Quaternion.identity);
 			yield return new UnityEngine.WaitForSeconds(3.5f);
+			if(gen != AIGeneration)
+				yield break;
 			StartCoroutine(Chooseaction());
 		}
 	}
@@ -332,6 +348,7 @@ public class IceGolem : UnityEngine.MonoBehaviour
 	public virtual void EnableAI()
 	{
 		Disabled = false;
+		AIGeneration++;
 		AtNewpos = false;
 		AtOriginpos = true;
 	}
