@@ -22,6 +22,7 @@ public class TastyPhantom : MonoBehaviour
 	public float Maxmovespeed;
 	public float MovespeedReduceNum;
 	private int MoveNum;
+	private int AIGeneration;
 	public float damping;
 	public bool MoveCoolDown;
 	public GameObject Snowballprefab;
@@ -213,9 +214,12 @@ public class TastyPhantom : MonoBehaviour
 
 	public virtual IEnumerator Move2 ()
 	{
+		int gen = AIGeneration;
 		if (!Dying && !Disabled) {
 			MoveNum = UnityEngine.Random.Range (5, 8);
 			yield return new WaitForSeconds (MoveNum);
+			if (gen != AIGeneration)
+				yield break;
 			StartCoroutine (Move ());
 		}
 	}
@@ -254,12 +258,13 @@ public class TastyPhantom : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each call starts another Move loop, so repeated enables can leave several loops running at
-	/// once.
+	/// Each call starts a new Move loop; the pending Move2 of the old loop sees the new
+	/// AIGeneration and ends it, so one loop runs at a time.
 	/// </summary>
 	public virtual void EnableAI ()
 	{
 		Disabled = false;
+		AIGeneration++;
 		StartCoroutine (Move ());
 	}
 
