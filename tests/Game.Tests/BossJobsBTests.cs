@@ -384,7 +384,10 @@ namespace Game.Tests
 			int gone = 0;
 			while (hp.Health > 0)
 			{
-				Assert.True(Engine.RunUntil(() => golem.Stuck && golem.Disabled && !hp.Damagelock, 90));
+				// One loop runs after each stun (the head touch and the snowball each resume the AI),
+				// so Attack3 comes once and leaves the golem stuck.
+				Assert.Equal(1, Times(() => f.Boss.animation.IsPlaying("AttackAnimation3"), 50));
+				Assert.True(golem.Stuck && golem.Disabled && !hp.Damagelock);
 				gone += Gone();
 				Frames();
 				Assert.True(hp.STUCK && head.collider.enabled);

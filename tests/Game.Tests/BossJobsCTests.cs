@@ -192,6 +192,22 @@ namespace Game.Tests
 			Assert.Equal("", string.Join("\n", Debug.Messages.FindAll(m => m.StartsWith("Error"))));
 		}
 
+		/// <summary>Runs that long; counts the boss's idle passes (each Chooseaction idles first).</summary>
+		static int Idles(Arena a, float seconds)
+		{
+			return Times(() => a.Boss.animation.IsPlaying("IdleAnimation"), seconds);
+		}
+
+		/// <summary>Hits the boss that far into a move (from its clip's start) and counts its idle
+		/// passes over the seconds after.</summary>
+		static int IdlesAfterHit(Arena a, string move, float into, Transform at, float seconds)
+		{
+			Assert.True(Engine.RunUntil(() => a.Boss.animation.IsPlaying(move), 60));
+			Run(into);
+			Touch(a.Player, at);
+			return Idles(a, seconds);
+		}
+
 		static int Clones(string name)
 		{
 			return Engine.Objects().FindAll(o => o.name == name + "(Clone)").Count;
@@ -261,11 +277,12 @@ namespace Game.Tests
 			Assert.Equal(1, Clones("LavaFallEffect"));
 			Assert.Equal(new Vector3(-4, 0, 10), a.Boss.transform.position);
 
-			// A touch on the head is a SemiHit: the boss moves to the other side.
+			// A touch on the head is a SemiHit: the boss moves to the other side. Its AI comes back
+			// after 6 s and idles once; the side switch, ending a second later, starts no other loop.
 			Assert.True(Engine.RunUntil(() => Clones("FireBall") > 0, 10));
 			Touch(a.Player, ai.HeadArea);
 			Assert.Equal(9, h.Health);
-			Run(6);
+			Assert.Equal(1, Idles(a, 9));
 			Assert.Equal(ai.LPos.position, a.Boss.transform.position);
 			Fight(() => h.Deathlock, () => !h.Damagelock && ai.HeadArea.collider.enabled, () =>
 			{
@@ -401,6 +418,18 @@ namespace Game.Tests
 			Assert.True(h.Shield);
 		}
 
+		[Fact]
+		public void SkullzillaTouchedDuringItsFireBreathRunsOneChainOfAttacks()
+		{
+			Skullzilla ai; BossHealthSkullzilla h;
+			Arena a = Skullzilla(out ai, out h);
+			Enter(a);
+			Begun(a, () => h.Battlestarted);
+			// The AI comes back 2 s after the touch and idles; the breath ends 2.2 s later and
+			// starts no second chain.
+			Assert.Equal(1, IdlesAfterHit(a, "AttackAnimation2", 3, a.Boss.transform, 5.5f));
+		}
+
 		// ---- Starvantula ----
 
 		[Fact]
@@ -516,6 +545,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TastyPhantomHitWhileAPassIsPendingKeepsOnePassEveryFiveToSevenSeconds()
+		{
+			TastyPhantom ai; MiniBossHealthTastyPhantom h;
+			Arena a = TastyPhantom(out ai, out h);
+			h.Shieldhealth = 1;
+			GameObject kick = PlayerAttack(a);
+			Enter(a);
+			Begun(a, () => h.Battlestarted);
+			// The first pass has just switched sides; the AI is back (1.5 s after the hit) before
+			// that loop's next pass is due.
+			Touch(a.Player, ai.VulnerableArea);
+			Assert.True(Engine.RunUntil(() => ai.Stuck && ai.VeryVulnerableArea.collider.enabled, 3.1f));
+			Touch(kick, ai.VeryVulnerableArea);
+			for (int i = 0; i < 6; i++)
+			{
+				Assert.True(Engine.RunUntil(() => ai.MoveCoolDown, 7.1f));
+				Assert.Equal(0, Times(() => ai.MoveCoolDown, 4.9f));
+			}
+		}
+
+		[Fact]
 		public void OctoopolusIgnoresAHitDuringItsDamagelock()
 		{
 			Octoopolus ai; BossHealthOctoopolus h;
@@ -528,6 +578,18 @@ namespace Game.Tests
 			Assert.True(h.Damagelock && ai.Disabled);
 			Run(3);
 			Assert.False(h.Damagelock || ai.Disabled);
+		}
+
+		[Fact]
+		public void OctoopolusHitLateInASpinRunsOneChainOfMoves()
+		{
+			Octoopolus ai; BossHealthOctoopolus h;
+			Arena a = Octoopolus(out ai, out h);
+			Enter(a);
+			Begun(a, () => h.Battlestarted);
+			// The AI comes back 3 s after the hit and idles; the spin ends 2.5 s later and starts
+			// no second chain.
+			Assert.Equal(1, IdlesAfterHit(a, "SpinAnimation", 7, a.Boss.transform.Find("Ball"), 7));
 		}
 	}
 

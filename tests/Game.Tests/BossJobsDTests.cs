@@ -438,6 +438,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ViperTouchedWhileItsLaserFiresRunsOneChainOfActions()
+		{
+			Arena a = Fight("Viper", Vector3.zero);
+			ViperBoss(a);
+			ViperHealth(a);
+			Enter(a);
+			Run(14);
+			Assert.True(Engine.RunUntil(Laser, 20));
+			Touch(a.Player, a.Boss.transform.position);
+			// The AI comes back 2 s after the touch and idles; the attack ends 1.4 s later and
+			// starts no second chain.
+			Assert.Equal(1, Times(() => a.Boss.animation.IsPlaying("IdleAnimation"), 6));
+		}
+
+		[Fact]
 		public void WizardShieldedTouchesLowerOnlyItsShieldAndEachTouchRunsOneBranch()
 		{
 			Arena a = Fight("Wizard", Vector3.zero);

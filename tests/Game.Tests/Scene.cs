@@ -106,6 +106,18 @@ namespace Game.Tests
 			NoExceptions();
 		}
 
+		/// <summary>Runs frames for that many seconds; counts how often the condition turned true.</summary>
+		protected static int Times(Func<bool> condition, float seconds)
+		{
+			int n = 0;
+			for (bool was = condition(), now; seconds > 0; seconds -= Engine.FrameTime, was = now)
+			{
+				Frames();
+				if ((now = condition()) && !was) n++;
+			}
+			return n;
+		}
+
 		protected static void NoExceptions()
 		{
 			Assert.True(Engine.Exceptions.Count == 0, Engine.Exceptions.Count == 0 ? "" : Engine.Exceptions[0].ToString());
