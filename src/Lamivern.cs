@@ -86,7 +86,7 @@ public class Lamivern : MonoBehaviour
 	public Transform DMGAreaTongue;
 	public Transform StickArea;
 	public GameObject Sphere;
-	private float WaitSystem;
+	private int WaitTaps;
 
 	void Start()
 	{
@@ -586,9 +586,8 @@ public class Lamivern : MonoBehaviour
 			animation[Deathanimation.name].speed = DeathAnimSpeed;
 		}
 
-		// ActionNumber cycles 0 to 3. After a tongue stick two action chains run and can step it
-		// twice in one frame, so anything past 3 wraps. On the ground that order is attack, go to
-		// roof, attack, special roof move. On the roof it is roof attack, dive, roof attack,
+		// ActionNumber cycles 0 to 3, so a step past 3 wraps. On the ground that order is attack,
+		// go to roof, attack, special roof move. On the roof it is roof attack, dive, roof attack,
 		// special dive.
 		if(ActionNumber >= 4)
 			ActionNumber = 0;
@@ -683,25 +682,24 @@ public class Lamivern : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sets the shared countdown to zero so whichever WaitForSecondsOrTap is looping exits on its
-	/// next check.
+	/// Ends every running WaitForSecondsOrTap on its next frame.
 	/// </summary>
 	public void tappedWaitForSecondsOrTap()
 	{
-		WaitSystem = 0;
+		WaitTaps++;
 	}
 
 	/// <summary>
-	/// One shared countdown serves every wait on this component. Starting a new wait overwrites the
-	/// remaining time of any wait already running, and zeroing it through tappedWaitForSecondsOrTap
-	/// ends all of them on their next frame.
+	/// Each wait keeps its own countdown, and a tap through tappedWaitForSecondsOrTap ends every
+	/// wait that is running on its next frame.
 	/// </summary>
 	public IEnumerator WaitForSecondsOrTap(float seconds)
 	{
-		WaitSystem = seconds;
-		while (WaitSystem > 0)
+		float remaining = seconds;
+		int taps = WaitTaps;
+		while (remaining > 0 && taps == WaitTaps)
 		{
-			WaitSystem -= Time.deltaTime;
+			remaining -= Time.deltaTime;
 			yield return null;
 		}
 	}
