@@ -562,6 +562,40 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void LamivernRunsOneChainAfterAStuckTongueAndTurnsOnlyAfterItsFullFlight()
+		{
+			Fight f;
+			BossHealthLamivern hp;
+			Lamivern boss = LamivernArena(out f, out hp);
+			FieldInfo action = typeof(Lamivern).GetField("ActionNumber", BindingFlags.NonPublic | BindingFlags.Instance);
+			Enter(f);
+			Until(() => boss.StickArea.collider.enabled, 120);
+			Touch(f, boss.StickArea);
+			Run(2.3f);
+			int last = (int)action.GetValue(boss), turns = 0;
+			float changed = Time.time, end = changed + 30;
+			bool left = boss.LookingLeft;
+			while (Time.time < end)
+			{
+				Frames();
+				int now = (int)action.GetValue(boss) % 4;
+				if (now != last)
+				{
+					Assert.True(now == (last + 1) % 4 && Time.time - changed > 2, now + " after " + last);
+					last = now;
+					changed = Time.time;
+				}
+				if (boss.LookingLeft != left)
+				{
+					Assert.True(Time.time - changed >= 3, "turned " + (Time.time - changed) + " s after its move began");
+					left = boss.LookingLeft;
+					turns++;
+				}
+			}
+			Assert.True(turns > 0);
+		}
+
+		[Fact]
 		public void EvilShieldHitsIgnoreTheLockButHealthHitsWaitForIt()
 		{
 			Fight f;
