@@ -168,11 +168,11 @@ public class DarkHero : MonoBehaviour
             {
                 Run();
             }
-            if ((!Disabled && (ActionNumber == 2)))
+            else if ((!Disabled && (ActionNumber == 2)))
             {
                 StartCoroutine_Auto(Throw());
             }
-            if ((!Disabled && (ActionNumber == 3)))
+            else if ((!Disabled && (ActionNumber == 3)))
             {
                 StartCoroutine_Auto(Skill());
             }
@@ -192,7 +192,7 @@ public class DarkHero : MonoBehaviour
             {
                 Run();
             }
-            if ((!Disabled && (ActionNumber == 2)))
+            else if ((!Disabled && (ActionNumber == 2)))
             {
                 StartCoroutine_Auto(Throw());
             }
@@ -530,12 +530,12 @@ public class DarkHero : MonoBehaviour
             Vector3 angles = transform.eulerAngles;
             angles.y = -90;
             transform.eulerAngles = angles;
-            // The ray looks 15 units ahead (the debug ray draws only 10). distanceToPlayer is the
-            // previous step's hit distance, because it is assigned at the end of this method. A
-            // player closer than 7 triggers a jump. A "Dissolve" surface closer than 4 turns the
-            // copy around.
+            // The ray looks 15 units ahead (the debug ray draws only 10). distanceToPlayer is this
+            // ray's hit distance. A player closer than 7 triggers a jump. A "Dissolve" surface
+            // closer than 4 turns the copy around.
             if (Physics.Raycast(Joint1.position, (Vector3.left * 15), out hit))
             {
+                distanceToPlayer = hit.distance;
                 if ((hit.collider.tag == "Player") && !(distanceToPlayer >= 7))
                 {
                     StartCoroutine_Auto(Jump());
@@ -554,6 +554,7 @@ public class DarkHero : MonoBehaviour
             transform.eulerAngles = angles;
             if (Physics.Raycast(Joint1.position, (Vector3.right * 15), out hit))
             {
+                distanceToPlayer = hit.distance;
                 if ((hit.collider.tag == "Player") && !(distanceToPlayer >= 7))
                 {
                     StartCoroutine_Auto(Jump());
