@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -233,7 +234,7 @@ namespace Game.Tests
 		public void Job35_DarkHeroIsWonWhenAllFourCopiesFall()
 		{
 			Fight f;
-			DarkHero[] darks = DarkArena(out f);
+			DarkHero[] darks = DarkArena<DarkHero>(out f);
 			BossHealthDarkhero[] hps = Array.ConvertAll(darks, d => d.GetComponent<BossHealthDarkhero>());
 			Enter(f);
 			Assert.True(f.Boss.transform.position.x > 7 && darks[0].RightSide);
@@ -257,6 +258,28 @@ namespace Game.Tests
 			Run(3.1f);
 			Assert.True(f.SpawnHeard.Count("StartMusic") == 1 && !f.Cam.camera.enabled);
 			NoMissingReceivers();
+		}
+
+		/// <summary>A dark copy that counts the decisions it starts.</summary>
+		public class CountedDarkHero : DarkHero
+		{
+			public int Decisions;
+			public override IEnumerator Chooseaction() { Decisions++; return base.Chooseaction(); }
+		}
+
+		[Fact]
+		public void DarkHeroCopyTurnsAtADissolveWallAndItsDecisionsDoNotMultiply()
+		{
+			Fight f;
+			CountedDarkHero[] darks = DarkArena<CountedDarkHero>(out f);
+			Enter(f);
+			CountedDarkHero on = null;
+			Until(() => (on = Array.Find(darks, d => d.Moving && d.transform.position.y > -10)) != null, 12);
+			bool left = on.LeftSide;
+			Until(() => on.LeftSide != left, 20);
+			int before = on.Decisions;
+			Run(10);
+			Assert.True(on.LeftSide != left && on.Decisions - before <= 20, on.Decisions - before + " decisions");
 		}
 
 		/// <summary>Fills the script's empty Transform fields with points named after them, in a row.</summary>
@@ -488,14 +511,14 @@ namespace Game.Tests
 
 		/// <summary>The four dark copies on a floor between two Dissolve walls; DarkMatt
 		/// (Character 1) is the trigger's boss. Each has a weak spot (BossVulnArea) over its head.</summary>
-		static DarkHero[] DarkArena(out Fight f)
+		static T[] DarkArena<T>(out Fight f) where T : DarkHero
 		{
 			Fight a = f = Arena("DarkMatt", new Vector3(0, -50, 0), false);
 			Box("Floor", new Vector3(0, -0.5f, 0), new Vector3(34, 1, 6));
 			foreach (int x in new[] { -14, 14 }) Box("Wall", new Vector3(x, 2, 0), new Vector3(1, 6, 6)).tag = "Dissolve";
 			a.Trigger.PlayerStartPos.position = new Vector3(0, 1, -2.5f);
 			Transform lpos = Mark("LPos", new Vector3(-8, 0.2f, 0)), rpos = Mark("RPos", new Vector3(8, 0.2f, 0));
-			DarkHero[] darks = new DarkHero[4];
+			T[] darks = new T[4];
 			for (int i = 0; i < 4; i++)
 			{
 				GameObject body = i == 0 ? a.Boss : Box(Darks[i], new Vector3(i * 3, -50, 0), Vector3.one);
@@ -513,7 +536,7 @@ namespace Game.Tests
 				Add<PlayerMaterialChanger>(body, m => m.Bodyparts = new Transform[0]);
 				Add<BossHealthDarkhero>(body, h => { h.Damagearea = damage; h.Block2 = a.Block2.transform; h.Mainenemy = t; h.BossName = "Dark Hero"; });
 				int n = i + 1;
-				darks[i] = Add<DarkHero>(body, d =>
+				darks[i] = Add<T>(body, d =>
 				{
 					d.Character = n; d.Boss = t; d.Bosstrigger = a.Trigger.transform; d.LPos = lpos; d.RPos = rpos;
 					d.WaitPos = Mark("WaitPos" + n, t.position); d.Joint1 = Mark("Joint1", t.position + new Vector3(0, 0.8f, 0), t);
