@@ -46,6 +46,7 @@ public class Starvantula : MonoBehaviour
 	private bool AttackingLock;
 	private int AttNumber;
 	private int ActionNumber;
+	private int AIGeneration;
 
 	public virtual void Start()
 	{
@@ -102,15 +103,17 @@ public class Starvantula : MonoBehaviour
 
 	public virtual IEnumerator Chooseaction()
 	{
+		int gen = AIGeneration;
 		// AI actions are skipped while DisableAI is active or while the boss is dying.
 		if (!Dying && !Disabled)
 		{
 			animation.CrossFade(IdleAnimation.name, 0.5f);
 			animation[IdleAnimation.name].speed = idleanimspeed;
 			yield return new WaitForSeconds(2);
+			if (gen != AIGeneration) yield break;
 
-			// An attack happens only while ActionNumber is 0. Attack increments it, so later
-			// Chooseaction calls only play idle.
+			// An attack happens only while ActionNumber is 0. Attack increments it and FixedUpdate
+			// wraps it back to 0, so the next Chooseaction attacks again.
 			if (!Disabled && ActionNumber == 0)
 			{
 				StartCoroutine(Attack());    
@@ -120,6 +123,7 @@ public class Starvantula : MonoBehaviour
 
 	public virtual IEnumerator Attack()
 	{
+		int gen = AIGeneration;
 		if (!Disabled && !Dying)
 		{
 			animation.CrossFade(AttackAnimation.name, 0.5f);
@@ -136,6 +140,7 @@ public class Starvantula : MonoBehaviour
 			yield return new WaitForSeconds(1);
 			Destroy(laser);
 			ActionNumber++;
+			if (gen != AIGeneration) yield break;
 			StartCoroutine(Chooseaction());
 		}
 	}
@@ -237,6 +242,7 @@ public class Starvantula : MonoBehaviour
 	public virtual void EnableAI()
 	{
 		Disabled = false;
+		AIGeneration++;
 	}
 
 	public virtual IEnumerator Dyinghere()
@@ -252,6 +258,12 @@ public class Starvantula : MonoBehaviour
 		// MusicVolume starts at 0. With the default 0.5 the volume reaches full in 2.5 s at 0.2/s
 		// and fades out in 5 s at 0.1/s while dying.
 		audio.volume = MusicVolume;
+		
+		// Wraps the action cycle back to the attack.
+		if (ActionNumber == 1)
+		{
+			ActionNumber = 0;
+		}
 		
 		if (Dying)
 		{
