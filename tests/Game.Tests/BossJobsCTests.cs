@@ -403,8 +403,7 @@ namespace Game.Tests
 
 		// ---- Starvantula ----
 
-		[Fact]
-		public void Job44_StarvantulaHangingFromItsRopeIsWornDownThroughItsShield()
+		static Arena Starvantula(out Starvantula ai, out BossHealthStarvantula h)
 		{
 			Arena a = Lay(Obj("Starvantula", new Vector3(0, 0, 10)));
 			GameObject rope = new GameObject("Rope");
@@ -412,8 +411,16 @@ namespace Game.Tests
 			Transform j3 = Obj("Joint3", Vector3.down * 3, rope.transform).transform;
 			Add<Rope>(rope, r => { r.MainRope = true; r.Joint1 = j1; r.Joint2 = j2; r.Joint3 = j3; });
 			Engine.Prefab(rope);
-			Starvantula ai = Boss<Starvantula>(a, s => { s.Rope = rope; s.Laser = Emitter("Laser"); s.RopePos = Obj("RopePos", new Vector3(0, 3, 10)).transform; });
-			BossHealthStarvantula h = Boss<BossHealthStarvantula>(a);
+			ai = Boss<Starvantula>(a, s => { s.Rope = rope; s.Laser = Emitter("Laser"); s.RopePos = Obj("RopePos", new Vector3(0, 3, 10)).transform; });
+			h = Boss<BossHealthStarvantula>(a);
+			return a;
+		}
+
+		[Fact]
+		public void Job44_StarvantulaHangingFromItsRopeIsWornDownThroughItsShield()
+		{
+			Starvantula ai; BossHealthStarvantula h;
+			Arena a = Starvantula(out ai, out h);
 			Frames();
 			Rope hung = a.Boss.transform.parent.parent.GetComponent<Rope>();
 			Assert.Same(a.Boss.transform, hung.AttachedObj);
@@ -433,6 +440,27 @@ namespace Game.Tests
 			}, 200);
 			Assert.True(ai.Dying && !a.Boss.collider.enabled && !a.Damagearea.collider.enabled);
 			Over(a, 14);
+		}
+
+		[Fact]
+		public void StarvantulaFiresItsLaserAgainAndAgainAndATouchDuringItLeavesOneLoop()
+		{
+			Starvantula ai; BossHealthStarvantula h;
+			Arena a = Starvantula(out ai, out h);
+			Enter(a);
+			Begun(a, () => h.Battlestarted);
+			Assert.True(Engine.RunUntil(() => Clones("Laser") == 1, 10));
+			Touch(a.Player, a.Boss.transform);
+			Assert.True(ai.Disabled);
+			int lasers = 0;
+			bool was = true;
+			for (float end = Time.time + 30; Time.time < end; was = Clones("Laser") == 1)
+			{
+				Frames();
+				Assert.True(Clones("Laser") <= 1);
+				if (!was && Clones("Laser") == 1) lasers++;
+			}
+			Assert.True(lasers >= 3, lasers + " lasers");
 		}
 
 		// ---- Tasty Phantom ----
