@@ -506,14 +506,11 @@ namespace Game.Tests
 			Assert.True(Engine.RunUntil(() => Clones("Laser") == 1, 10));
 			Touch(a.Player, a.Boss.transform);
 			Assert.True(ai.Disabled);
-			int lasers = 0;
-			bool was = true;
-			for (float end = Time.time + 30; Time.time < end; was = Clones("Laser") == 1)
+			int lasers = Times(() =>
 			{
-				Frames();
 				Assert.True(Clones("Laser") <= 1);
-				if (!was && Clones("Laser") == 1) lasers++;
-			}
+				return Clones("Laser") == 1;
+			}, 30);
 			Assert.True(lasers >= 3, lasers + " lasers");
 		}
 
