@@ -14,9 +14,8 @@ public class Movement : MonoBehaviour
 	
 	public void Update ()
 	{
-		// isGrounded is set to false on every frame before it is checked, so the jump branch never
-		// runs and gravity is always applied.
-		isGrounded = false;
+		// Grounded while not rising and the ground is within this frame's fall below the object.
+		isGrounded = velocity.y <= 0 && Physics.Raycast(transform.position, Vector3.down, 0.05f - velocity.y * Time.deltaTime);
 		// With a damping of 0.5, each frame closes half the gap between current speed and target
 		// speed. Starting at 0 toward 3, speed reaches 1.5, then 2.25.
 		velocity.x = Mathf.Lerp (velocity.x, runSpeed  * Input.GetAxis("Horizontal"), runSpeedDamping );

@@ -632,6 +632,9 @@ namespace Game.Tests
 			Add<HandMovement>(hand, h => { h.Walkspeed = 2; h.Runspeed = 3; });
 			GameObject mover = Obj("Mover");
 			Add<Movement>(mover);
+			Box("Ground", new Vector3(20, -0.5f, 0), new Vector3(40, 1, 4));
+			GameObject lander = Obj("Lander", new Vector3(20, 1, 0));
+			Add<Movement>(lander);
 			GameObject turner = Obj("Turner");
 			Add<Turncharacter>(turner, t => t.turnSpeed = 180);
 			Frames();
@@ -644,6 +647,11 @@ namespace Game.Tests
 			Assert.Equal(3f, a["HandWalking"].speed);
 			Run(1);
 			Assert.True(mover.transform.position.x > 2.5f && mover.transform.position.y < -1f);
+			// The side mover lands on the ground and jumps off it.
+			Assert.InRange(lander.transform.position.y, 0f, 0.1f);
+			Press("space");
+			Run(0.2f);
+			Assert.True(lander.transform.position.y > 0.5f);
 			turner.SendMessage("Turnpos");
 			Run(1);
 			Assert.Equal(90f, turner.transform.eulerAngles.y, 1);
