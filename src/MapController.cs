@@ -838,7 +838,8 @@ public class MapController : MonoBehaviour
 					Application.LoadLevel(31);
 				}
 			}
-			if (Currentlevel == 31 && @int > 30)
+			// Web Island has no level number of its own: level 31 stays Foggy Falls.
+			else if (Currentlevel == 31 && @int > 30)
 			{
 				transform.position = Vector3.Lerp(transform.position, PositionLvl31.position, Time.deltaTime * Movespeed);
 				LEVELNAME = "Web Island";
@@ -1728,7 +1729,7 @@ public class MapController : MonoBehaviour
 				gameObject.SendMessage("DrawSphere3Now", 1);
 			}
 		}
-		if (Currentlevel == 31)
+		else if (Currentlevel == 31)
 		{
 			if (PlayerPrefs.HasKey("W5_4_01"))
 			{

@@ -267,7 +267,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SingleSphereLevelsDrawOnlyTheSingleFrame_Level68ReadsItsOwnSpheres_Level69OnlyItsArtifactFrame()
+		public void SingleSphereLevelsDrawOnlyTheSingleFrame_Levels31And68ReadTheirOwnSpheres_Level69OnlyItsArtifactFrame()
 		{
 			PlayerPrefs.SetInt("GOLEMSPHERE", 1);
 			PlayerPrefs.SetInt("W9_11_01", 1);
@@ -285,6 +285,13 @@ namespace Game.Tests
 			Key("up");
 			Assert.True(Drawn("SphereFrameARTIFACT"));
 			Assert.False(Drawn("SphereFrame"));
+			// Level 31 is Foggy Falls, and only its own spheres are drawn.
+			PlayerPrefs.SetInt("W5_4_01", 1);
+			PlayerPrefs.Save();
+			Engine.Reset();
+			spheres = Map(31, 100).GetComponent<MapControllerSpheres>();
+			Assert.True(Drawn("Foggy Falls"));
+			Assert.False(Drawn("Web Island") || spheres.DrawSphere1);
 		}
 
 		[Fact]
