@@ -214,19 +214,19 @@ public class WorldMap : MonoBehaviour
 			PlayerPrefs.SetInt("TutLevelsUnlocked",TutLevelsUnlocked);
 			PlayerPrefs.Save();
 		}
-		// Each release step runs before the claim steps below. A number that no player holds frees
-		// its character, and any holder then marks it taken again in the same frame.
-		if(CharNum1!=1 && CharNum2!=1 && CharNum3!=1 && CharNum4!=1)
+		// Each release step runs before the claim steps below. A number that no playing player
+		// holds frees its character, and any holder then marks it taken again in the same frame.
+		if(CharNum1!=1 && (PlayerCount<2 || CharNum2!=1) && (PlayerCount<3 || CharNum3!=1) && (PlayerCount<4 || CharNum4!=1))
 			Char1IsNOTChosenByOtherNow();
-		if(CharNum1!=2 && CharNum2!=2 && CharNum3!=2 && CharNum4!=2)
+		if(CharNum1!=2 && (PlayerCount<2 || CharNum2!=2) && (PlayerCount<3 || CharNum3!=2) && (PlayerCount<4 || CharNum4!=2))
 			Char2IsNOTChosenByOtherNow();
-		if(CharNum1!=3 && CharNum2!=3 && CharNum3!=3 && CharNum4!=3)
+		if(CharNum1!=3 && (PlayerCount<2 || CharNum2!=3) && (PlayerCount<3 || CharNum3!=3) && (PlayerCount<4 || CharNum4!=3))
 			Char3IsNOTChosenByOtherNow();
-		if(CharNum1!=4 && CharNum2!=4 && CharNum3!=4 && CharNum4!=4)
+		if(CharNum1!=4 && (PlayerCount<2 || CharNum2!=4) && (PlayerCount<3 || CharNum3!=4) && (PlayerCount<4 || CharNum4!=4))
 			Char4IsNOTChosenByOtherNow();
-		if(CharNum1!=5 && CharNum2!=5 && CharNum3!=5 && CharNum4!=5)
+		if(CharNum1!=5 && (PlayerCount<2 || CharNum2!=5) && (PlayerCount<3 || CharNum3!=5) && (PlayerCount<4 || CharNum4!=5))
 			Char5IsNOTChosenByOtherNow();
-		if(CharNum1!=6 && CharNum2!=6 && CharNum3!=6 && CharNum4!=6)
+		if(CharNum1!=6 && (PlayerCount<2 || CharNum2!=6) && (PlayerCount<3 || CharNum3!=6) && (PlayerCount<4 || CharNum4!=6))
 			Char6IsNOTChosenByOtherNow();
 		//Multiplayer1
 		if(CharNum1 == 0)

@@ -93,6 +93,14 @@ namespace Game.Tests
 			Add<WorldMap>(Obj("Map"));
 			Frames(2);
 			Assert.True(Drawn("Total Scorecubes: 500") && Drawn("X 3") && Drawn("You will play as Matt."));
+			// Alone, a player can leave Matt and take him back.
+			Click("Character Selection");
+			Click("Aria");
+			Frames();
+			Click("Matt");
+			Frames();
+			Assert.Equal(1, Pref("Character"));
+			Click("Character Selection");
 			Click("Number of Local Players");
 			Click("2");
 			Frames();
