@@ -47,6 +47,8 @@ public class BenPodHealth : MonoBehaviour
 
     public float Health;
 
+    private int LockCalls;
+
     /// <summary>
     /// Each accepted hit removes one health point. Damagelock is set before the first yield, so
     /// further contacts in the next 2 seconds are ignored. The damage area stays disabled for that
@@ -57,6 +59,7 @@ public class BenPodHealth : MonoBehaviour
         if (!Damagelock)
         {
             Damagelock = true;
+            int call = ++LockCalls;
             Damagearea.SendMessage("Disable", 1);
             Health -= 1f;
             animation.CrossFade(Damageanimation.name, 0.2f);
@@ -67,8 +70,9 @@ public class BenPodHealth : MonoBehaviour
             if (!Deathlock)
                 Damagearea.SendMessage("Activate", 1);
             gameObject.SendMessage("Chooseaction", 1);
-            // This also clears any lock that Invincible or SemiHit set while the hit was running.
-            Damagelock = false;
+            // A lock that Invincible or SemiHit set while the hit was running is left to them.
+            if (call == LockCalls)
+                Damagelock = false;
         }
     }
 
@@ -80,8 +84,10 @@ public class BenPodHealth : MonoBehaviour
         Damagearea.SendMessage("Disable", 1);
         gameObject.SendMessage("DisableAI", 1);
         Damagelock = true;
+        int call = ++LockCalls;
         yield return new WaitForSeconds(5);
-        Damagelock = false;
+        if (call == LockCalls)
+            Damagelock = false;
     }
 
     /// <summary>
@@ -170,11 +176,12 @@ public class BenPodHealth : MonoBehaviour
     }
 
     /// <summary>
-    /// Shares Damagelock with Hit, so a hit finishing clears invincibility.
+    /// Shares Damagelock with Hit and SemiHit; one of them still running leaves the lock to UnInvincible.
     /// </summary>
     public virtual void Invincible()
     {
         Damagelock = true;
+        LockCalls++;
     }
 
     public virtual void UnInvincible()

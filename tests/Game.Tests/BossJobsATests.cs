@@ -469,6 +469,14 @@ namespace Game.Tests
 				Assert.Equal(6 - hit, health.Health);
 				Assert.True(pod.Disabled && health.Damagelock && a.P.Got.Contains("Bounce"));
 				if (hit == 6) break;
+				if (hit == 1)
+				{
+					// Invincibility that begins during a hit outlasts the hit's own lock.
+					a.Boss.SendMessage("Invincible");
+					Run(2.1f);
+					Assert.True(health.Damagelock);
+					a.Boss.SendMessage("UnInvincible");
+				}
 				Frames();
 				Assert.True(hit == 4 ? pod.Medium : hit == 5 ? pod.Hard : pod.Easy);
 				// The hit answers with a volley from the back.
